@@ -1,0 +1,91 @@
+using NAudio.Wave;
+using System;
+
+namespace genkhord
+{
+    /// <summary>
+    /// One float array serves both byte reads and float sample reads through a single shared
+    /// position.
+    /// </summary>
+    public class FloatBufferReader : WaveStream, ISampleProvider
+    {
+        private readonly float[] buffer;
+        private readonly WaveFormat waveFormat;
+        private long position;
+
+        public FloatBufferReader(float[] buffer, WaveFormat waveFormat)
+        {
+            this.buffer = buffer ?? throw new ArgumentNullException(nameof(buffer));
+            this.waveFormat = waveFormat;
+            this.position = 0;
+        }
+
+        public override WaveFormat WaveFormat => waveFormat;
+
+        public override long Length
+        {
+            get
+            {
+                return buffer.Length * 4;
+            }
+        }
+
+        public override long Position
+        {
+            get => position;
+            // Rounds down to a multiple of four, for example 10 becomes 8.
+            set => position = (value / 4) * 4; // Align to sample boundaries
+        }
+
+        // WaveStream Read, produces PCM16 bytes (converted from float)
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            int totalBytesRead = 0;
+            while (count > 0 && position < this.buffer.Length)
+            {
+                // The byte read treats position as a sample index and advances it by one per
+                // sample.
+                int samplesToCopy = Math.Min(count / 2, this.buffer.Length - (int)position);
+                for (int i = 0; i < samplesToCopy; i++)
+                {
+                    short sampleValue = (short)(this.buffer[position + i] * 32767); // Convert float to 16-bit PCM
+                    buffer[offset + i * 2] = (byte)(sampleValue & 0xFF);
+                    buffer[offset + i * 2 + 1] = (byte)((sampleValue >> 8) & 0xFF);
+                }
+
+                count -= samplesToCopy * 2;
+                offset += samplesToCopy * 2;
+                totalBytesRead += samplesToCopy * 2;
+                position += samplesToCopy;
+            }
+
+            return totalBytesRead;
+        }
+
+        // ISampleProvider Read - produces float samples
+        public int Read(float[] buffer, int offset, int count)
+        {
+            // The float read treats position as a byte offset, so position 8 means sample 2.
+            long currentSampleIndex = position / 4; // float -> 4 bytes
+            int samplesRead = 0;
+
+            for (int n = 0; n < count && currentSampleIndex < this.buffer.Length; n++)
+            {
+                buffer[offset++] = this.buffer[currentSampleIndex++];
+                samplesRead++;
+            }
+
+            // Advances four per sample to keep the byte offset meaning used above.
+            position += samplesRead * 4;
+            return samplesRead;
+        }
+
+        /// <summary>
+        /// The playback state is ignored.
+        /// </summary>
+        public int Read(float[] buffer, int offset, int count, PlaybackState playbackState)
+        {
+            return Read(buffer, offset, count);
+        }
+    }
+}
