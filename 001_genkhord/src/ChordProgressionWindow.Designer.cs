@@ -5,11 +5,11 @@ namespace genkhord
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private Controls.TextPadControl textPadControl1;
-        private Controls.NFButton play_button;
+        private NoFocusButton play_button;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private VirtualTreeView.VirtualTreeView vtv;
         private System.Windows.Forms.Panel headerPanel;
-        private Controls.NFButton filterButton;
+        private NoFocusButton filterButton;
         private System.Windows.Forms.TextBox searchTextBox;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Panel panel2;
@@ -57,11 +57,11 @@ namespace genkhord
             this.headerPanel = new System.Windows.Forms.Panel();
             this.searchTextBox = new System.Windows.Forms.TextBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.filterButton = new genkhord.Controls.NFButton();
+            this.filterButton = new genkhord.NoFocusButton();
             this.vtv2 = new VirtualTreeView.VirtualTreeView();
             this.textPadControl1 = new genkhord.Controls.TextPadControl();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.play_button = new genkhord.Controls.NFButton();
+            this.play_button = new genkhord.NoFocusButton();
             this.MIDI_pictureBox = new System.Windows.Forms.PictureBox();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);

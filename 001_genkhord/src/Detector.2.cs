@@ -12,14 +12,11 @@ using NAudio;
 using NAudio.Midi;
 using NAudio.Wave;
 using NAudio.Dsp;
-using NAudio.Gui;
 using NAudio.Wave.SampleProviders;
 using NAudio.Wave.Compression;
 using Microsoft.Web.WebView2;
 using Microsoft.Web.WebView2.Core;
 using Markdig;
-using VirtualTree;
-using static alib.basic;
 
 namespace genkhord {
 	public partial class Detector {

@@ -1,4 +1,3 @@
-using NAudio.Gui;
 using NAudio.Wave;
 using System;
 using System.Collections.Generic;
@@ -10,8 +9,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using CYLARIA.SoundTouch;
-using VsMidi;
-using static genkhord.DualProgressBar;
 using Timer = System.Windows.Forms.Timer;
 
 namespace genkhord

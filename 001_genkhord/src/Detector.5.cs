@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using VirtualTreeNameSpace;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Microsoft.Web.WebView2.Core;

@@ -710,15 +710,6 @@ namespace genkhord
             return false;
         }
 
-        class ChStrip
-        {
-            public CheckBox checkBox { get; set; }
-            public WheelPot wheelPot { get; set; }
-            public NoFocusButton soloButton { get; set; }
-            public bool IsChecked { get; set; }
-            public Color color { get; set; }
-        }
-
         private void chCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             var cb = sender as CheckBox;

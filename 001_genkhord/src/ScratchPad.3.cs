@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using VirtualTreeView;
 using static genkhord.MainForm;
-using static genkhord.ClsLib;
 using System.Windows.Forms.VisualStyles;
 using System.Media;
 using genkhord.Controls;

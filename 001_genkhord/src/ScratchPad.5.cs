@@ -11,10 +11,7 @@ using System.Net;
 using System.Net.Http;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using WinFormsApp008;
 using static System.Net.WebRequestMethods;
-using static genkhord.Akai_LPD8;
-using static genkhord.ChordPalette;
 using static genkhord.ScratchPad;
 using static genkhord.Controls.SeqControl;
 

@@ -1,4 +1,3 @@
-using genkhord.keyboardTab;
 using genkhord.Properties;
 using NAudio.Wave;
 using System;

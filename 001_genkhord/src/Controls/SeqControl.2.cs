@@ -11,7 +11,6 @@ using System.Drawing.Drawing2D;
 using System.Collections.Concurrent;
 using NAudio.Wave;
 using genkhord;
-using VCC;
 
 namespace genkhord.Controls
 {

@@ -1,0 +1,15 @@
+// SHELLS: placeholders for types that other files name in declarations; each is to be written
+// (and moved out of this file) by the work that owns it.
+namespace genkhord
+{
+    /// <summary> ScratchPad's chord item (ScratchPad work) </summary>
+    public class ChordItem { }
+    /// <summary> A scale with its avoid tones (main window work) </summary>
+    public class Scale { }
+    /// <summary> One entry of the main window's chord history (main window work) </summary>
+    public class HistoryItem { }
+    /// <summary> Graph's node (tool windows work) </summary>
+    public class Node { }
+    /// <summary> Argument of BufferStream's TimerEventHandler </summary>
+    public class TimerEvent { }
+}
