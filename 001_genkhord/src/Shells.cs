@@ -10,6 +10,4 @@ namespace genkhord
     public class HistoryItem { }
     /// <summary> Graph's node (tool windows work) </summary>
     public class Node { }
-    /// <summary> Argument of BufferStream's TimerEventHandler </summary>
-    public class TimerEvent { }
 }

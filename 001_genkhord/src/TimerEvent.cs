@@ -1,0 +1,7 @@
+namespace genkhord
+{
+    /// <summary> Argument of BufferStream's TimerEventHandler </summary>
+    public class TimerEvent
+    {
+    }
+}
