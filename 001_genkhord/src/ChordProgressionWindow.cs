@@ -403,15 +403,16 @@ namespace genkhord
             currentPresetItem = preset;
             if (reset) playIndex = 0;
             // Wraps playIndex onto the chord list so repeated clicks cycle through the
-            // progression. With 4 chords, playIndex 5 selects chord 1.
-            int index = (playIndex) % (preset.ChordInfos.Count);
-            var ci = preset.ChordInfos[index];
+            // progression. With 4 chords, playIndex 5 selects chord 1. A preset none of whose chords
+            // resolved has nothing to play or rank: only its text is shown.
+            int index = preset.ChordInfos.Count == 0 ? -1 : (playIndex) % (preset.ChordInfos.Count);
+            var ci = index < 0 ? null : preset.ChordInfos[index];
             // With reset the text box is rewritten further down, so the highlight is applied again
             // after that.
             textPadControl1.HighlightChords(index);
             stop();
 
-            if (play)
+            if (play && ci != null)
             {
                 MainForm.Instance.ClickChordButton(ci.ButtonIndex, false, ci.BassOverRidden, ci.TensionOffsetOverridden);
                 // Advanced only after a chord sounds, so the next click on the same preset plays
@@ -456,7 +457,7 @@ namespace genkhord
                 textPadControl1.textBox1.Text = sb.ToString();
                 textPadControl1.HighlightChords(0);
                 vtv.Invalidate();
-                if (set_ranking)
+                if (set_ranking && ci != null)
                 {
                     // Kept ahead of updateRankingTree, which sorts on Score straight afterwards.
                     updateBullsAndCows(preset);

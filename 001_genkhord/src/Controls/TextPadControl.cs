@@ -111,6 +111,7 @@ namespace genkhord.Controls
                 }
             };
 
+            SetText(text);
             // HighlightChords must run first, because it fills ChordInfoItems, which the lookup
             // below reads.
             HighlightChords();
