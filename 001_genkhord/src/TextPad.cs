@@ -346,6 +346,9 @@ Find Previous,前を検索
             }
 
             // タブを削除
+            // Mono's TabControl fails to remove the selected last page while a control in it has the
+            // focus, so the tab strip takes the focus first.
+            ActiveControl = tabControl1;
             tabControl1.TabPages.Remove(tabPage);
             PositionAddButton();
         }

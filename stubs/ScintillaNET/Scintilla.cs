@@ -370,6 +370,33 @@ namespace ScintillaNET
             Select(pos + text.Length, 0);
         }
 
+        /// <summary> A left press inside the selection keeps it, for a drag of the selected text </summary>
+        Point pressInSelection = Point.Empty;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            int pos = CharPositionFromPoint(e.X, e.Y);
+            bool inSelection = e.Button == MouseButtons.Left && SelectionLength > 0 && pos >= SelectionStart && pos < SelectionEnd;
+            int s = SelectionStart, l = SelectionLength;
+            base.OnMouseDown(e);
+            if (!inSelection) return;
+            pressInSelection = e.Location;
+            quiet++;
+            Select(s, l);
+            quiet--;
+            // Without the capture, moving the mouse does not select from the press on
+            Capture = false;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            // A click inside the selection that did not drag puts the caret there
+            if (!pressInSelection.IsEmpty && Math.Abs(e.X - pressInSelection.X) <= 2 && Math.Abs(e.Y - pressInSelection.Y) <= 2)
+                Select(CharPositionFromPoint(e.X, e.Y), 0);
+            pressInSelection = Point.Empty;
+        }
+
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
