@@ -203,46 +203,6 @@ namespace genkhord
             }
         }
 
-        /// <summary>
-        /// リズムの文字列を渡すことによって、ツールバーボタンの表示を変更する
-        /// </summary>
-        /// <param name="t">リズム文字<見つからなければリズムは空欄</param>
-        public void SetCurrentRhythm(string t)
-        {
-            rythm_toolStripDropDownButton1.Text = string.Empty;
-            rythm_toolStripDropDownButton1.Image =GetRhythmImage(t);        }
-
-        /// <summary>
-        /// Returns null for any string it does not know, which leaves the toolbar button with no
-        /// image.
-        /// </summary>
-        public Image GetRhythmImage(string t)
-        {
-            if (t == wholeNote)
-                return Properties.Resources.n_1;
-            else if (t == twoHalfNotes)
-                return Properties.Resources.n_22;
-            else if (t == halfNote)
-                return Properties.Resources.n_2;
-            else if (t == "♩♩♩♩")
-                return Properties.Resources.n_4444;
-            else if (t == "♩x♩x")
-                return Properties.Resources.n_4x4x;
-            else if (t == "♩xxx")
-                return Properties.Resources.n_4xxx;
-            else if (t == "♩♩♩")
-                return Properties.Resources.n_444;
-            else if (t == "♩xx")
-                return Properties.Resources.n_4xx;
-            else if (t == "♩♩")
-                return Properties.Resources.n_44;
-            else if (t == "♩x")
-                return Properties.Resources.n_4x;
-            else if (t == "♩")
-                return Properties.Resources.n_4;
-            else
-                return null;
-        }
         #endregion
 
         /// <summary>
@@ -496,23 +456,6 @@ namespace genkhord
         }
 
 
-        /// <summary>
-        /// The whole-note and half-note patterns have their own lengths of 4 and 2 beats. Every
-        /// other pattern counts one beat per character, so "♩x♩x" has length 4 and "♩xx" has length
-        /// 3. A null CurrentRhythm would throw here.
-        /// </summary>
-        public int GetCurrentRhythmLength()
-        {
-
-            if (CurrentRhythm == wholeNote)
-                return 4;
-            else if (CurrentRhythm == twoHalfNotes)
-                return 4;
-            else if (CurrentRhythm == halfNote)
-                return 2;
-            else
-                return CurrentRhythm.Length;
-        }
 
         void game_button_Click(object sender, EventArgs e)
         {

@@ -4,10 +4,6 @@ namespace genkhord
 {
     /// <summary> ScratchPad's chord item (ScratchPad work) </summary>
     public class ChordItem { }
-    /// <summary> A scale with its avoid tones (main window work) </summary>
-    public class Scale { }
-    /// <summary> One entry of the main window's chord history (main window work) </summary>
-    public class HistoryItem { }
     /// <summary> Graph's node (tool windows work) </summary>
     public class Node { }
 }
