@@ -224,19 +224,19 @@ namespace genkhord
             // 
             // the tool buttons
             // 
-            layoutButton(newScratchpad_button, "Scratchpad", 4, 28, 72, "Create a new scratchpad");
-            layoutButton(reopen_button, "Reopen(0)", 78, 28, 70, "Reopen the closed scratchpad");
-            layoutButton(modeToolButton, "Mode", 154, 28, 50, "Mode Tool");
-            layoutButton(scaleToolButton, "Scale", 206, 28, 50, "Scale Tool");
-            layoutButton(graphTool_button, "Graph", 258, 28, 50, "Graph Tool");
-            layoutButton(modulationHelper_button, "Modulation", 310, 28, 72, "Modulation Helper");
-            layoutButton(harmonicsButton, "Harmonics", 384, 28, 68, "Harmonics Tool");
-            layoutButton(game_button, "Games", 454, 28, 50, "ゲーム");
-            layoutButton(harpButton, "Harp", 506, 28, 44, "Harp Tool");
-            layoutButton(guitarButton, "Guitar", 552, 28, 50, "Guitar Chords Book");
-            layoutButton(chordDetector_button, "🎧", 608, 28, 28, "Audio Monitor(RMB: Single Window Mode)");
-            layoutButton(ejecetButton, "⏏", 638, 28, 28, "Open an MP3/WAV file");
-            layoutButton(checkForUpdate_button, "", 668, 28, 28, "Check for updates");
+            layoutButton(newScratchpad_button, nameof(newScratchpad_button), "Scratchpad", 4, 28, 72, "Create a new scratchpad");
+            layoutButton(reopen_button, nameof(reopen_button), "Reopen(0)", 78, 28, 70, "Reopen the closed scratchpad");
+            layoutButton(modeToolButton, nameof(modeToolButton), "Mode", 154, 28, 50, "Mode Tool");
+            layoutButton(scaleToolButton, nameof(scaleToolButton), "Scale", 206, 28, 50, "Scale Tool");
+            layoutButton(graphTool_button, nameof(graphTool_button), "Graph", 258, 28, 50, "Graph Tool");
+            layoutButton(modulationHelper_button, nameof(modulationHelper_button), "Modulation", 310, 28, 72, "Modulation Helper");
+            layoutButton(harmonicsButton, nameof(harmonicsButton), "Harmonics", 384, 28, 68, "Harmonics Tool");
+            layoutButton(game_button, nameof(game_button), "Games", 454, 28, 50, "ゲーム");
+            layoutButton(harpButton, nameof(harpButton), "Harp", 506, 28, 44, "Harp Tool");
+            layoutButton(guitarButton, nameof(guitarButton), "Guitar", 552, 28, 50, "Guitar Chords Book");
+            layoutButton(chordDetector_button, nameof(chordDetector_button), "🎧", 608, 28, 28, "Audio Monitor(RMB: Single Window Mode)");
+            layoutButton(ejecetButton, nameof(ejecetButton), "⏏", 638, 28, 28, "Open an MP3/WAV file");
+            layoutButton(checkForUpdate_button, nameof(checkForUpdate_button), "", 668, 28, 28, "Check for updates");
             checkForUpdate_button.BackColor = Color.FromArgb(80, 80, 80);
             checkForUpdate_button.Image = Properties.Resources.download;
             // 
@@ -251,17 +251,17 @@ namespace genkhord
             // 
             // the option toggles
             // 
-            layoutToggle(omitBass_checkBox, "noB", 170, "Omit Bass");
-            layoutToggle(omit1_checkBox, "no1", 206, "Omit 1st");
-            layoutToggle(omit3_checkBox, "no3", 242, "Omit 3rd");
-            layoutToggle(omit5_checkBox, "no5", 278, "Omit 5th");
-            layoutToggle(sus4_checkBox, "sus4", 314, "sus4");
-            layoutToggle(seventh_checkBox, "7th", 350, "7th");
-            layoutToggle(inv_checkBox, "Inv", 386, "Root Position Inversion");
-            layoutToggle(cls_checkBox, "Open", 422, "Open Voicing");
-            layoutToggle(chromatic_checkBox, "Chr", 458, "Circle of semitone mode");
-            layoutToggle(windowMode_checkBox, "Own", 560, "Window Mode");
-            layoutToggle(topMostCheckBox, "Top", 596, "Top Most");
+            layoutToggle(omitBass_checkBox, nameof(omitBass_checkBox), "noB", 170, "Omit Bass");
+            layoutToggle(omit1_checkBox, nameof(omit1_checkBox), "no1", 206, "Omit 1st");
+            layoutToggle(omit3_checkBox, nameof(omit3_checkBox), "no3", 242, "Omit 3rd");
+            layoutToggle(omit5_checkBox, nameof(omit5_checkBox), "no5", 278, "Omit 5th");
+            layoutToggle(sus4_checkBox, nameof(sus4_checkBox), "sus4", 314, "sus4");
+            layoutToggle(seventh_checkBox, nameof(seventh_checkBox), "7th", 350, "7th");
+            layoutToggle(inv_checkBox, nameof(inv_checkBox), "Inv", 386, "Root Position Inversion");
+            layoutToggle(cls_checkBox, nameof(cls_checkBox), "Open", 422, "Open Voicing");
+            layoutToggle(chromatic_checkBox, nameof(chromatic_checkBox), "Chr", 458, "Circle of semitone mode");
+            layoutToggle(windowMode_checkBox, nameof(windowMode_checkBox), "Own", 560, "Window Mode");
+            layoutToggle(topMostCheckBox, nameof(topMostCheckBox), "Top", 596, "Top Most");
             topMostCheckBox.CheckedChanged += topMostCheckBox_CheckedChanged;
             chordLock_smallButton.Location = new Point(640, 58);
             chordLock_smallButton.Name = "chordLock_smallButton";
@@ -276,10 +276,10 @@ namespace genkhord
             pictureBox2.Paint += pictureBox2_Paint;
             pictureBox2.MouseDown += pictureBox2_MouseDown;
             toolTip1.SetToolTip(pictureBox2, "For minor keys, click here to set it to the first degree.");
-            layoutButton(major_button, "Major", 102, 90, 56, "");
+            layoutButton(major_button, nameof(major_button), "Major", 102, 90, 56, "");
             major_button.Height = 24;
             major_button.Click += (s, e) => SetTheKey(theKey, true, true);
-            layoutButton(minor_button, "Minor", 102, 116, 56, "");
+            layoutButton(minor_button, nameof(minor_button), "Minor", 102, 116, 56, "");
             minor_button.Height = 24;
             minor_button.Click += (s, e) => SetTheKey(theKey, false, true);
             // 
@@ -300,12 +300,12 @@ namespace genkhord
             // 
             // program change and instrument
             // 
-            layoutButton(prgMinusButton, "-", 466, 90, 22, "Prg-");
+            layoutButton(prgMinusButton, nameof(prgMinusButton), "-", 466, 90, 22, "Prg-");
             prgLabel.Location = new Point(490, 94);
             prgLabel.Name = "prgLabel";
             prgLabel.Size = new Size(30, 18);
             prgLabel.TextAlign = ContentAlignment.MiddleCenter;
-            layoutButton(prgPlusButton, "+", 522, 90, 22, "Prg+");
+            layoutButton(prgPlusButton, nameof(prgPlusButton), "+", 522, 90, 22, "Prg+");
             instrumentLabel.Location = new Point(466, 120);
             instrumentLabel.Name = "instrumentLabel";
             instrumentLabel.Size = new Size(110, 18);
@@ -313,9 +313,9 @@ namespace genkhord
             // 
             // the knobs
             // 
-            layoutKnob(octave_wheelPot, 584, -2, 2, SubConfig.oct, "Octave");
-            layoutKnob(velocity_wheelPot, 622, 1, 127, SubConfig.velocity, "Velocity");
-            layoutKnob(volume_wheelPot, 660, 0, 127, SubConfig.vol, "Volume");
+            layoutKnob(octave_wheelPot, nameof(octave_wheelPot), 584, -2, 2, SubConfig.oct, "Octave");
+            layoutKnob(velocity_wheelPot, nameof(velocity_wheelPot), 622, 1, 127, SubConfig.velocity, "Velocity");
+            layoutKnob(volume_wheelPot, nameof(volume_wheelPot), 660, 0, 127, SubConfig.vol, "Volume");
             // 
             // the history
             // 
@@ -373,8 +373,9 @@ namespace genkhord
             PerformLayout();
         }
 
-        void layoutButton(Button b, string text, int x, int y, int w, string tip)
+        void layoutButton(Button b, string name, string text, int x, int y, int w, string tip)
         {
+            b.Name = name;
             b.FlatStyle = FlatStyle.Flat;
             b.Font = new Font("Arial", 8F);
             b.Location = new Point(x, y);
@@ -384,8 +385,9 @@ namespace genkhord
             if (tip != "") toolTip1.SetToolTip(b, tip);
         }
 
-        void layoutToggle(CheckBox c, string text, int x, string tip)
+        void layoutToggle(CheckBox c, string name, string text, int x, string tip)
         {
+            c.Name = name;
             c.Appearance = Appearance.Button;
             c.FlatStyle = FlatStyle.Flat;
             c.Font = new Font("Arial", 8F);
@@ -396,8 +398,9 @@ namespace genkhord
             toolTip1.SetToolTip(c, tip);
         }
 
-        void layoutKnob(WheelPot p, int x, int min, int max, int value, string tip)
+        void layoutKnob(WheelPot p, string name, int x, int min, int max, int value, string tip)
         {
+            p.Name = name;
             p.Location = new Point(x, 92);
             p.Size = new Size(34, 34);
             p.Minimum = min;

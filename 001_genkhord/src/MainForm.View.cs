@@ -450,9 +450,19 @@ namespace genkhord
         /// </summary>
         public void DragAndDrop(string text, List<List<int>> chords, string midiPath, string label, List<int> beats, string rhythm)
         {
+            var data = makeDragData(text, chords, midiPath, label, beats, rhythm);
+            if (data != null)
+            {
+                DoDragDrop(data, DragDropEffects.Copy);
+            }
+        }
+
+        /// <summary> Writes the MIDI file of a drag and gives what is dragged: the file and the text </summary>
+        internal DataObject makeDragData(string text, List<List<int>> chords, string midiPath, string label, List<int> beats, string rhythm)
+        {
             if (chords == null)
             {
-                if (lastPressedBtIdx == -1) return;
+                if (lastPressedBtIdx == -1) return null;
                 chords = new List<List<int>> { new List<int>(currentDropKeys) };
                 label = ChordButtons[lastPressedBtIdx].fullChordName;
                 midiPath = Path.Combine(Path.GetTempPath(), label.Replace("♭", "b").Replace("♯", "#").Replace("/", "_on_") + ".mid");
@@ -467,7 +477,7 @@ namespace genkhord
             {
                 data.SetData(DataFormats.Text, text);
             }
-            DoDragDrop(data, DragDropEffects.Copy);
+            return data;
         }
 
         /// <summary>
