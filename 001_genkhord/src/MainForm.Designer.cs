@@ -390,6 +390,7 @@ namespace genkhord
             c.Name = name;
             c.Appearance = Appearance.Button;
             c.FlatStyle = FlatStyle.Flat;
+            c.FlatAppearance.CheckedBackColor = Color.Firebrick;
             c.Font = new Font("Arial", 8F);
             c.Location = new Point(x, 58);
             c.Size = new Size(34, 26);

@@ -49,7 +49,6 @@ namespace genkhord
             initSubConfig();
             initColors();
             InitializeComponent();
-            Localizer.Conv(this, Localizer.Dict_mw);
             LoadChordForms();
             initMenus();
             wireToggles();
@@ -59,9 +58,10 @@ namespace genkhord
             wireTextPad();
             wireScratchPads();
             wireDetector();
+            Localizer.Conv(this, Localizer.Dict_mw);
             syncControls();
+            SetCurrentRhythm(CurrentRhythm);
             Audio.ChangeSound(CurrentSound);
-            UpdateChordButtons();
             UpdateKeyBox();
         }
 
@@ -145,7 +145,7 @@ namespace genkhord
 
         const int gridHeaderHeight = 16;
         int gridCellWidth => pictureBox1.Width / 12;
-        int gridRowHeight(int chord) => (compact_mode ? 14 : 18) * (uniform_spacing || ChordStructs[chord].bassVector == 0 ? 3 : 2) / 3;
+        int gridRowHeight(int chord) => (compact_mode ? 14 : 18) - (uniform_spacing || ChordStructs[chord].bassVector == 0 ? 0 : 4);
         int gridRowTop(int chord) => gridHeaderHeight + Enumerable.Range(0, chord).Sum(gridRowHeight);
 
         /// <summary> Degree of a column: in semitones or in fifths (from IV), from the tonic or, in minor, the relative major </summary>
@@ -205,7 +205,7 @@ namespace genkhord
                         text = T5Brush;
                     }
                     g.FillRectangle(back, r);
-                    g.DrawString(cb.fullChordName, getBalign(chord) ? smallFont : medFont, text, r);
+                    g.DrawString(cb.fullChordName, compact_mode || ChordStructs[chord].bassVector != 0 ? smallFont : medFont, text, r);
                     int order = -1;
                     presetOrderOf(idx, ref order);
                     if (order != -1)
@@ -298,9 +298,10 @@ namespace genkhord
             g.DrawString(keyText(), bigFont, IntervalBrushes[0], 2, 2);
             int sharps = keySharps[(theKey + theMajorMinorOffset) * 7 % 12];
             g.DrawString(sharps == 0 ? "" : Math.Abs(sharps) + (sharps > 0 ? "♯" : "♭"), smallFont, Brushes.Silver, 4, 32);
-            if (!theMajor)
+            if (!theMajor && !SubConfig.rot)
             {
-                g.DrawString(degreeName[degreeOfColumn(SubConfig.chromatic ? 0 : 1)] + "→", smallFont, Brushes.Silver, 50, 32);
+                // the columns follow the relative major
+                g.DrawString("= " + keyName_major[(theKey + 3) % 12], smallFont, Brushes.Silver, 50, 32);
             }
         }
 

@@ -54,7 +54,6 @@ namespace genkhord
 
             loadConfigs();
             SetTheKey(theKey, theMajor, false);
-            SetCurrentRhythm(CurrentRhythm);
             if (SubConfig.midiin_enabled)
             {
                 openMidiIn(true, false);
@@ -135,6 +134,10 @@ namespace genkhord
                 ModeTool.Instance?.UpdateTonic(theKey);
             }
             ModulationHelper.Instance?.UpdateDisplay();
+            if (ScaleTool.syncToMain)
+            {
+                ScaleTool.Instance?.UpdateTonic(theKey);
+            }
         }
     }
 }

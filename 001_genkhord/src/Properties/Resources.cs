@@ -1,6 +1,7 @@
 // Stand-in for the program's resources: the first commit holds none of its art, so every image here is a
-// blank (transparent) placeholder of a fitting size, made once and kept. Only `grad`, the colour scale that
-// DirectBitmap reads pixel by pixel, is drawn, because it is data rather than art.
+// blank (transparent) placeholder of a fitting size, made once and kept. Two are drawn: `grad`, the colour
+// scale that DirectBitmap reads pixel by pixel, because it is data rather than art, and the rhythm glyphs,
+// which show their rhythm as text so that the rhythm menu's items can be told apart.
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -22,6 +23,24 @@ namespace genkhord.Properties
             }
         }
 
+        /// <summary> A placeholder that shows its text: the rhythm glyphs, which a menu must tell apart </summary>
+        static Bitmap Glyph(string name, string text)
+        {
+            lock (cache)
+            {
+                if (!cache.TryGetValue(name, out var o))
+                {
+                    var b = new Bitmap(48, 20);
+                    using (var g = Graphics.FromImage(b))
+                    {
+                        g.DrawString(text, SystemFonts.MenuFont, Brushes.Black, 0, 3);
+                    }
+                    cache[name] = o = b;
+                }
+                return (Bitmap)o;
+            }
+        }
+
         static Icon BlankIcon(string name)
         {
             lock (cache)
@@ -38,17 +57,17 @@ namespace genkhord.Properties
         internal static Icon Genkhord_icon_256_16_update => BlankIcon(nameof(Genkhord_icon_256_16_update));
 
         // Main window: rhythm glyphs and the update button
-        internal static Bitmap n_1 => Blank(nameof(n_1), 40, 20);
-        internal static Bitmap n_2 => Blank(nameof(n_2), 40, 20);
-        internal static Bitmap n_22 => Blank(nameof(n_22), 40, 20);
-        internal static Bitmap n_4 => Blank(nameof(n_4), 40, 20);
-        internal static Bitmap n_44 => Blank(nameof(n_44), 40, 20);
-        internal static Bitmap n_444 => Blank(nameof(n_444), 40, 20);
-        internal static Bitmap n_4444 => Blank(nameof(n_4444), 40, 20);
-        internal static Bitmap n_4x => Blank(nameof(n_4x), 40, 20);
-        internal static Bitmap n_4x4x => Blank(nameof(n_4x4x), 40, 20);
-        internal static Bitmap n_4xx => Blank(nameof(n_4xx), 40, 20);
-        internal static Bitmap n_4xxx => Blank(nameof(n_4xxx), 40, 20);
+        internal static Bitmap n_1 => Glyph(nameof(n_1), "Whole N.");
+        internal static Bitmap n_2 => Glyph(nameof(n_2), "Half N.");
+        internal static Bitmap n_22 => Glyph(nameof(n_22), "2Half N.");
+        internal static Bitmap n_4 => Glyph(nameof(n_4), "♩");
+        internal static Bitmap n_44 => Glyph(nameof(n_44), "♩♩");
+        internal static Bitmap n_444 => Glyph(nameof(n_444), "♩♩♩");
+        internal static Bitmap n_4444 => Glyph(nameof(n_4444), "♩♩♩♩");
+        internal static Bitmap n_4x => Glyph(nameof(n_4x), "♩x");
+        internal static Bitmap n_4x4x => Glyph(nameof(n_4x4x), "♩x♩x");
+        internal static Bitmap n_4xx => Glyph(nameof(n_4xx), "♩xx");
+        internal static Bitmap n_4xxx => Glyph(nameof(n_4xxx), "♩xxx");
         internal static Bitmap latest => Blank(nameof(latest), 16, 16);
         internal static Bitmap download => Blank(nameof(download), 16, 16);
 
