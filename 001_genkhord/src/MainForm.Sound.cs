@@ -105,7 +105,7 @@ namespace genkhord
         /// <summary>
         /// Presses a chord button: voices it (bass -1 for its own bass, else a MIDI note; tension
         /// index -1 or 0 for none), sounds it unless play is false, marks the chords that may
-        /// follow, and keeps the history.
+        /// follow; addHistory (a chord the user chose, not a replay) keeps it in the history.
         /// </summary>
         public void ClickChordButton(int btIdx, bool addHistory, int bass = -1, int tensionOffset = -1, bool play = true, bool updateDisplay = true)
         {
@@ -121,7 +121,11 @@ namespace genkhord
                 foreach (int n in notes) NoteOn(n);
             }
             updateScores(btIdx);
-            notifyPresets(btIdx);
+            if (addHistory)
+            {
+                // a chord the user chose: the presets that hold it become the targets
+                notifyPresets(btIdx);
+            }
             if (updateDisplay)
             {
                 pictureBox1.Invalidate();

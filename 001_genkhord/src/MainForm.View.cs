@@ -14,7 +14,6 @@ namespace genkhord
     /// </summary>
     public partial class MainForm
     {
-        public ChordButton CurrentChordButton => lastPressedBtIdx == -1 ? null : ChordButtons[lastPressedBtIdx];
         public TabModes CurrentTabMode;
         public string CurrentRhythm = "♩♩♩♩";
         public string recordedWaveFile = Path.Combine(GetConfigDirectory(), "recorded.wav");
@@ -438,8 +437,8 @@ namespace genkhord
             if (!controls.TryGetValue(type.Name, out var c)) return;
             if (c.button != null)
             {
-                c.button.BackColor = open ? Color.SteelBlue : SystemColors.Control;
-                c.button.ForeColor = open ? Color.White : SystemColors.ControlText;
+                c.button.BackColor = open ? Color.SteelBlue : Color.Empty;
+                c.button.ForeColor = open ? Color.White : Color.Empty;
             }
             c.item.Checked = open;
         }

@@ -53,6 +53,23 @@ namespace genkhord.Tests
         }
 
         [Fact]
+        public void TheLanguageMenuTranslatesTheCaptionsAndBack()
+        {
+            var menu = (MenuStrip)form.Controls.Find("menuStrip1", true).Single();
+            var main = (ToolStripMenuItem)menu.Items[0];
+            var language = main.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Language 言語");
+            var scratchpad = form.Controls.Find("newScratchpad_button", true).Single();
+            language.DropDownItems[1].PerformClick();
+            Assert.True(MainForm.IsJapanese);
+            Assert.Equal("メインメニュー", main.Text);
+            Assert.Equal("新規スクラッチパッド", scratchpad.Text);
+            language.DropDownItems[0].PerformClick();
+            Assert.False(MainForm.IsJapanese);
+            Assert.Equal("Main Menu", main.Text);
+            Assert.Equal("Scratchpad", scratchpad.Text);
+        }
+
+        [Fact]
         public void PressingChordButtonsSoundsTheirChordsInTheKeyWithTheOptions()
         {
             form.ClickChordButton(form._M * 12, true);
