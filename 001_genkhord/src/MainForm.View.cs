@@ -82,6 +82,7 @@ namespace genkhord
             compactModeToolStripMenuItem.Checked = compact_mode;
             uniformSpacing_ToolStripMenuItem.Checked = uniform_spacing;
             windowMode_checkBox.Checked = IsOwnerWindowMode;
+            updateChromaticTip();
             updatePrgLabel();
             layoutGrid();
             setTitleText();
@@ -108,12 +109,18 @@ namespace genkhord
                 t.Key.CheckedChanged += (s, e) =>
                 {
                     t.Value.set(t.Key.Checked);
-                    toolTip1.SetToolTip(chromatic_checkBox, Localizer.T(SubConfig.chromatic ? "Circle of semitone mode" : " Circle of fifth mode",
-                        SubConfig.chromatic ? "半音圏モード" : " 5度圏モード"));
+                    updateChromaticTip();
                     pictureBox1.Invalidate();
                 };
             }
             windowMode_checkBox.CheckedChanged += (s, e) => IsOwnerWindowMode = windowMode_checkBox.Checked;
+        }
+
+        /// <summary> The columns' order, by semitones or by fifths, as the toggle's tooltip </summary>
+        void updateChromaticTip()
+        {
+            toolTip1.SetToolTip(chromatic_checkBox, Localizer.T(SubConfig.chromatic ? "Circle of semitone mode" : " Circle of fifth mode",
+                SubConfig.chromatic ? "半音圏モード" : " 5度圏モード"));
         }
 
         void knob_ValueChanged(object sender, EventArgs e)
@@ -167,9 +174,15 @@ namespace genkhord
             if (p.Y < gridHeaderHeight || p.X < 0 || p.X >= gridCellWidth * 12) return -1;
             for (int c = 0; c < ChordStructs.Count; c++)
             {
-                if (p.Y < gridRowTop(c + 1)) return c * 12 + degreeOfColumn(p.X / gridCellWidth);
+                if (p.Y < gridRowTop(c + 1)) return gridButton(c, degreeOfColumn(p.X / gridCellWidth));
             }
             return -1;
+        }
+
+        /// <summary> The button of a row in a column: by its root, or by its bass for a slash type with getBalign </summary>
+        int gridButton(int chord, int degree)
+        {
+            return chord * 12 + (getBalign(chord) ? (degree - ChordStructs[chord].bassVector + 12) % 12 : degree);
         }
 
         void pictureBox1_Paint(object sender, PaintEventArgs e)
@@ -183,7 +196,7 @@ namespace genkhord
                 g.DrawString(degreeName[degree], smallFont, IntervalBrushes[degree], col * w + 2, 1);
                 for (int chord = 0; chord < ChordStructs.Count; chord++)
                 {
-                    int idx = chord * 12 + degree;
+                    int idx = gridButton(chord, degree);
                     var cb = ChordButtons[idx];
                     var r = new Rectangle(col * w, gridRowTop(chord), w - 1, gridRowHeight(chord) - 1);
                     Brush back = cb.isDiatonic ? IntervalDim2Brushes[degree] : IntervalDimBrushes[degree];
@@ -216,7 +229,7 @@ namespace genkhord
             }
         }
 
-        /// <summary> A slash type shown from its bass (the fractional-chord setting) </summary>
+        /// <summary> A slash type placed and shown by its bass (the fractional-chord setting) </summary>
         public bool getBalign(int chord)
         {
             return SubConfig.fractional_chord_bass && ChordStructs[chord].bassVector != 0;
