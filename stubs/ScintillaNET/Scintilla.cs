@@ -96,6 +96,8 @@ namespace ScintillaNET
         {
             Styles = new StyleCollection(this);
             WordWrap = true;
+            // The editor shows its selection also when another window has the focus
+            HideSelection = false;
         }
 
         public StyleCollection Styles { get; }
@@ -114,7 +116,17 @@ namespace ScintillaNET
         public bool HScrollBar { get; set; }
         public Technology Technology { get; set; }
         public WrapMode WrapMode { get => WordWrap ? WrapMode.Char : WrapMode.None; set => WordWrap = value != WrapMode.None; }
-        public void SetSelectionBackColor(bool use, Color color) { }
+
+        /// <summary> Back colour of the selection, drawn over the styles' back colours </summary>
+        Color selectionBack = SystemColors.Highlight;
+        /// <summary> The characters drawn as selected </summary>
+        int markStart, markEnd;
+
+        public void SetSelectionBackColor(bool use, Color color)
+        {
+            selectionBack = use ? color : SystemColors.Highlight;
+            Draw(markStart, markEnd, -1);
+        }
 
         public override string Text
         {
@@ -255,9 +267,12 @@ namespace ScintillaNET
         /// <summary> Applies the styles to the characters from start to end (only those of onlyStyle when &gt;= 0) </summary>
         void Draw(int start, int end, int onlyStyle)
         {
-            if (onlyStyle >= 0 && !styleOf.Contains(onlyStyle)) return;
-            int top = FirstVisibleLine;
+            // Before the window exists a selection does not reach Mono's document: all is drawn once it exists
+            if (!IsHandleCreated) return;
             string text = base.Text;
+            end = Math.Min(end, Math.Min(styleOf.Count, text.Length));
+            if (start >= end || onlyStyle >= 0 && !styleOf.Contains(onlyStyle)) return;
+            int top = FirstVisibleLine;
             KeepSelection(() =>
             {
                 // Runs stop at line ends: Mono's document formats a run that ends on the next line one
@@ -277,7 +292,33 @@ namespace ScintillaNET
                     }
                     i = j;
                 }
+                // The selection is drawn over the styles
+                for (int i = Math.Max(start, markStart); i < Math.Min(end, markEnd);)
+                {
+                    int j = text.IndexOf('\n', i, Math.Min(end, markEnd) - i);
+                    if (j < 0) j = Math.Min(end, markEnd);
+                    Select(i, j - i);
+                    SetSelectionBack(selectionBack);
+                    i = j + 1;
+                }
             }, top);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            BeginInvoke((Action)(() => Draw(0, styleOf.Count, -1)));
+        }
+
+        /// <summary> Draws the selection: the characters that were selected get their styles again </summary>
+        void MarkSelection()
+        {
+            int oldStart = markStart, oldEnd = markEnd;
+            if (SelectionStart == markStart && SelectionEnd == markEnd) return;
+            markStart = SelectionStart;
+            markEnd = SelectionEnd;
+            Draw(oldStart, oldEnd, -1);
+            Draw(markStart, markEnd, -1);
         }
 
         // Mono's RichTextBox keeps SelectionBackColor without drawing it, while its document draws a back
@@ -320,7 +361,11 @@ namespace ScintillaNET
             var edit = new Edit { Pos = p, Removed = lastText.Substring(p, lastText.Length - p - s), Inserted = text.Substring(p, text.Length - p - s) };
             lastText = text;
 
-            if (replacingAll) styleOf = new List<int>(new int[text.Length]);
+            if (replacingAll)
+            {
+                styleOf = new List<int>(new int[text.Length]);
+                markStart = markEnd = 0;
+            }
             else
             {
                 styleOf.RemoveRange(p, Math.Min(edit.Removed.Length, styleOf.Count - p));
@@ -340,6 +385,7 @@ namespace ScintillaNET
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
+            if (quiet == 0) MarkSelection();
             if (quiet == 0) UpdateUI?.Invoke(this, new UpdateUIEventArgs(UpdateChange.Selection));
         }
 
