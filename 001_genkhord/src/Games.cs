@@ -100,7 +100,7 @@ Guide Tone,ガイドトーン
 
         private void Games_Load(object sender, EventArgs e)
         {
-            MainForm.SetWindowPosition(this, MainForm.SubConfig.rectGames);
+            MainForm.SetWindowPosition(this, MainForm.SubConfig.rectGames, false);
         }
 
         private void radioButtonsUpdated()

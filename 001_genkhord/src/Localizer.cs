@@ -22,7 +22,7 @@ namespace genkhord
 		public static Dictionary<string, string> Dict_aw = new Dictionary<string, string>();
 
 		/// <summary>
-		/// Rebuilds dict from CRLF-separated "key,value" lines. Lines without exactly one comma are
+		/// Rebuilds dict from line-separated "key,value" lines. Lines without exactly one comma are
 		/// skipped, so a caption with a comma can't be listed. Pairs whose two sides are equal are
 		/// dropped, so lookups miss and the text stays as is. With reverse, the Japanese side
 		/// becomes the key. A repeated key keeps the later line's value.
@@ -34,9 +34,9 @@ namespace genkhord
 				dict = new Dictionary<string, string>();
 			}
 
-			// Only "\r\n" separates entries, so the verbatim strings below must keep CRLF line
-			// endings or the whole list reads as one bad line. Blank lines are dropped here.
-			string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+			// Entries are separated by CRLF or LF, so the verbatim strings work with either line
+			// ending. Blank lines are dropped here.
+			string[] lines = text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
 			// Clears after the null check, so a caller's existing dictionary is refilled in place
 			// rather than merged.

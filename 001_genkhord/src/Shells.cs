@@ -8,6 +8,4 @@ namespace genkhord
     public class Scale { }
     /// <summary> One entry of the main window's chord history (main window work) </summary>
     public class HistoryItem { }
-    /// <summary> Graph's node (tool windows work) </summary>
-    public class Node { }
 }
