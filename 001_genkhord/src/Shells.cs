@@ -4,8 +4,4 @@ namespace genkhord
 {
     /// <summary> ScratchPad's chord item (ScratchPad work) </summary>
     public class ChordItem { }
-    /// <summary> A scale with its avoid tones (main window work) </summary>
-    public class Scale { }
-    /// <summary> One entry of the main window's chord history (main window work) </summary>
-    public class HistoryItem { }
 }
