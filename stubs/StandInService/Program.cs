@@ -21,7 +21,7 @@ namespace StandInService
         public static string ReleasesDir = Environment.GetEnvironmentVariable("STANDIN_RELEASES")
             ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "releases");
 
-        /// <summary> Request handlers by path </summary>
+        /// <summary> Request handlers by path; a path ending in "/" also takes the paths below it </summary>
         public static readonly Dictionary<string, Action<HttpListenerContext>> Routes = new Dictionary<string, Action<HttpListenerContext>>
         {
             // the highest version offered
@@ -67,7 +67,14 @@ namespace StandInService
         {
             try
             {
-                if (Routes.TryGetValue(c.Request.Url.AbsolutePath, out var handler)) handler(c);
+                // an exact path, else the longest route ending in "/" that the path starts with
+                string path = c.Request.Url.AbsolutePath;
+                if (!Routes.TryGetValue(path, out var handler))
+                {
+                    handler = Routes.Where(r => r.Key.EndsWith("/") && path.StartsWith(r.Key))
+                        .OrderByDescending(r => r.Key.Length).Select(r => r.Value).FirstOrDefault();
+                }
+                if (handler != null) handler(c);
                 else Reply(c, null);
             }
             catch (Exception e)
