@@ -14,7 +14,6 @@ namespace genkhord
     /// </summary>
     public partial class MainForm
     {
-        public ChordButton CurrentChordButton => lastPressedBtIdx == -1 ? null : ChordButtons[lastPressedBtIdx];
         public TabModes CurrentTabMode;
         public string CurrentRhythm = "♩♩♩♩";
         public string recordedWaveFile = Path.Combine(GetConfigDirectory(), "recorded.wav");
@@ -49,7 +48,6 @@ namespace genkhord
             initSubConfig();
             initColors();
             InitializeComponent();
-            Localizer.Conv(this, Localizer.Dict_mw);
             LoadChordForms();
             initMenus();
             wireToggles();
@@ -59,9 +57,10 @@ namespace genkhord
             wireTextPad();
             wireScratchPads();
             wireDetector();
+            Localizer.Conv(this, Localizer.Dict_mw);
             syncControls();
+            SetCurrentRhythm(CurrentRhythm);
             Audio.ChangeSound(CurrentSound);
-            UpdateChordButtons();
             UpdateKeyBox();
         }
 
@@ -145,7 +144,7 @@ namespace genkhord
 
         const int gridHeaderHeight = 16;
         int gridCellWidth => pictureBox1.Width / 12;
-        int gridRowHeight(int chord) => (compact_mode ? 14 : 18) * (uniform_spacing || ChordStructs[chord].bassVector == 0 ? 3 : 2) / 3;
+        int gridRowHeight(int chord) => (compact_mode ? 14 : 18) - (uniform_spacing || ChordStructs[chord].bassVector == 0 ? 0 : 4);
         int gridRowTop(int chord) => gridHeaderHeight + Enumerable.Range(0, chord).Sum(gridRowHeight);
 
         /// <summary> Degree of a column: in semitones or in fifths (from IV), from the tonic or, in minor, the relative major </summary>
@@ -205,7 +204,7 @@ namespace genkhord
                         text = T5Brush;
                     }
                     g.FillRectangle(back, r);
-                    g.DrawString(cb.fullChordName, getBalign(chord) ? smallFont : medFont, text, r);
+                    g.DrawString(cb.fullChordName, compact_mode || ChordStructs[chord].bassVector != 0 ? smallFont : medFont, text, r);
                     int order = -1;
                     presetOrderOf(idx, ref order);
                     if (order != -1)
@@ -298,9 +297,10 @@ namespace genkhord
             g.DrawString(keyText(), bigFont, IntervalBrushes[0], 2, 2);
             int sharps = keySharps[(theKey + theMajorMinorOffset) * 7 % 12];
             g.DrawString(sharps == 0 ? "" : Math.Abs(sharps) + (sharps > 0 ? "♯" : "♭"), smallFont, Brushes.Silver, 4, 32);
-            if (!theMajor)
+            if (!theMajor && !SubConfig.rot)
             {
-                g.DrawString(degreeName[degreeOfColumn(SubConfig.chromatic ? 0 : 1)] + "→", smallFont, Brushes.Silver, 50, 32);
+                // the columns follow the relative major
+                g.DrawString("= " + keyName_major[(theKey + 3) % 12], smallFont, Brushes.Silver, 50, 32);
             }
         }
 
@@ -437,8 +437,8 @@ namespace genkhord
             if (!controls.TryGetValue(type.Name, out var c)) return;
             if (c.button != null)
             {
-                c.button.BackColor = open ? Color.SteelBlue : SystemColors.Control;
-                c.button.ForeColor = open ? Color.White : SystemColors.ControlText;
+                c.button.BackColor = open ? Color.SteelBlue : Color.Empty;
+                c.button.ForeColor = open ? Color.White : Color.Empty;
             }
             c.item.Checked = open;
         }
@@ -450,9 +450,19 @@ namespace genkhord
         /// </summary>
         public void DragAndDrop(string text, List<List<int>> chords, string midiPath, string label, List<int> beats, string rhythm)
         {
+            var data = makeDragData(text, chords, midiPath, label, beats, rhythm);
+            if (data != null)
+            {
+                DoDragDrop(data, DragDropEffects.Copy);
+            }
+        }
+
+        /// <summary> Writes the MIDI file of a drag and gives what is dragged: the file and the text </summary>
+        internal DataObject makeDragData(string text, List<List<int>> chords, string midiPath, string label, List<int> beats, string rhythm)
+        {
             if (chords == null)
             {
-                if (lastPressedBtIdx == -1) return;
+                if (lastPressedBtIdx == -1) return null;
                 chords = new List<List<int>> { new List<int>(currentDropKeys) };
                 label = ChordButtons[lastPressedBtIdx].fullChordName;
                 midiPath = Path.Combine(Path.GetTempPath(), label.Replace("♭", "b").Replace("♯", "#").Replace("/", "_on_") + ".mid");
@@ -467,7 +477,7 @@ namespace genkhord
             {
                 data.SetData(DataFormats.Text, text);
             }
-            DoDragDrop(data, DragDropEffects.Copy);
+            return data;
         }
 
         /// <summary>
