@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace genkhord.Tests
+{
+    public partial class ToolsTests
+    {
+        [Fact]
+        public void TheModeToolShowsTheModesOfATonicAndPlaysAChordAndTheScaleRun()
+        {
+            var tool = new ModeTool(form.theKey);
+            tool.Show();
+            tool.UpdateTonic(2);
+            var items = (Array)get(tool, "ChordStripItems");
+            string mode(int j) => string.Join(" ", Enumerable.Range(0, 7).Select(k => (string)get(items.GetValue(k, j), "Name")));
+            Assert.Equal("Dm Em F G Am Bm-5 C", mode(1));
+            Assert.Equal("Dm E♭ F Gm Am-5 B♭ Cm", mode(2));
+
+            notesPlayed();
+            // the fifth cell of the Ionian row: A
+            call(tool, "modesPictureBox_MouseDown", null, mouse(MouseButtons.Left, 370 + 4 * 50 + 5, 20 + 5));
+            Assert.Equal(new[] { 1, 4, 9 }, pitchClasses(notesPlayed()));
+            call(tool, "modesPictureBox_MouseUp", null, mouse(MouseButtons.Left, 0, 0));
+
+            // a right click on the Dorian row's scale runs it up one octave
+            MainForm.SubConfig.scale_preview_tempo = 600;
+            MainForm.SubConfig.scale_preview_octaves = 1;
+            MainForm.SubConfig.scale_preview_auto_reverse = false;
+            notesPlayed();
+            call(tool, "modesPictureBox_MouseDown", null, mouse(MouseButtons.Right, 50, 20 + 50 + 5));
+            waitFor(() => !(bool)get(tool, "isSequencePlaying"));
+            Assert.Equal(new[] { 50, 52, 53, 55, 57, 59, 60, 62 }, notesPlayed());
+        }
+    }
+}
