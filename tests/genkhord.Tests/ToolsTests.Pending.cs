@@ -5,8 +5,28 @@ using Xunit;
 
 namespace genkhord.Tests
 {
+    /// <summary> The jobs of the tool windows that join the build with MainForm.cs and ModeTool </summary>
     public partial class ToolsTests
     {
+        [Fact]
+        public void TheOpenersToggleTheToolWindows()
+        {
+            call(form, "graphToolToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(Graph.Instance.Visible);
+            Assert.Equal(7, Graph.Instance.Nodes.Count);
+
+            // the guitar button is wired by the tools' hook
+            var guitarButton = (Button)form.Controls.Find("guitarButton", true).Single();
+            call(guitarButton, "OnClick", EventArgs.Empty);
+            Assert.True(GuitarPad.Instance.Visible);
+            // in owner-window mode a second press closes the window
+            form.IsOwnerWindowMode = true;
+            call(guitarButton, "OnClick", EventArgs.Empty);
+            Assert.Null(GuitarPad.Instance);
+            call(form, "graphToolToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Null(Graph.Instance);
+        }
+
         [Fact]
         public void TheModeToolShowsTheModesOfATonicAndPlaysAChordAndTheScaleRun()
         {
