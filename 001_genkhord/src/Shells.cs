@@ -4,6 +4,4 @@ namespace genkhord
 {
     /// <summary> ScratchPad's chord item (ScratchPad work) </summary>
     public class ChordItem { }
-    /// <summary> Graph's node (tool windows work) </summary>
-    public class Node { }
 }
