@@ -167,7 +167,7 @@ namespace genkhord {
 								// Only files containing this marker are opened as pads. Other text
 								// files in the folder are ignored.
 								if (gkContent.Contains("!gkVer,1")) {
-									var sp = MainForm.Instance.OpenNewScratchpad(MainForm.WindowModes.Default);
+									var sp = MainForm.Instance.NewScratchPad(MainForm.WindowModes.Default, false);
 									
 									try {
 										sp.Deserialize(gkContent, 0, true, true);

@@ -2,8 +2,6 @@
 // (and moved out of this file) by the work that owns it.
 namespace genkhord
 {
-    /// <summary> ScratchPad's chord item (ScratchPad work) </summary>
-    public class ChordItem { }
     /// <summary> A scale with its avoid tones (main window work) </summary>
     public class Scale { }
     /// <summary> One entry of the main window's chord history (main window work) </summary>
