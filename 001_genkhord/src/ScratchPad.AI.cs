@@ -57,7 +57,7 @@ namespace genkhord
                 MessageBox.Show(Localizer.T("Please set Gemini API settings in the menu.", "GeminiのAPI設定をメニューから行ってください。"));
                 return;
             }
-            string prompt = ask + "\n" + Localizer.T("Current progression: ", "今のコード進行: ") + progression + "\n" +
+            string prompt = ask + "\n" + (ask.Contains(progression) ? "" : Localizer.T("Current progression: ", "今のコード進行: ") + progression + "\n") +
                 "Answer in JSON only: {\"comment\": \"your answer\", \"chords\": [{\"name\": \"C\"}], \"melody\": [{\"pitch\": \"C4\", \"duration\": 0.5}]} " +
                 "where chords is the whole progression with your suggestion applied and melody is an optional melody over it (duration in seconds).";
             var body = new JObject { ["contents"] = new JArray(new JObject { ["parts"] = new JArray(new JObject { ["text"] = prompt }) }) };

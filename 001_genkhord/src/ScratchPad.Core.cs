@@ -132,6 +132,7 @@ namespace genkhord
             seqControl1.Enter += (s, e) => PaneMode = PaneModes.Seq;
             showSeq = M.showSeq;
             Localizer.Conv(this, Localizer.Dict_sp);
+            UpdateTitle();
         }
 
         private void ScratchPad_Load(object sender, EventArgs e)
@@ -189,24 +190,28 @@ namespace genkhord
         /// <summary>
         /// Puts the chords in time order, works out their sounding names in the key that holds
         /// each of them, relinks the chain and repaints; with b the melody pane is redrawn too.
+        /// While the canvas is dragged or scrolled (a preview offset) it only repaints.
         /// </summary>
         void UpdateDisplay(bool b = true)
         {
-            var sorted = ChordItems.OrderBy(a => a.X).ThenBy(a => a.Y).ToList();
-            ChordItems.Clear();
-            ChordItems.AddRange(sorted);
-            foreach (ChordItem ci in ChordItems)
+            if (theOffsetX == 0 && theOffsetY == 0)
             {
-                modItem(ci);
-            }
-            resetPlayIndex();
-            if (ThePlayStartItem == null || !ChordItems.Contains(ThePlayStartItem))
-            {
-                resetPlayLine();
-            }
-            else
-            {
-                updatePlayLine(false);
+                var sorted = ChordItems.OrderBy(a => a.X).ThenBy(a => a.Y).ToList();
+                ChordItems.Clear();
+                ChordItems.AddRange(sorted);
+                foreach (ChordItem ci in ChordItems)
+                {
+                    modItem(ci);
+                }
+                resetPlayIndex();
+                if (ThePlayStartItem == null || !ChordItems.Contains(ThePlayStartItem))
+                {
+                    resetPlayLine();
+                }
+                else
+                {
+                    updatePlayLine(false);
+                }
             }
             if (b && showSeq)
             {

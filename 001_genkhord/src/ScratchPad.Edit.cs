@@ -399,7 +399,9 @@ namespace genkhord
             int x = 70;
             foreach (MainForm.ChordInfo info in p.ChordInfos)
             {
-                ChordItem ci = CreateChordItem(info.ButtonIndex, 0, x, guess_key_width, -1, info.BassOverRidden, info.TensionOffsetOverridden);
+                // a bass override is a sounding note, the index a degree of the main window's key
+                int bass = info.BassOverRidden < 0 ? -1 : info.BassOverRidden - M.theKey + 12;
+                ChordItem ci = CreateChordItem(info.ButtonIndex, 0, x, guess_key_width, -1, bass, info.TensionOffsetOverridden);
                 ci.Align();
                 x += ci.Width + ChordItemDefaultXGap;
             }
