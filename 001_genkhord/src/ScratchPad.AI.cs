@@ -45,7 +45,7 @@ namespace genkhord
         /// Sends the question to the AI service with the stored key, and loads the progression
         /// and melody of its answer into the pad; its comment is shown.
         /// </summary>
-        async Task askGemini(string ask, string progression)
+        internal async Task askGemini(string ask, string progression)
         {
             string key;
             try
