@@ -133,8 +133,6 @@ namespace genkhord.Controls
             freeMoveCheckBox.Checked = IsSeqFreeMoving;
             scaleColorCheckBox.Checked = IsScaleColorStatic;
             updateScaleButton();
-            playTimer = new Timer(components) { Interval = 10 };
-            playTimer.Tick += playTimer_Tick;
             zoomTimer = new Timer(components) { Interval = 15 };
             zoomTimer.Tick += zoomTimer_Tick;
         }
@@ -411,26 +409,6 @@ namespace genkhord.Controls
                     return;
             }
             e.Handled = true;
-        }
-
-        // Cut, copy, paste, select all and repeat for the pad's Edit menu and shortcuts in the seq pane
-        public void CutNotes() { cutToolStripMenuItem_Click(this, EventArgs.Empty); }
-        public void CopyNotes() { copyToolStripMenuItem_Click(this, EventArgs.Empty); }
-        public void PasteNotes() { pasteToolStripMenuItem_Click(this, EventArgs.Empty); }
-        public void RepeatNotes() { duplicateToolStripMenuItem_Click(this, EventArgs.Empty); }
-        public void SelectAllNotes()
-        {
-            foreach (var n in Notes) n.IsSelected = true;
-            invalidateAll();
-        }
-
-        /// <summary> Zooms to the notes (as the Focus button), for a pad that was just loaded </summary>
-        public void FitView()
-        {
-            zoomMode = ZoomModes.Default;
-            button_fit_MouseDown(this, null);
-            finishZoom();
-            zoomMode = ZoomModes.Default;
         }
     }
 }

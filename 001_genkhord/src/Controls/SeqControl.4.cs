@@ -9,12 +9,10 @@ namespace genkhord.Controls
 {
     public partial class SeqControl : UserControl
     {
-        /// <summary> The pad's play start </summary>
+        /// <summary> The pad's play start, or its play position while it plays </summary>
         int playLineTick = 0;
         /// <summary> Seek line while seeking, -1 = none </summary>
         int seekTick = -1;
-        /// <summary> Position while the melody plays, -1 = not playing </summary>
-        int playingTick = -1;
         /// <summary> Where a dragged MIDI file would land, -1 = none </summary>
         int dropTick = -1;
         /// <summary> Key of the keyboard under the mouse, -1 = none </summary>
@@ -251,11 +249,6 @@ namespace genkhord.Controls
             {
                 x = tick2x(seekTick);
                 g.DrawLine(Pens.Yellow, x, 0, x, h);
-            }
-            if (playingTick >= 0)
-            {
-                x = tick2x(playingTick);
-                g.DrawLine(Pens.Lime, x, 0, x, h);
             }
             if (dropTick >= 0)
             {

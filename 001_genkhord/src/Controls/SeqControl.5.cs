@@ -44,18 +44,15 @@ namespace genkhord.Controls
             return IsSnapStatic ? (int)Math.Ceiling((double)tick / snapTick) * snapTick : tick;
         }
 
+        /// <summary> A click on the pane makes it the one that the pad's keys work on (the pad listens to Enter) </summary>
         private void setPaneMode()
         {
-            var pad = Pad;
-            if (pad != null)
-            {
-                pad.PaneMode = ScratchPad.PaneModes.Seq;
-            }
+            OnEnter(EventArgs.Empty);
         }
 
         private void saveUndo()
         {
-            Pad?.SaveToUndo(false);
+            Pad?.SaveToUndo(true);
         }
 
         /// <summary> Saves the undo state once, before the first change of a mouse gesture </summary>
@@ -71,7 +68,12 @@ namespace genkhord.Controls
         private void afterEdit()
         {
             assignLyrics();
-            Pad?.UpdateTitle(true);
+            var pad = Pad;
+            if (pad != null)
+            {
+                pad.IsDirty = true;
+                pad.UpdateTitle(true);
+            }
             invalidateAll();
         }
 

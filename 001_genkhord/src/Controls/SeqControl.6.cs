@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -11,11 +10,6 @@ namespace genkhord.Controls
     {
         const string clipHeader = "!gkNotes/";
 
-        Timer playTimer;
-        readonly Stopwatch playWatch = new Stopwatch();
-        int playStartTick, lastPlayedTick;
-        double playBpm;
-        readonly List<Note> playingNotes = new List<Note>();
         readonly List<Note> seekingNotes = new List<Note>();
 
         Timer zoomTimer;
@@ -198,7 +192,7 @@ namespace genkhord.Controls
             var ns = targets().Where(a => a.IsEnabled && a.Chan != HarmonyChan).ToList();
             var cbs = chordBits.Where(cb => !cb.ChordItem.IsNoChord && ns.Any(n => n.Tick < cb.TickEnd && cb.Tick < n.TickEnd)).ToList();
             if (cbs.Count == 0) return;
-            pad.SaveToUndo(false);
+            pad.SaveToUndo(true);
             foreach (var cb in cbs)
             {
                 int root, chord;
@@ -210,10 +204,11 @@ namespace genkhord.Controls
                 ci.Vector = M.ChordStructs[chord].Vector;
                 ci.BassVector = 0;
                 ci.Bass = 36 + ci.Key;
-                ci.CreateDegreeName();
+                pad.modItem(ci);
             }
-            pad.UpdateDisplay();
+            pad.IsDirty = true;
             pad.UpdateTitle(true);
+            pad.Invalidate(true);
             UpdateDisplay();
         }
 
@@ -498,87 +493,22 @@ namespace genkhord.Controls
         /// <summary> ▶ starts the pad's play (chords and melody) from its play start, or stops it </summary>
         private void playButton_MouseDown(object sender, MouseEventArgs e)
         {
-            var pad = Pad;
-            if (pad == null) return;
-            if (pad.IsPlayingMidi)
-            {
-                pad.StopAutoPlayAllScratchPad();
-            }
-            else
-            {
-                pad.AutoPlayAsync(true);
-            }
+            Pad?.AutoPlayAsync(true);
         }
 
-        /// <summary> The melody's velocity: full up to the middle of the balance knob, then less toward the chord end </summary>
-        int melodyVelocity()
+        /// <summary> Velocity of the melody: full up to the middle of the chord:melody balance knob, less toward the chord end </summary>
+        public int MelodyVelocity
         {
-            return (int)Math.Round(127 * Math.Min(1, 2 * balanceWheelPot.Value));
+            get { return (int)Math.Round(127 * Math.Min(1, 2 * balanceWheelPot.Value)); }
         }
 
-        /// <summary> The chords' velocity while the melody plays: as set up to the middle of the knob, then less toward the melody end </summary>
-        int chordVelocity()
+        /// <summary> Velocity of the chords beside the melody: as set (-1) up to the middle of the knob, less toward the melody end </summary>
+        public int ChordVelocity
         {
-            double v = balanceWheelPot.Value;
-            return v <= 0.5 ? -1 : (int)Math.Round(MainForm.SubConfig.velocity * 2 * (1 - v));
-        }
-
-        /// <summary>
-        /// Plays the melody from the tick at the tempo, beside the chords that the pad plays; the
-        /// chord:melody balance knob sets both velocities. The pad's play calls this and StopPlaying.
-        /// </summary>
-        public void StartPlaying(int startTick, double bpm)
-        {
-            StopPlaying();
-            playStartTick = lastPlayedTick = startTick;
-            playBpm = bpm;
-            M.VelocityOverride = chordVelocity();
-            playingTick = startTick;
-            playWatch.Restart();
-            playTimer.Start();
-            playButton.Text = "■ STOP";
-        }
-
-        public void StopPlaying()
-        {
-            playTimer.Stop();
-            if (playingTick == -1) return;
-            foreach (var n in playingNotes)
+            get
             {
-                M.NoteOff(n.Key, M.MelodyMidiCh);
-            }
-            playingNotes.Clear();
-            M.VelocityOverride = -1;
-            playingTick = -1;
-            playButton.Text = "▶ PLAY";
-            invalidateAll();
-        }
-
-        private void playTimer_Tick(object sender, EventArgs e)
-        {
-            int now = playStartTick + (int)(playWatch.Elapsed.TotalMinutes * playBpm * Timebase);
-            foreach (var n in playingNotes.Where(a => a.TickEnd <= now).ToList())
-            {
-                M.NoteOff(n.Key, M.MelodyMidiCh);
-                playingNotes.Remove(n);
-            }
-            foreach (var n in Notes.Where(a => a.IsEnabled && lastPlayedTick <= a.Tick && a.Tick < now).OrderBy(a => a.Tick).ToList())
-            {
-                M.NoteOn(n.Key, melodyVelocity(), M.MelodyMidiCh);
-                playingNotes.Add(n);
-            }
-            lastPlayedTick = now;
-            playingTick = now;
-            int x = tick2x(now);
-            if (x < 0 || x > pictureBox1.Width)
-            {
-                LeftTick = now - Timebase;
-            }
-            invalidateAll();
-            int end = Math.Max(chordBits.Count > 0 ? chordBits[chordBits.Count - 1].TickEnd : 0, Notes.Count > 0 ? Notes.Max(a => a.TickEnd) : 0);
-            if (now > end)
-            {
-                StopPlaying();
+                double v = balanceWheelPot.Value;
+                return v <= 0.5 ? -1 : (int)Math.Round(MainForm.SubConfig.velocity * 2 * (1 - v));
             }
         }
 
@@ -594,7 +524,7 @@ namespace genkhord.Controls
             }
             foreach (var n in now.Except(seekingNotes).ToList())
             {
-                M.NoteOn(n.Key, melodyVelocity(), M.MelodyMidiCh);
+                M.NoteOn(n.Key, MelodyVelocity, M.MelodyMidiCh);
                 seekingNotes.Add(n);
             }
         }
