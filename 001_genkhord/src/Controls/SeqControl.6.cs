@@ -363,16 +363,25 @@ namespace genkhord.Controls
             invalidateAll();
         }
 
+        ContextMenuStrip snapMenu;
+
         private void snapTickButton_MouseDown(object sender, MouseEventArgs e)
         {
-            var menu = new ContextMenuStrip();
-            foreach (var q in qts)
+            if (snapMenu == null)
             {
-                var item = new ToolStripMenuItem(q.Label) { Checked = q.Tick == snapTick };
-                item.Click += (s, e2) => { snapTick = q.Tick; snapTickButton.Text = q.Label; invalidateAll(); };
-                menu.Items.Add(item);
+                snapMenu = new ContextMenuStrip(components);
+                foreach (var q in qts)
+                {
+                    var item = new ToolStripMenuItem(q.Label) { Tag = q.Tick };
+                    item.Click += (s, e2) => { snapTick = q.Tick; snapTickButton.Text = q.Label; invalidateAll(); };
+                    snapMenu.Items.Add(item);
+                }
             }
-            menu.Show(snapTickButton, 0, snapTickButton.Height);
+            foreach (ToolStripMenuItem item in snapMenu.Items)
+            {
+                item.Checked = (int)item.Tag == snapTick;
+            }
+            snapMenu.Show(snapTickButton, 0, snapTickButton.Height);
         }
 
         private void scaleButton_MouseDown(object sender, MouseEventArgs e)
