@@ -439,7 +439,7 @@ namespace genkhord
             var tp = MainForm.Instance.TopMost;
             MainForm.Instance.TopMost = false;
             Hide();
-            var s = new Spleeter(dir, compactStv:true, subdirectroy:subdirectory) { Owner = this };
+            var s = new Spleeter(dir, true, subdirectory) { Owner = this };
             s.ShowDialog();
             Show();
             updateStemButtons();
@@ -947,7 +947,7 @@ namespace genkhord
                 chordPixelerPanel.Visible = false;
 
                 // The EQ is turned off when leaving AB mode if EqShouldOff asks for it.
-                if (EqShouldOff && EQMode != EQModes.Off)
+                if (EqShouldOff && EQMode != EQModes.Default)
                 {
                     SetEQOff();
                 }

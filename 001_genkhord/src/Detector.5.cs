@@ -501,7 +501,7 @@ namespace genkhord
         };
         file_toolStripDropDownButton1.DropDownItems.Add(mi);
       }
-      if (hadRecorded && File.Exists(M.recordedWaveFile) && Mode == Modes.Normal)
+      if (hadRecorded && File.Exists(M.recordedWaveFile) && Mode == Modes.Default)
       {
         ToolStripMenuItem mi = new ToolStripMenuItem(Localizer.T("Save recorded wav...", "レコーディング済みのwavファイルを保存..."));
         mi.Click += new System.EventHandler(save_toolStripButton_MouseDown);

@@ -296,7 +296,7 @@ namespace genkhord
 		private void updateRepeatAndShuffleButton()
 		{
 			Image i = null;
-			switch (this.RepeatMode)
+			switch (RepeatMode)
 			{
 				case RepeatModes.RepeatOne:
 					i = global::genkhord.Properties.Resources.playmode_repeat;
@@ -313,25 +313,25 @@ namespace genkhord
 			{
 				this.repeatButton.Image = i;
 			}
-			this.shuffleModeButton.Image = this.ShuffleMode ? global::genkhord.Properties.Resources.playmode_shuffle : global::genkhord.Properties.Resources.playmode_shuffle_off;
+			this.shuffleModeButton.Image = ShuffleMode ? global::genkhord.Properties.Resources.playmode_shuffle : global::genkhord.Properties.Resources.playmode_shuffle_off;
 		}
 
 		private void repeatButton_MouseDown(object sender, MouseEventArgs e)
 		{
-			int n = (int)this.RepeatMode;
+			int n = (int)RepeatMode;
 			// A left click steps forward and any other button steps back. The value wraps at both
-			// ends between Stop and NextSong, with RepeatModes.Num acting as the count, so Stop is
+			// ends between Stop and NextSong, with RepeatModes.Max acting as the count, so Stop is
 			// taken as the first value and NextSong as the last.
 			n += (e.Button == MouseButtons.Left) ? 1 : -1;
 			if (n < 0)
 			{
 				n = (int)RepeatModes.NextSong;
 			}
-			if (n >= (int)RepeatModes.Num)
+			if (n >= (int)RepeatModes.Max)
 			{
 				n = (int)RepeatModes.Stop;
 			}
-			this.RepeatMode = (RepeatModes)n;
+			RepeatMode = (RepeatModes)n;
 
 			this.updateRepeatAndShuffleButton();
 
@@ -340,9 +340,9 @@ namespace genkhord
 
 		private void shuffleModeButton_MouseDown(object sender, MouseEventArgs e)
 		{
-			this.ShuffleMode = !this.ShuffleMode;
+			ShuffleMode = !ShuffleMode;
 			this.updateRepeatAndShuffleButton();
-			startAnimation("Shuffle Mode : " + (this.ShuffleMode ? "ON" : "OFF"), false);
+			startAnimation("Shuffle Mode : " + (ShuffleMode ? "ON" : "OFF"), false);
 		}
 
 
@@ -373,14 +373,14 @@ namespace genkhord
 			MainForm.SubConfig.rectDetector = new Rectangle(this.Location, this.Size);
 			// Pot values are saved as integers. The volume pots are scaled by 100 and the gain pot
 			// by 50, so loading must divide by the same factors.
-			this.MainVolume = (int)(this.volume_pot.Value * 100);
-			this.MuteVolume = (int)(this.muteVolumePot.Value * 100);
-			this.InputGain = (int)(this.gainPot.Value * 50);
+			MainVolume = (int)(this.volume_pot.Value * 100);
+			MuteVolume = (int)(this.muteVolumePot.Value * 100);
+			InputGain = (int)(this.gainPot.Value * 50);
 
-			this.EQ_Freq = this.lowPot.Value;
-			this.EQ_Octaves = this.widthOcatavePot.Value;
-			this.BassEQ_Freq = this.bass_lowPot.Value;
-			this.BassEQ_Octaves = this.bass_widthOctavePot.Value;
+			EQ_Freq = this.lowPot.Value;
+			EQ_Octaves = this.widthOcatavePot.Value;
+			BassEQ_Freq = this.bass_lowPot.Value;
+			BassEQ_Octaves = this.bass_widthOctavePot.Value;
 
 			if (IsPlaying)
 			{

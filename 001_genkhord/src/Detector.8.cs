@@ -84,7 +84,7 @@ namespace genkhord
 					// Marks this row as the playing one before playback starts so the redraw shows
 					// the play mark on it.
 					browser.playing = idx;
-					StartPlaying(bi.Path, stemmed: true, playback_immediately: true);
+					StartPlaying(bi.Path, true, true);
 					// After playback the stem file may now exist, so HasStems is refreshed from
 					// disk and the row redrawn.
 					string fn = Spleeter.GetAudioFilePath(bi.Path, "");
@@ -137,7 +137,7 @@ namespace genkhord
 				// Create stem
 				var t8 = new ToolStripMenuItem("Create stems for \"" + Path.GetFileName(bi.Path) + "\"");
 				t8.Click += (s, e) => {
-					createStem(bi.Path, recursive: true);
+					createStem(bi.Path, force: true);
 				};
 				contextMenuStrip1.Items.Add(t8);
 
@@ -304,7 +304,7 @@ namespace genkhord
 				else
 				{
 					// Play browser filelist
-					StartPlaying(bi.Path, stemmed: true, playback_immediately: true);
+					StartPlaying(bi.Path, true, true);
 					string fn = Spleeter.GetAudioFilePath(bi.Path, "");
 					bi.HasStems = File.Exists(fn);
 				}

@@ -343,7 +343,7 @@ namespace genkhord
 		{
 			if (!isMeterEnabled)
 				return;
-			if (Mode == Modes.Stopped || Mode == Modes.Paused)
+			if (Mode == Modes.Default || Mode == Modes.Paused)
 				return;
 
 			using (Graphics g = Graphics.FromImage(meterBitmap.Bitmap))

@@ -750,10 +750,10 @@ namespace genkhord
             {
                 // Each part's gain is the master volume times its pot value, or 0 when its box is
                 // unchecked. Channel 4 is muted so it is not added on top of the parts.
-                w.Mix[(int)Spleeter.BPV.Other] = otherCheckBox.Checked ? vol * (float)otherWheelPot.Value : 0;
-                w.Mix[(int)Spleeter.BPV.Bass] = bassCheckBox.Checked ? vol * (float)bassWheelPot.Value : 0;
-                w.Mix[(int)Spleeter.BPV.Drums] = DrumsCheckBox.Checked ? vol * (float)drumsWheelPot.Value : 0;
-                w.Mix[(int)Spleeter.BPV.Vocals] = vocalCheckBox.Checked ? vol * (float)vocalWheelPot.Value : 0;
+                w.Mix[(int)StemIds.Other] = otherCheckBox.Checked ? vol * (float)otherWheelPot.Value : 0;
+                w.Mix[(int)StemIds.Bass] = bassCheckBox.Checked ? vol * (float)bassWheelPot.Value : 0;
+                w.Mix[(int)StemIds.Drums] = DrumsCheckBox.Checked ? vol * (float)drumsWheelPot.Value : 0;
+                w.Mix[(int)StemIds.Vocal] = vocalCheckBox.Checked ? vol * (float)vocalWheelPot.Value : 0;
                 w.Mix[4] = 0;
             }
         }

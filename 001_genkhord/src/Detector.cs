@@ -32,7 +32,7 @@ namespace genkhord
             string[] n = M.GetKeynameWODouble();
 
             //sonographモードなら描く
-            if (SonographMode != SonographModes.None)
+            if (SonographMode != SonographModes.Spectrum)
             {
                 if (!IsPausing)
                     sonoBitmap_chord.Scroll();
@@ -112,7 +112,7 @@ namespace genkhord
                     g.FillRectangle(brush, (float)lx, (float)(c_keyline - v), 1, (float)v);
                 }
 
-                if (SonographMode != SonographModes.None)
+                if (SonographMode != SonographModes.Spectrum)
                 {
                     // The level is doubled relative to the half height and squared, so quiet bins
                     // fade toward black. It is clamped to 1 so the colour channels stay within 0
@@ -204,7 +204,7 @@ namespace genkhord
 
                 int intervalIndex = (maxNo + 12 - M.theKey) % 12;
                 g.FillRectangle(M.IntervalBrushes[intervalIndex], rk);
-                g.DrawString(n[maxNo], M.medFont, Brushes.Black, rk, stringFormat_center);
+                g.DrawString(n[maxNo], M.medFont, Brushes.Black, rk, Util.CenterStringFormat);
             }
 
             // With no peak above 10, the key sensor count is cleared; a peak of exactly 10 neither
@@ -257,7 +257,7 @@ namespace genkhord
 
             double kwb = pictureBox1.Width / (nNb - n0b);
 
-            if (SonographMode != SonographModes.None)
+            if (SonographMode != SonographModes.Spectrum)
             {
                 if (!IsPausing)
                     sonoBitmap_bass.Scroll();
@@ -373,7 +373,7 @@ namespace genkhord
                         {
                             g.FillRectangle(M.IntervalBrushes[intervalIndex], r);
 
-                            g.DrawString(n[keyIndex], M.medFont, Brushes.Black, r, stringFormat_center);
+                            g.DrawString(n[keyIndex], M.medFont, Brushes.Black, r, Util.CenterStringFormat);
                             if (IsOverrideMode && theBassNote != -1)
                             {
                                 Rectangle rb = new Rectangle(
@@ -414,7 +414,7 @@ namespace genkhord
                     }
 
                     //wavelets
-                    if (SonographMode != SonographModes.None)
+                    if (SonographMode != SonographModes.Spectrum)
                     {
                         int x = (int)((double)(noteNum - n0b) * kwb);
                         // wavelet_result is indexed by MIDI note number, not by FFT bin.
@@ -510,7 +510,7 @@ namespace genkhord
             // EQ is only offered for file playback; without a reader, or when using a device or
             // recording, both buttons are hidden.
             if (audioFileReader == null ||
-                Mode == Modes.ByDevice ||
+                Mode == Modes.Default ||
                 Mode == Modes.Recording
                 )
             {
@@ -640,7 +640,7 @@ namespace genkhord
             if (!IsOverrideMode)
             {
                 bool exitable = false;
-                if (Mode == Modes.ByDevice)
+                if (Mode == Modes.Default)
                     exitable = true;
                 else
                 if (e.Y <= pictureBox1.Height / 2 &&

@@ -376,7 +376,7 @@ namespace genkhord
 
                     // Name order is applied here only for the FileName mode. Other modes are
                     // sorted by setSortMode after the tags are read.
-                    if (SortMode == SortModes.FileName)
+                    if (SortMode == SortModes.Default)
                         files.Sort();
 
                     foreach (string f in files)
