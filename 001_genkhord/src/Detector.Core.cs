@@ -161,6 +161,7 @@ namespace genkhord
             theMeterBufferLen = DETECTOR_SAMPLES / 2;
             theMeterBufferBytes = theMeterBufferLen * 4;
             theMeterBuffer = new byte[theMeterBufferBytes];
+            DirectBitmap.SetupGraduation();
             pictureBox1_SizeChanged(null, null);
             meterPictureBox_SizeChanged(null, null);
             statusBar_pictureBox_SizeChanged(null, null);
