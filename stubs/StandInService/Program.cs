@@ -1,8 +1,10 @@
 // STAND-IN SERVICE: a small local HTTP service for runs and tests here, standing in for the
 // services that the program asks over the network and that can't be had here (the update
-// service behind About). It listens on this machine only.
+// service behind About, the AI service behind the scratchpad's questions). It listens on this
+// machine only.
 //   StandInService.exe [prefix] [releases folder]
-//   prefix: default STANDIN_PREFIX or http://localhost:8765/ (point GENKHORD_UPDATE_URL at <prefix>update/)
+//   prefix: default STANDIN_PREFIX or http://localhost:8765/ (point GENKHORD_UPDATE_URL at <prefix>update/
+//   and GENKHORD_AI_URL at the prefix)
 //   releases folder: default STANDIN_RELEASES or "releases" beside the exe; it holds the files that
 //   the update service offers, named <name>-<version>.<ext> (e.g. genkhord-1.0.1.zip).
 // Requests are dispatched by path through Routes; a new endpoint is one more entry there.
@@ -34,6 +36,8 @@ namespace StandInService
                 c.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + Path.GetFileName(path) + "\"");
                 Reply(c, File.ReadAllBytes(path), "application/octet-stream");
             },
+            // the AI service of the scratchpad
+            [AiEndpoint.PathPrefix] = AiEndpoint.Handle,
         };
 
         public static void Main(string[] args)
