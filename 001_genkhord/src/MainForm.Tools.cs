@@ -12,8 +12,6 @@ namespace genkhord
             guitarButton.Click += guitarButton_Click;
             genkhordToolStripMenuItem.Click += genkhordToolStripMenuItem_Click;
             installTheLatestVersionNowToolStripMenuItem.Click += installTheLatestVersionNowToolStripMenuItem_Click;
-            // The colour scale of the level meters (DirectBitmap.SetRectangleGrad3)
-            DirectBitmap.SetupGraduation();
         }
 
         /// <summary> Toggles the Guitar Chords Book the way the other tool windows are toggled </summary>
