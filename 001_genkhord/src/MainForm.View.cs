@@ -66,6 +66,7 @@ namespace genkhord
 
         void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            saveOnExit();
             Audio.Close();
         }
 

@@ -59,7 +59,11 @@ namespace genkhord
                 openMidiIn(true, false);
             }
             checkUpdates();
-            Shown += (s, e) => reopenWindows();
+            Shown += (s, e) =>
+            {
+                reopenWindows();
+                loadSession();
+            };
         }
 
         /// <summary> Opens again the tool windows that were open at the last exit </summary>
@@ -71,6 +75,9 @@ namespace genkhord
             if (SubConfig.winScaleTool) scaleToolToolStripMenuItem_Click(null, null);
             if (SubConfig.winGames) startGame();
             if (SubConfig.winGuitarPad) guitarButton_Click(null, null);
+            if (SubConfig.winTextPad) textpadToolStripMenuItem_Click(null, null);
+            if (SubConfig.winChordProgression) openChordProgressionWindow();
+            if (SubConfig.winDetector && !Program.IsPlayer) chordDetector_button_MouseDown(null, null);
         }
 
         partial void notifyPresets(int btIdx)

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace genkhord.Tests
+{
+    /// <summary> Settings kept across starts: written at exit, read at the next start </summary>
+    public class ConfigTests : IDisposable
+    {
+        public ConfigTests()
+        {
+            Program.Whoami = "GenkhordConfigTests";
+            var dir = MainForm.GetConfigDirectory();
+            Directory.Delete(dir, true);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(MainForm.GetConfigDirectory(), true);
+            Program.Whoami = "GenkhordTests";
+        }
+
+        static MainForm start()
+        {
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
+            var form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void TheConfigWrittenAtExitReadsBackToTheSameValues()
+        {
+            var form = start();
+            form.SetTheKey(9, false, false);
+            MainForm.SubConfig.vol = 77;
+            MainForm.SubConfig.seventh = true;
+            MainForm.SubConfig.rectGraph = new System.Drawing.Rectangle(40, 50, 300, 200);
+            Games.SetHighScoreText("5,6,7,8,9,10,11,");
+            Detector.MainVolume = 33;
+            ScratchPad.LastGPT = "Chat GPT";
+            form.CurrentRhythm = "Whole N.";
+            new ModeTool(form.theKey).Show(form);
+            form.Close();
+            Assert.False(MainForm.SubConfig.winGraph);
+            Assert.True(MainForm.SubConfig.winModeTool);
+
+            Games.SetHighScoreText("0,0,0,0,0,0,0,");
+            Detector.MainVolume = 100;
+            ScratchPad.LastGPT = "";
+            form = start();
+            try
+            {
+                Assert.Equal(9, form.theKey);
+                Assert.False(form.theMajor);
+                Assert.Equal(77, MainForm.SubConfig.vol);
+                Assert.True(MainForm.SubConfig.seventh);
+                Assert.Equal(new System.Drawing.Rectangle(40, 50, 300, 200), MainForm.SubConfig.rectGraph);
+                Assert.Equal("5,6,7,8,9,10,11,", Games.GetHighScoreText());
+                Assert.Equal(33, Detector.MainVolume);
+                Assert.Equal("Chat GPT", ScratchPad.LastGPT);
+                Assert.Equal("Whole N.", form.CurrentRhythm);
+                // the tool window left open at exit opens again
+                Assert.NotNull(ModeTool.Instance);
+            }
+            finally
+            {
+                ModeTool.Instance?.Close();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ScratchpadsLeftOpenComeBackInTheirWindow()
+        {
+            var form = start();
+            var sp = form.NewScratchPad(MainForm.WindowModes.Default, false);
+            sp.TitleText = "kept";
+            form.Close();
+
+            foreach (var c in form.ScratchPadContainers.ToArray()) c.Close();
+            form = start();
+            try
+            {
+                var back = Assert.Single(form.ScratchPads);
+                Assert.Equal("kept", back.TitleText);
+                Assert.Single(form.ScratchPadContainers);
+            }
+            finally
+            {
+                foreach (var c in form.ScratchPadContainers.ToArray()) c.Close();
+                form.Dispose();
+            }
+        }
+    }
+}
