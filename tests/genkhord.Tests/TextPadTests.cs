@@ -46,6 +46,28 @@ namespace genkhord.Tests
             typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
 
+        /// <summary>
+        /// Ends the next drag as a release of the button would: Mono's X11 drag loop waits for one. A thread
+        /// watches for the loop and hands the end to it as a message.
+        /// </summary>
+        internal static void ReleaseDragSoon(Control c)
+        {
+            var dndField = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11")?.GetField("Dnd", BindingFlags.NonPublic | BindingFlags.Static);
+            new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 100 && dndField?.GetValue(null) is object dnd; i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    var tracking = dnd.GetType().GetField("tracking", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if ((bool)tracking.GetValue(dnd))
+                    {
+                        c.BeginInvoke((Action)(() => tracking.SetValue(dnd, false)));
+                        return;
+                    }
+                }
+            }) { IsBackground = true }.Start();
+        }
+
         TextPad open()
         {
             item(main, "Textpad").PerformClick();
@@ -227,6 +249,7 @@ namespace genkhord.Tests
             box.SetSelection(box.TextLength, 0);
             var p = box.GetPositionFromCharIndex(0) + new Size(2, 5);
             Mouse(box, "OnMouseDown", MouseButtons.Left, p);
+            ReleaseDragSoon(box);
             Mouse(box, "OnMouseMove", MouseButtons.Left, p + new Size(5, 5));
             Mouse(box, "OnMouseUp", MouseButtons.Left, p + new Size(5, 5));
             var name = new NAudio.Midi.MidiFile(midi, false).Events[0].OfType<NAudio.Midi.TextEvent>().First();

@@ -1,0 +1,29 @@
+using System;
+using System.Windows.Forms;
+
+namespace genkhord
+{
+    public partial class MainForm
+    {
+        /// <summary> Reads the chord-progression presets once the chord tables exist </summary>
+        partial void wirePresets()
+        {
+            ChordPreset.LoadPresetJson();
+            reloadChordDataToolStripMenuItem.Click += (s, e) => ChordPreset.LoadPresetJson();
+            exportChordDataToolStripMenuItem.Click += exportChordDataToolStripMenuItem_Click;
+        }
+
+        void exportChordDataToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var sfd = new SaveFileDialog())
+            {
+                sfd.Filter = "JSON Files (*.json)|*.json|All Files (*.*)|*.*";
+                sfd.FileName = "chordProgressions.json";
+                if (sfd.ShowDialog() == DialogResult.OK)
+                {
+                    ChordPreset.Export(sfd.FileName);
+                }
+            }
+        }
+    }
+}
