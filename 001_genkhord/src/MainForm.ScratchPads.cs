@@ -115,5 +115,14 @@ namespace genkhord
             ScratchPadHistory.Remove(last);
             updateReopenButton();
         }
+
+        partial void wireScratchPads()
+        {
+            newScratchpadToolStripMenuItem.Click += (s, e) => NewScratchPad(WindowModes.Default, true);
+            newScratchpad_button.Click += (s, e) => NewScratchPad(WindowModes.Default, true);
+            reopen_button.Click += (s, e) => reopenLastScratchPad();
+            geminiAPISettingsToolStripMenuItem.Click += (s, e) => ScratchPad.ShowGeminiSettings(this);
+            updateReopenButton();
+        }
     }
 }
