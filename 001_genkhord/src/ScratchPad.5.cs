@@ -60,7 +60,6 @@ namespace genkhord
 			this.hScrollBar1.Maximum = 10000;
 			this.hScrollBar1.Name = "hScrollBar1";
 			this.hScrollBar1.RightToLeft = System.Windows.Forms.RightToLeft.No;
-			this.hScrollBar1.ScaleScrollBarForDpiChange = false;
 			this.hScrollBar1.Size = new System.Drawing.Size(1008, 18);
 			this.hScrollBar1.SmallChange = scrollbar_margin_x;
 			this.hScrollBar1.TabIndex = 0;

@@ -96,8 +96,15 @@ namespace genkhord
 
             drawSubstitutes(g, ox, oy);
 
-            diceButton.Rect = new Rectangle(pictureBox1.Width - 36, seekStripHeight + 2, 32, 22);
+            layoutCanvasButtons();
             diceButton.Draw(g, smallFont);
+            randomChordPregressionButton.Draw(g, smallFont);
+        }
+
+        /// <summary> The dice at the top right, and the one after the end of the chain </summary>
+        void layoutCanvasButtons()
+        {
+            diceButton.Rect = new Rectangle(pictureBox1.Width - 36, seekStripHeight + 2, 32, 22);
             ChordItem last = GetLeftEndItem();
             for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++)
             {
@@ -105,8 +112,7 @@ namespace genkhord
             }
             randomChordPregressionButton.Rect = last == null
                 ? new Rectangle(70, guess_key_width, 40, 22)
-                : new Rectangle(last.X + last.Width + ChordItemDefaultXGap / 2 + ox, last.Y + oy, 40, 22);
-            randomChordPregressionButton.Draw(g, smallFont);
+                : new Rectangle(last.X + last.Width + ChordItemDefaultXGap / 2 + theOffsetX, last.Y + theOffsetY, 40, 22);
         }
 
         void drawChordItem(Graphics g, ChordItem ci, int ox, int oy)
@@ -287,6 +293,7 @@ namespace genkhord
         /// <summary> The buttons drawn on the canvas; true when one took the click </summary>
         bool canvasButtonDown(Point p)
         {
+            layoutCanvasButtons();
             if (diceButton.Hit(p))
             {
                 diceButton.IsSelected = true;

@@ -128,11 +128,23 @@ namespace genkhord
         public ScratchPad()
         {
             InitializeComponent();
+            // The designer's scroll-bar setting, made only where the property exists: Mono's
+            // ScrollBar lacks it, and the call would fail the whole designer method there.
+            if (typeof(ScrollBar).GetProperty("ScaleScrollBarForDpiChange") != null)
+            {
+                setScrollBarDpi();
+            }
             pictureBox1.MouseWheel += PictureBox1_MouseWheel;
             seqControl1.Enter += (s, e) => PaneMode = PaneModes.Seq;
             showSeq = M.showSeq;
             Localizer.Conv(this, Localizer.Dict_sp);
             UpdateTitle();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        void setScrollBarDpi()
+        {
+            this.hScrollBar1.ScaleScrollBarForDpiChange = false;
         }
 
         private void ScratchPad_Load(object sender, EventArgs e)

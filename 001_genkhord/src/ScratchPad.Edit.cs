@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 
 namespace genkhord
 {
@@ -181,16 +181,27 @@ namespace genkhord
             UpdateTitle(true);
         }
 
+        Timer soundOffTimer;
+
         /// <summary> Sounds a chord briefly, outside a mouse press </summary>
-        async void sound(ChordItem ci)
+        void sound(ChordItem ci)
         {
             ClickItem(ci);
             UpdateDisplay(false);
-            await Task.Delay(600);
-            if (!IsPlayingMidi && MouseMode == MouseModes.Default)
+            if (soundOffTimer == null)
             {
-                M.DoMouseUp2(PedalMode);
+                soundOffTimer = new Timer(components) { Interval = 600 };
+                soundOffTimer.Tick += (s, e) =>
+                {
+                    soundOffTimer.Stop();
+                    if (!IsPlayingMidi && MouseMode == MouseModes.Default)
+                    {
+                        M.DoMouseUp2(PedalMode);
+                    }
+                };
             }
+            soundOffTimer.Stop();
+            soundOffTimer.Start();
         }
 
         private void add1_toolStripMenuItem36_Click(object sender, EventArgs e) { addDegree(0); }

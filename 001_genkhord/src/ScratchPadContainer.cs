@@ -404,6 +404,9 @@ namespace genkhord {
 						var selectedIndex = tabControl1.SelectedIndex;
 
 						// Remove the TabPage if needed
+						// Mono's TabControl fails to remove the selected last page while a control in
+						// it has the focus, so the tab strip takes the focus first.
+						ActiveControl = tabControl1;
 						this.tabControl1.TabPages.Remove(tabPage);
 
 						if (autoclose)

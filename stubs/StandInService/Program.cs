@@ -1,6 +1,6 @@
 // STAND-IN SERVICE: a small local HTTP service for runs and tests here, standing in for the
 // services that the program asks over the network and that can't be had here (the update
-// service behind About). It listens on this machine only.
+// service behind About, the AI service behind the scratchpad). It listens on this machine only.
 //   StandInService.exe [prefix] [releases folder]
 //   prefix: default STANDIN_PREFIX or http://localhost:8765/ (point GENKHORD_UPDATE_URL at <prefix>update/)
 //   releases folder: default STANDIN_RELEASES or "releases" beside the exe; it holds the files that
@@ -34,6 +34,8 @@ namespace StandInService
                 c.Response.AddHeader("Content-Disposition", "attachment; filename=\"" + Path.GetFileName(path) + "\"");
                 Reply(c, File.ReadAllBytes(path), "application/octet-stream");
             },
+            // the AI service of the scratchpad (AiEndpoint.cs; point GENKHORD_AI_URL at the prefix)
+            [AiEndpoint.PathPrefix] = AiEndpoint.Handle,
         };
 
         public static void Main(string[] args)
