@@ -46,7 +46,7 @@ namespace genkhord
                     g.FillRectangle(b, r);
                 }
                 g.DrawRectangle(ki.IsSelected ? Pens.Yellow : Pens.Gray, r);
-                TextRenderer.DrawText(g, ki.Name, smallFont, new Point(r.X + 3, r.Y + 2), Color.White);
+                TextRenderer.DrawText(g, ki.Name, smallFont, new Point(r.X + 3, r.Y - smallFont.Height), Color.White);
             }
 
             using (var livePen = new Pen(Color.White, 2))
