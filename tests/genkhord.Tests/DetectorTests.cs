@@ -218,14 +218,15 @@ namespace genkhord.Tests
             var log = Path.Combine(dir, "midi.log");
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", log);
             open();
-            analyse(Chord(Detector.DETECTOR_SAMPLES, 44100, 45, 69, 72, 76));
+            analyse(Chord(Detector.DETECTOR_SAMPLES, 44100, 45, 69, 72, 76, 79));
             // The newest column is the rightmost one.
             var upper = (PictureBox)Get(det, "upper_pictureBox");
             Call(det, "upper_pictureBox_MouseDown", upper, Mouse(upper.Width - 20, 10));
             Call(det, "upper_pictureBox_MouseUp", upper, Mouse(upper.Width - 20, 10));
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", null);
             var notes = File.ReadAllLines(log).Select(l => l.Split(' ')).Where(b => b[0] == "90" && b[2] != "00").Select(b => Convert.ToInt32(b[1], 16) % 12);
-            Assert.Equal(new[] { 0, 4, 9 }, notes.Distinct().OrderBy(n => n).ToArray());
+            // Am7: A, C, E and G.
+            Assert.Equal(new[] { 0, 4, 7, 9 }, notes.Distinct().OrderBy(n => n).ToArray());
         }
 
         [Fact]
