@@ -383,6 +383,16 @@ namespace genkhord.Tests
         }
 
         [Fact]
+        public void WithNoFileLoaded_TheInputIsAnalysed()
+        {
+            Environment.SetEnvironmentVariable("GENKHORD_WAVEIN", Wav("live.wav", 1.0, new[] { 45, 69, 72, 76, 79 }));
+            open();
+            var history = (IList)Get(det, "ChordHistoryItems");
+            Pump(() => history.Count > 0, 4);
+            Assert.Contains("Am7", Texts(history[0]));
+        }
+
+        [Fact]
         public void Recording_WritesTheInputToTheRecordedWav_AndPlaysIt()
         {
             var input = Wav("in.wav", 1.0, new[] { 48, 60, 64, 67 });
