@@ -116,8 +116,8 @@ namespace genkhord
         bool isHold, isLoading, isCreatingStem, isLowVolumeMode, isCenterCancel, stoppedByUser, hadRecorded;
         bool speed_pot_changing, pitch_pot_changing;
         float playerVolume = 1;
-        /// <summary> The stem feature is offered only when this is set </summary>
-        bool stemFeatureReady;
+        /// <summary> The stem feature is offered only where the separation program is there </summary>
+        bool stemFeatureReady = System.IO.File.Exists(Spleeter.SpleeterExe);
         string theFileType = "";
         string currentPlayingFile = "", loadingFile = "";
         object lockObject = new object();

@@ -271,7 +271,7 @@ namespace genkhord
 
                 string exePath1 = System.Reflection.Assembly.GetExecutingAssembly()?.Location;
                 string exeDir = Path.GetDirectoryName(exePath1);
-                string spleeterExe = Path.Combine(exeDir, "GenkhordSpleeter.exe");
+                string spleeterExe = SpleeterExe;
 
                 if (!File.Exists(spleeterExe))
                 {
@@ -429,6 +429,10 @@ namespace genkhord
             // suffix, but that is rare enough for a cache file name.
             return md5.Substring(0, 5);
         }
+
+        /// <summary> The separation program, beside this program </summary>
+        public static string SpleeterExe => Path.Combine(
+            Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "GenkhordSpleeter.exe");
 
         public static string GetAudioFolder()
         {
