@@ -76,16 +76,20 @@ namespace NAudio.Wave
 
         public override long Length => source.Length / 2;
 
+        /// <summary> Reads and seeks may come from two threads (player and meters), as NAudio's reader allows </summary>
+        readonly object repositionLock = new object();
+
         public override long Position
         {
             get => source.Position / 2;
-            set => source.Position = value / WaveFormat.BlockAlign * WaveFormat.BlockAlign * 2;
+            set { lock (repositionLock) source.Position = value / WaveFormat.BlockAlign * WaveFormat.BlockAlign * 2; }
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
             var floats = new byte[count / 2 * 4];
-            int n = source.Read(floats, 0, floats.Length) / 4;
+            int n;
+            lock (repositionLock) n = source.Read(floats, 0, floats.Length) / 4;
             for (int i = 0; i < n; i++)
             {
                 var v = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, BitConverter.ToSingle(floats, i * 4) * 32768f));
