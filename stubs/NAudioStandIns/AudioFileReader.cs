@@ -64,45 +64,52 @@ namespace NAudio.Wave
 
     public class Mp3FileReader : WaveStream
     {
-        readonly Mp3FloatStream source;
+        /// <summary> The whole file decoded once: NLayer's own seeking fails at some positions, and the meters seek often </summary>
+        readonly byte[] pcm;
+        long position;
+        /// <summary> Reads and seeks may come from two threads (player and meters), as NAudio's reader allows </summary>
+        readonly object repositionLock = new object();
 
         public Mp3FileReader(string mp3FileName)
         {
-            source = new Mp3FloatStream(mp3FileName);
-            WaveFormat = new WaveFormat(source.WaveFormat.SampleRate, 16, source.WaveFormat.Channels);
+            using (var source = new Mp3FloatStream(mp3FileName))
+            using (var output = new MemoryStream())
+            {
+                WaveFormat = new WaveFormat(source.WaveFormat.SampleRate, 16, source.WaveFormat.Channels);
+                var floats = new byte[source.WaveFormat.AverageBytesPerSecond];
+                int n;
+                while ((n = source.Read(floats, 0, floats.Length)) > 0)
+                {
+                    for (int i = 0; i < n / 4; i++)
+                    {
+                        var v = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, BitConverter.ToSingle(floats, i * 4) * 32768f));
+                        output.WriteByte((byte)v);
+                        output.WriteByte((byte)(v >> 8));
+                    }
+                }
+                pcm = output.ToArray();
+            }
         }
 
         public override WaveFormat WaveFormat { get; }
 
-        public override long Length => source.Length / 2;
-
-        /// <summary> Reads and seeks may come from two threads (player and meters), as NAudio's reader allows </summary>
-        readonly object repositionLock = new object();
+        public override long Length => pcm.Length;
 
         public override long Position
         {
-            get => source.Position / 2;
-            set { lock (repositionLock) source.Position = value / WaveFormat.BlockAlign * WaveFormat.BlockAlign * 2; }
+            get => position;
+            set { lock (repositionLock) position = Math.Max(0, Math.Min(pcm.Length, value / WaveFormat.BlockAlign * WaveFormat.BlockAlign)); }
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            var floats = new byte[count / 2 * 4];
-            int n;
-            lock (repositionLock) n = source.Read(floats, 0, floats.Length) / 4;
-            for (int i = 0; i < n; i++)
+            lock (repositionLock)
             {
-                var v = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, BitConverter.ToSingle(floats, i * 4) * 32768f));
-                buffer[offset + i * 2] = (byte)v;
-                buffer[offset + i * 2 + 1] = (byte)(v >> 8);
+                int n = (int)Math.Max(0, Math.Min(count, pcm.Length - position));
+                Buffer.BlockCopy(pcm, (int)position, buffer, offset, n);
+                position += n;
+                return n;
             }
-            return n * 2;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) source.Dispose();
-            base.Dispose(disposing);
         }
     }
 

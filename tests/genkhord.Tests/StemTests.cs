@@ -1,0 +1,253 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NAudio.Wave;
+using Xunit;
+
+namespace genkhord.Tests
+{
+    /// <summary>
+    /// The Detector's stem player, run from stem files cached under the names that Spleeter writes
+    /// (made here with Debian's lame): each stem is one tone, so what the mixer plays shows which
+    /// stems sound and how loud.
+    /// </summary>
+    public class StemTests : IDisposable
+    {
+        const double Drums = 2000, Bass = 110, Other = 440, Vocal = 880;
+        readonly string dir = Path.Combine(Path.GetTempPath(), "stem-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string song, plain;
+        MainForm main;
+        Detector det;
+
+        public StemTests()
+        {
+            Directory.CreateDirectory(dir);
+            // The stem cache folder (under LocalApplicationData) is the test's own
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(dir, "data"));
+            Directory.CreateDirectory(Spleeter.GetAudioFolder());
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Program.Whoami = "GenkhordStemTests";
+            Detector.CurrentDirectory = dir;
+            Detector.IsStemPlayMode = false;
+            Detector.stemDrumsCheck = Detector.stemBassCheck = Detector.stemOtherCheck = Detector.stemVocalCheck = true;
+
+            song = mp3(Path.Combine(dir, "song.mp3"), Drums, Bass, Other, Vocal);
+            plain = mp3(Path.Combine(dir, "plain.mp3"), Other);
+            mp3(Spleeter.GetAudioFilePath(song, ""), Drums, Bass, Other, Vocal);
+            mp3(Spleeter.GetAudioFilePath(song, "drums"), Drums);
+            mp3(Spleeter.GetAudioFilePath(song, "bass"), Bass);
+            mp3(Spleeter.GetAudioFilePath(song, "other"), Other);
+            mp3(Spleeter.GetAudioFilePath(song, "vocal"), Vocal);
+            main = new MainForm();
+        }
+
+        public void Dispose()
+        {
+            det?.Close();
+            main?.Dispose();
+            Pump(() => false, 0.2);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+            Detector.IsStemPlayMode = false;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        /// <summary> A 3 s stereo MP3 of tones of 0.2 each, encoded by lame </summary>
+        string mp3(string path, params double[] tones)
+        {
+            var wav = Path.Combine(dir, "tmp.wav");
+            using (var w = new WaveFileWriter(wav, new WaveFormat(44100, 16, 2)))
+            {
+                for (int i = 0; i < 44100 * 3; i++)
+                {
+                    var v = (float)tones.Sum(f => 0.2 * Math.Sin(2 * Math.PI * f * i / 44100));
+                    w.WriteSample(v);
+                    w.WriteSample(v);
+                }
+            }
+            Process.Start(new ProcessStartInfo("lame", $"--quiet -b 128 \"{wav}\" \"{path}\"") { UseShellExecute = false }).WaitForExit();
+            Assert.True(File.Exists(path), "lame made " + path);
+            return path;
+        }
+
+        static void Pump(Func<bool> until, double seconds)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!until() && sw.Elapsed.TotalSeconds < seconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+        }
+
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        static T Get<T>(object o, string name) =>
+            (T)(o.GetType().GetField(name, Any)?.GetValue(o) ?? o.GetType().GetProperty(name, Any).GetValue(o));
+
+        static object Call(object o, string name, params object[] args) =>
+            o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+
+        static MouseEventArgs Left(int y) => new MouseEventArgs(MouseButtons.Left, 1, 1, y, 0);
+
+        /// <summary> A click on the named control, handled as the window's designer wires it </summary>
+        void press(string control, string handler) => Call(det, handler, Get<Control>(det, control), Left(1));
+
+        void open()
+        {
+            det = new Detector(null);
+            det.Show();
+            Pump(() => false, 0.3);
+        }
+
+        WaveMixerStream16_32 Mixer => Get<WaveStream>(det, "audioFileReader") as WaveMixerStream16_32;
+
+        /// <summary> Plays the song and turns stem mode on with the stem button </summary>
+        void playStems()
+        {
+            open();
+            det.StartPlaying(song, true, true);
+            Call(det, "stemButton_Click", null, EventArgs.Empty);
+            Pump(() => Mixer != null, 5);
+            Assert.True(Detector.IsStemPlayMode);
+            Assert.NotNull(Mixer);
+        }
+
+        /// <summary> Level of each tone in a second of the mixer's output (left channel) </summary>
+        double[] heard(params double[] freqs)
+        {
+            det.Pause();
+            var mixer = Mixer;
+            mixer.Position = 0;
+            var s = new float[44100 * 2];
+            mixer.Read(s, 0, s.Length);
+            return freqs.Select(f =>
+            {
+                double re = 0, im = 0;
+                for (int i = 0; i < s.Length; i += 2)
+                {
+                    re += s[i] * Math.Cos(2 * Math.PI * f * i / 2 / 44100);
+                    im += s[i] * Math.Sin(2 * Math.PI * f * i / 2 / 44100);
+                }
+                return 2 * Math.Sqrt(re * re + im * im) / (s.Length / 2);
+            }).ToArray();
+        }
+
+        [Fact]
+        public void TheBrowserMarksTheFilesThatHaveStems()
+        {
+            open();
+            var items = Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList();
+            Pump(() => (items = Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList()).Count == 2, 5);
+            bool hasStems(string path) => Get<bool>(items.Single(i => Get<string>(i, "Path") == path), "HasStems");
+            Assert.True(hasStems(song));
+            Assert.False(hasStems(plain));
+        }
+
+        [Fact]
+        public void TheStemButtonPlaysTheCheckedStems()
+        {
+            playStems();
+            Assert.Equal(5, Mixer.InputCount);
+            // All stems on at full level: the whole mix sounds
+            var all = heard(Drums, Bass, Other, Vocal);
+            Assert.All(all, l => Assert.InRange(l, 0.1, 0.3));
+
+            press("bassCheckBox", "bassCheckBox_MouseDown");
+            var noBass = heard(Drums, Bass, Other, Vocal);
+            Assert.True(noBass[1] < 0.02, "bass off: " + noBass[1]);
+            Assert.InRange(noBass[0], 0.1, 0.3);
+            Assert.InRange(noBass[3], 0.1, 0.3);
+        }
+
+        [Fact]
+        public void SoloAndThePotsChangeTheMix()
+        {
+            playStems();
+            press("vocal_solo_CheckBox", "vocal_solo_CheckBox_MouseDown");
+            var solo = heard(Drums, Bass, Other, Vocal);
+            Assert.True(solo.Take(3).All(l => l < 0.02), "only the vocal: " + string.Join(" ", solo));
+            Assert.InRange(solo[3], 0.1, 0.3);
+
+            // The vocal pot dragged down from full to half
+            var pot = Get<WheelPot>(det, "vocalWheelPot");
+            Call(pot, "OnMouseDown", Left(0));
+            Call(pot, "OnMouseMove", Left(75));
+            Call(pot, "OnMouseUp", Left(75));
+            Assert.InRange(heard(Vocal)[0], solo[3] * 0.4, solo[3] * 0.6);
+
+            // A second solo press brings every stem back
+            press("vocal_solo_CheckBox", "vocal_solo_CheckBox_MouseDown");
+            Assert.True(heard(Drums, Bass, Other).All(l => l > 0.1));
+        }
+
+        [Fact]
+        public void EachStripDrawsItsLissajousInItsColour()
+        {
+            playStems();
+            Pump(() => false, 0.5);
+            var meter = Get<DirectBitmap>(det, "meterBitmap");
+            var strips = Get<Array>(det, "ChStrips").Cast<object>().ToList();
+            foreach (var strip in strips)
+            {
+                Call(det, Get<string>(strip, "Name").ToLower() + "_solo_CheckBox_MouseDown", null, null);
+                meter.Clear();
+                Call(det, "updateMeterPictureBox", Mixer.Position);
+                uint colour = Get<uint>(strip, "color_uint");
+                Assert.True(meter.Bits.Any(b => (uint)b == colour), Get<string>(strip, "Name") + " " + meter.Bits.Count(b => b != 0) + " " + string.Join(",", Mixer.Mix.Take(5)));
+                Call(det, "allCheckBox_MouseDown", null, null);
+            }
+        }
+
+        [Fact]
+        public void StemModeAndTheCheckedStemsAreKeptAcrossARestart()
+        {
+            playStems();
+            press("vocalCheckBox", "vocalCheckBox_MouseDown");
+            det.Close();
+            Pump(() => false, 0.3);
+            Assert.False(Detector.stemVocalCheck);
+
+            open();
+            Assert.True(Get<CheckBox>(det, "DrumsCheckBox").Visible);
+            Assert.False(Get<CheckBox>(det, "vocalCheckBox").Checked);
+            det.StartPlaying(song, true, true);
+            Pump(() => Mixer != null, 5);
+            Assert.Equal(0, Mixer.Mix[3]);
+            Assert.True(Mixer.Mix[1] > 0);
+        }
+
+        [Fact]
+        public void DeletingAStemCacheFromTheBrowserMenuRemovesItsFiles()
+        {
+            open();
+            Pump(() => Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().Count() == 2, 5);
+            var items = Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList();
+            int row = items.FindIndex(i => Get<string>(i, "Path") == song);
+            var browser = Get<object>(det, "browser");
+            int y = Get<int>(browser, "y0") + row * Get<int>(browser, "dy") + 2;
+            Call(det, "startBrowserContextMenu", new System.Drawing.Point(5, y));
+            var menu = Get<ContextMenuStrip>(det, "contextMenuStrip1");
+            var delete = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("Delete stems for"));
+            menu.Close();
+
+            // The message box lists the five files and asks; Yes deletes them
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var yes = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal)?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                if (yes == null) return;
+                timer.Dispose();
+                yes.PerformClick();
+            };
+            timer.Start();
+            delete.PerformClick();
+
+            Assert.Empty(Directory.GetFiles(Spleeter.GetAudioFolder()));
+            Assert.False(Get<bool>(items[row], "HasStems"));
+        }
+    }
+}
