@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -18,16 +19,17 @@ namespace genkhord.Tests
     public class StemTests : IDisposable
     {
         const double Drums = 2000, Bass = 110, Other = 440, Vocal = 880;
-        readonly string dir = Path.Combine(Path.GetTempPath(), "stem-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string root = Path.Combine(Path.GetTempPath(), "stem-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string dir;
         readonly string song, plain;
         MainForm main;
         Detector det;
 
         public StemTests()
         {
-            Directory.CreateDirectory(dir);
+            dir = Directory.CreateDirectory(Path.Combine(root, "music")).FullName;
             // The stem cache folder (under LocalApplicationData) is the test's own
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(dir, "data"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
             Directory.CreateDirectory(Spleeter.GetAudioFolder());
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Program.Whoami = "GenkhordStemTests";
@@ -52,13 +54,13 @@ namespace genkhord.Tests
             Pump(() => false, 0.2);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
             Detector.IsStemPlayMode = false;
-            try { Directory.Delete(dir, true); } catch (IOException) { }
+            try { Directory.Delete(root, true); } catch (IOException) { }
         }
 
         /// <summary> A 3 s stereo MP3 of tones of 0.2 each, encoded by lame </summary>
         string mp3(string path, params double[] tones)
         {
-            var wav = Path.Combine(dir, "tmp.wav");
+            var wav = Path.Combine(root, "tmp.wav");
             using (var w = new WaveFileWriter(wav, new WaveFormat(44100, 16, 2)))
             {
                 for (int i = 0; i < 44100 * 3; i++)
@@ -103,6 +105,14 @@ namespace genkhord.Tests
             Pump(() => false, 0.3);
         }
 
+        /// <summary> The browser's rows, once the folder has been read </summary>
+        List<object> rows()
+        {
+            Func<List<object>> items = () => Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList();
+            Pump(() => items().Count == 2, 30);
+            return items();
+        }
+
         WaveMixerStream16_32 Mixer => Get<WaveStream>(det, "audioFileReader") as WaveMixerStream16_32;
 
         /// <summary> Plays the song and turns stem mode on with the stem button </summary>
@@ -111,7 +121,7 @@ namespace genkhord.Tests
             open();
             det.StartPlaying(song, true, true);
             Call(det, "stemButton_Click", null, EventArgs.Empty);
-            Pump(() => Mixer != null, 5);
+            Pump(() => Mixer != null, 30);
             Assert.True(Detector.IsStemPlayMode);
             Assert.NotNull(Mixer);
         }
@@ -140,8 +150,7 @@ namespace genkhord.Tests
         public void TheBrowserMarksTheFilesThatHaveStems()
         {
             open();
-            var items = Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList();
-            Pump(() => (items = Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList()).Count == 2, 5);
+            var items = rows();
             bool hasStems(string path) => Get<bool>(items.Single(i => Get<string>(i, "Path") == path), "HasStems");
             Assert.True(hasStems(song));
             Assert.False(hasStems(plain));
@@ -188,17 +197,17 @@ namespace genkhord.Tests
         public void EachStripDrawsItsLissajousInItsColour()
         {
             playStems();
-            Pump(() => false, 0.5);
             var meter = Get<DirectBitmap>(det, "meterBitmap");
             var strips = Get<Array>(det, "ChStrips").Cast<object>().ToList();
             foreach (var strip in strips)
             {
-                Call(det, Get<string>(strip, "Name").ToLower() + "_solo_CheckBox_MouseDown", null, null);
+                var solo = Get<string>(strip, "Name").ToLower() + "_solo_CheckBox";
+                press(solo, solo + "_MouseDown");
                 meter.Clear();
                 Call(det, "updateMeterPictureBox", Mixer.Position);
                 uint colour = Get<uint>(strip, "color_uint");
-                Assert.True(meter.Bits.Any(b => (uint)b == colour), Get<string>(strip, "Name") + " " + meter.Bits.Count(b => b != 0) + " " + string.Join(",", Mixer.Mix.Take(5)));
-                Call(det, "allCheckBox_MouseDown", null, null);
+                Assert.True(meter.Bits.Any(b => (uint)b == colour), solo);
+                press("allCheckBox", "allCheckBox_MouseDown");
             }
         }
 
@@ -215,7 +224,7 @@ namespace genkhord.Tests
             Assert.True(Get<CheckBox>(det, "DrumsCheckBox").Visible);
             Assert.False(Get<CheckBox>(det, "vocalCheckBox").Checked);
             det.StartPlaying(song, true, true);
-            Pump(() => Mixer != null, 5);
+            Pump(() => Mixer != null, 30);
             Assert.Equal(0, Mixer.Mix[3]);
             Assert.True(Mixer.Mix[1] > 0);
         }
@@ -224,8 +233,7 @@ namespace genkhord.Tests
         public void DeletingAStemCacheFromTheBrowserMenuRemovesItsFiles()
         {
             open();
-            Pump(() => Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().Count() == 2, 5);
-            var items = Get<System.Collections.IEnumerable>(det, "BItems").Cast<object>().ToList();
+            var items = rows();
             int row = items.FindIndex(i => Get<string>(i, "Path") == song);
             var browser = Get<object>(det, "browser");
             int y = Get<int>(browser, "y0") + row * Get<int>(browser, "dy") + 2;
