@@ -34,6 +34,7 @@ namespace genkhord.Tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Program.Whoami = "GenkhordStemTests";
             Detector.CurrentDirectory = dir;
+            Detector.MainVolume = 100;
             Detector.IsStemPlayMode = false;
             Detector.stemDrumsCheck = Detector.stemBassCheck = Detector.stemOtherCheck = Detector.stemVocalCheck = true;
 
@@ -54,6 +55,7 @@ namespace genkhord.Tests
             Pump(() => false, 0.2);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
             Detector.IsStemPlayMode = false;
+            Program.Whoami = "GenkhordTests";
             try { Directory.Delete(root, true); } catch (IOException) { }
         }
 
@@ -214,13 +216,18 @@ namespace genkhord.Tests
         [Fact]
         public void StemModeAndTheCheckedStemsAreKeptAcrossARestart()
         {
+            main.Show();
             playStems();
             press("vocalCheckBox", "vocalCheckBox_MouseDown");
-            det.Close();
-            Pump(() => false, 0.3);
-            Assert.False(Detector.stemVocalCheck);
-
-            open();
+            // The program exits, writing its settings (in the test's folder), and starts again
+            main.Close();
+            Detector.IsStemPlayMode = false;
+            Detector.stemVocalCheck = true;
+            main = new MainForm();
+            main.Show();
+            Pump(() => Detector.Instance != null, 10);
+            det = Detector.Instance;
+            Assert.True(Detector.IsStemPlayMode);
             Assert.True(Get<CheckBox>(det, "DrumsCheckBox").Visible);
             Assert.False(Get<CheckBox>(det, "vocalCheckBox").Checked);
             det.StartPlaying(song, true, true);
