@@ -76,11 +76,16 @@ namespace genkhord.Tests
         public void ScratchpadsLeftOpenComeBackInTheirWindow()
         {
             var form = start();
-            var sp = form.NewScratchPad(MainForm.WindowModes.Default, false);
-            sp.TitleText = "kept";
-            form.Close();
-
-            foreach (var c in form.ScratchPadContainers.ToArray()) c.Close();
+            try
+            {
+                var sp = form.NewScratchPad(MainForm.WindowModes.Default, false);
+                sp.TitleText = "kept";
+            }
+            finally
+            {
+                form.Close();
+                foreach (var c in form.ScratchPadContainers.ToArray()) c.Close();
+            }
             form = start();
             try
             {
