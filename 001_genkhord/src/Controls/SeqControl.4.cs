@@ -111,6 +111,7 @@ namespace genkhord.Controls
                 chordBits.Add(cb);
                 tick = cb.TickEnd;
             }
+            showChordLabel(playLineTick);
             if (melodySyncCheckBox.Checked)
             {
                 syncMelody(old);
