@@ -342,7 +342,7 @@ namespace genkhord.Controls
             foreach (var d in list)
             {
                 int len = (int)Math.Round(d.duration * bpm / 60 * Timebase);
-                int key = ParsePitch(d.pitch);
+                int key = parsePitch(d.pitch);
                 if (key >= 0 && len > 0)
                 {
                     Notes.Add(new Note(key, (int)Math.Round(tick), len));
@@ -353,7 +353,7 @@ namespace genkhord.Controls
         }
 
         /// <summary> "C4" = 60; sharps (#, ♯) and flats (b, ♭) may follow the letter. -1 if not a note </summary>
-        internal static int ParsePitch(string pitch)
+        static int parsePitch(string pitch)
         {
             var m = System.Text.RegularExpressions.Regex.Match(pitch ?? "", @"^\s*([A-Ga-g])([#♯b♭]*)(-?\d+)\s*$");
             if (!m.Success) return -1;
