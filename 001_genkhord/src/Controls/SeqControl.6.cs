@@ -286,12 +286,13 @@ namespace genkhord.Controls
 
         /// <summary>
         /// Random Fill: the gaps between normal notes in [t0, t1) get random notes, moving by at
-        /// most 5 semitones from the last one; on a beat a chord tone, elsewhere a scale tone that
-        /// is not an avoid tone.
+        /// most 5 semitones from the last one and staying within 9 of the first; on a beat a chord
+        /// tone, elsewhere a scale tone that is not an avoid tone.
         /// </summary>
         private void fill(int t0, int t1, int key)
         {
             var rnd = Util.Random;
+            int lo = key - 9, hi = key + 9;
             int[] lens = { 1, 2, 2, 4 };
             int unit = Math.Max(snapTick, 120);
             int t = t0;
@@ -308,7 +309,7 @@ namespace genkhord.Controls
                 var cb = chordBitAt(t);
                 uint bits = cb == null ? ScaleBits(scaleKey, scaleIndex)
                     : (t % Timebase == 0 && cb.Bits != 0) ? cb.Bits : cb.ToneBits & ~cb.AvoidBits;
-                var keys = Enumerable.Range(key - 5, 11).Where(k => k >= 36 && k <= 96 && hasKey(bits, k)).ToList();
+                var keys = Enumerable.Range(key - 5, 11).Where(k => lo <= k && k <= hi && hasKey(bits, k)).ToList();
                 if (keys.Count > 0) key = keys[rnd.Next(keys.Count)];
                 Notes.Add(new Note(key, t, len) { IsSelected = true });
                 t += len;
