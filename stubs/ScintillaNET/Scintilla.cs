@@ -389,9 +389,6 @@ namespace ScintillaNET
             if (quiet == 0) UpdateUI?.Invoke(this, new UpdateUIEventArgs(UpdateChange.Selection));
         }
 
-        public new bool CanUndo => undoStack.Count > 0;
-        public new bool CanRedo => redoStack.Count > 0;
-
         public new void Undo()
         {
             if (undoStack.Count == 0) return;
