@@ -19,6 +19,7 @@ namespace genkhord.Tests
         {
             Directory.Delete(MainForm.GetConfigDirectory(), true);
             Program.Whoami = "GenkhordTests";
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
         }
 
         static MainForm start()

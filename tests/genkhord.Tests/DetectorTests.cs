@@ -34,6 +34,7 @@ namespace genkhord.Tests
 
         void open()
         {
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
             main = new MainForm();
             // The settings a window keeps for the next one (an earlier test's EQ band, say) start over.
             Detector.RepeatMode = Detector.RepeatModes.Stop;
@@ -250,6 +251,7 @@ namespace genkhord.Tests
             Program.PlayerFile = Wav("player.wav", 1.0, new[] { 48, 60, 64, 67 });
             try
             {
+                MainForm.SubConfig = new MainForm.SubConfigsStruct();
                 main = new MainForm();
                 main.Show();
                 Pump(() => (det = Detector.Instance) != null && Mode == "Playing", 3);

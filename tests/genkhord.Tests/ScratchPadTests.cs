@@ -27,6 +27,7 @@ namespace genkhord.Tests
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", midiLog);
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Program.Whoami = "GenkhordScratchPadTests";
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
             main = new MainForm();
             sp = main.NewScratchPad();
             Pump(() => false, 0.2);

@@ -26,6 +26,7 @@ namespace genkhord.Tests
         public SeqControlTests()
         {
             Program.Whoami = "genkhord_test_seq";
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
             m = new MainForm();
             pad = m.NewScratchPad();
             pad.LoadChordProgression("[{\"name\":\"C\"},{\"name\":\"Am\"},{\"name\":\"F\"},{\"name\":\"G\"}]");

@@ -45,6 +45,7 @@ namespace genkhord.Tests
             mp3(Spleeter.GetAudioFilePath(song, "bass"), Bass);
             mp3(Spleeter.GetAudioFilePath(song, "other"), Other);
             mp3(Spleeter.GetAudioFilePath(song, "vocal"), Vocal);
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
             main = new MainForm();
         }
 
@@ -223,6 +224,7 @@ namespace genkhord.Tests
             main.Close();
             Detector.IsStemPlayMode = false;
             Detector.stemVocalCheck = true;
+            MainForm.SubConfig = new MainForm.SubConfigsStruct();
             main = new MainForm();
             main.Show();
             Pump(() => Detector.Instance != null, 10);

@@ -26,25 +26,31 @@ namespace genkhord.Tests
             Environment.SetEnvironmentVariable("GENKHORD_UPDATE_URL", null);
         }
 
+        /// <summary>
+        /// Runs the request off the test's thread and waits for it: an async test would move the
+        /// later tests to another thread, away from the one whose queue Mono's WinForms posts to.
+        /// </summary>
+        static T run<T>(Func<Task<T>> request) => Task.Run(request).GetAwaiter().GetResult();
+
         [Fact]
-        public async Task UpdateCheckComparesTheOfferedVersionAndInstallFetchesIt()
+        public void UpdateCheckComparesTheOfferedVersionAndInstallFetchesIt()
         {
             File.WriteAllText(Path.Combine(releases, "genkhord-0.9.zip"), "old");
-            Assert.True(await About.NotNeedsUpdateStatic());
+            Assert.True(run(About.NotNeedsUpdateStatic));
 
             File.WriteAllText(Path.Combine(releases, "genkhord-99.1.2.zip"), "new build");
-            Assert.False(await About.NotNeedsUpdateStatic());
-            string path = await About.DownloadLatestAsync();
+            Assert.False(run(About.NotNeedsUpdateStatic));
+            string path = run(About.DownloadLatestAsync);
             Assert.Equal("genkhord-99.1.2.zip", Path.GetFileName(path));
             Assert.Equal("new build", File.ReadAllText(path));
         }
 
         [Fact]
-        public async Task NoServiceMeansNoUpdateIsKnown()
+        public void NoServiceMeansNoUpdateIsKnown()
         {
             Environment.SetEnvironmentVariable("GENKHORD_UPDATE_URL", "http://localhost:8767/update/");
-            Assert.True(await About.NotNeedsUpdateStatic());
-            Assert.Null(await About.GetLatestVersionAsync());
+            Assert.True(run(About.NotNeedsUpdateStatic));
+            Assert.Null(run(About.GetLatestVersionAsync));
         }
     }
 }
