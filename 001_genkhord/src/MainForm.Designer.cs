@@ -34,8 +34,6 @@ namespace genkhord
             modeToolToolStripMenuItem = new ToolStripMenuItem();
             scaleToolToolStripMenuItem = new ToolStripMenuItem();
             guitarChordsBookToolStripMenuItem = new ToolStripMenuItem();
-            harpToolToolStripMenuItem = new ToolStripMenuItem();
-            harmonicsToolToolStripMenuItem = new ToolStripMenuItem();
             gameToolStripMenuItem = new ToolStripMenuItem();
             compactModeToolStripMenuItem = new ToolStripMenuItem();
             uniformSpacing_ToolStripMenuItem = new ToolStripMenuItem();
@@ -72,9 +70,7 @@ namespace genkhord
             scaleToolButton = new NoFocusButton();
             graphTool_button = new NoFocusButton();
             modulationHelper_button = new NoFocusButton();
-            harmonicsButton = new NoFocusButton();
             game_button = new NoFocusButton();
-            harpButton = new NoFocusButton();
             guitarButton = new NoFocusButton();
             chordDetector_button = new NoFocusButton();
             ejecetButton = new NoFocusButton();
@@ -127,7 +123,7 @@ namespace genkhord
             mainMenu_toolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 newScratchpadToolStripMenuItem, reopenMenu_toolStripMenuItem1, textpadToolStripMenuItem, new ToolStripSeparator(),
                 audioMonitorToolStripMenuItem, graphToolToolStripMenuItem, modulationToolToolStripMenuItem, modeToolToolStripMenuItem,
-                scaleToolToolStripMenuItem, guitarChordsBookToolStripMenuItem, harpToolToolStripMenuItem, harmonicsToolToolStripMenuItem,
+                scaleToolToolStripMenuItem, guitarChordsBookToolStripMenuItem,
                 gameToolStripMenuItem, new ToolStripSeparator(),
                 compactModeToolStripMenuItem, uniformSpacing_ToolStripMenuItem, languageToolStripMenuItem, midiOutToolStripMenuItem,
                 midiInToolStripMenuItem, geminiAPISettingsToolStripMenuItem, reloadChordDataToolStripMenuItem, exportChordDataToolStripMenuItem,
@@ -146,8 +142,6 @@ namespace genkhord
             modeToolToolStripMenuItem.Text = "Mode Tool...";
             scaleToolToolStripMenuItem.Text = "Scale Tool...";
             guitarChordsBookToolStripMenuItem.Text = "Guitar Chords Book...";
-            harpToolToolStripMenuItem.Text = "Harp Tool...";
-            harmonicsToolToolStripMenuItem.Text = "Harmonics Tool...";
             gameToolStripMenuItem.Text = "🎮...";
             compactModeToolStripMenuItem.CheckOnClick = true;
             compactModeToolStripMenuItem.Text = "Compact Mode";
@@ -230,10 +224,8 @@ namespace genkhord
             layoutButton(scaleToolButton, nameof(scaleToolButton), "Scale", 206, 28, 50, "Scale Tool");
             layoutButton(graphTool_button, nameof(graphTool_button), "Graph", 258, 28, 50, "Graph Tool");
             layoutButton(modulationHelper_button, nameof(modulationHelper_button), "Modulation", 310, 28, 72, "Modulation Helper");
-            layoutButton(harmonicsButton, nameof(harmonicsButton), "Harmonics", 384, 28, 68, "Harmonics Tool");
-            layoutButton(game_button, nameof(game_button), "Games", 454, 28, 50, "ゲーム");
-            layoutButton(harpButton, nameof(harpButton), "Harp", 506, 28, 44, "Harp Tool");
-            layoutButton(guitarButton, nameof(guitarButton), "Guitar", 552, 28, 50, "Guitar Chords Book");
+            layoutButton(game_button, nameof(game_button), "Games", 384, 28, 50, "ゲーム");
+            layoutButton(guitarButton, nameof(guitarButton), "Guitar", 436, 28, 50, "Guitar Chords Book");
             layoutButton(chordDetector_button, nameof(chordDetector_button), "🎧", 608, 28, 28, "Audio Monitor(RMB: Single Window Mode)");
             layoutButton(ejecetButton, nameof(ejecetButton), "⏏", 638, 28, 28, "Open an MP3/WAV file");
             layoutButton(checkForUpdate_button, nameof(checkForUpdate_button), "", 668, 28, 28, "Check for updates");
@@ -356,7 +348,7 @@ namespace genkhord
                 octave_wheelPot, instrumentLabel, prgPlusButton, prgLabel, prgMinusButton, miniGuitar_pictureBox, miniPianoPictureBox, minor_button,
                 major_button, pictureBox2, chordLock_smallButton, topMostCheckBox, windowMode_checkBox, chromatic_checkBox, cls_checkBox, inv_checkBox,
                 seventh_checkBox, sus4_checkBox, omit5_checkBox, omit3_checkBox, omit1_checkBox, omitBass_checkBox, tabPanel1, checkForUpdate_button,
-                ejecetButton, chordDetector_button, guitarButton, harpButton, game_button, harmonicsButton, modulationHelper_button, graphTool_button,
+                ejecetButton, chordDetector_button, guitarButton, game_button, modulationHelper_button, graphTool_button,
                 scaleToolButton, modeToolButton, reopen_button, newScratchpad_button, menuStrip1 });
             Icon = Properties.Resources.Genkhord_icon_256_16;
             MainMenuStrip = menuStrip1;
@@ -425,8 +417,6 @@ namespace genkhord
         private ToolStripMenuItem modeToolToolStripMenuItem;
         private ToolStripMenuItem scaleToolToolStripMenuItem;
         private ToolStripMenuItem guitarChordsBookToolStripMenuItem;
-        private ToolStripMenuItem harpToolToolStripMenuItem;
-        private ToolStripMenuItem harmonicsToolToolStripMenuItem;
         private ToolStripMenuItem gameToolStripMenuItem;
         private ToolStripMenuItem compactModeToolStripMenuItem;
         private ToolStripMenuItem uniformSpacing_ToolStripMenuItem;
@@ -463,9 +453,7 @@ namespace genkhord
         private NoFocusButton scaleToolButton;
         private NoFocusButton graphTool_button;
         private NoFocusButton modulationHelper_button;
-        private NoFocusButton harmonicsButton;
         private NoFocusButton game_button;
-        private NoFocusButton harpButton;
         private NoFocusButton guitarButton;
         private NoFocusButton chordDetector_button;
         private NoFocusButton ejecetButton;

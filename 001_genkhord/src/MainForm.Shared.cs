@@ -71,7 +71,9 @@ namespace genkhord
             // origin is not moved there.
             if(rect.X == 0 && rect.Y == 0) return;
             // The location is applied before the size check, so a zero width or height still moves
-            // the window but keeps its current size.
+            // the window but keeps its current size. A place of its own makes the window's start
+            // position manual (Mono centres a window after its Load otherwise).
+            f.StartPosition = FormStartPosition.Manual;
             f.Location = rect.Location;
             if(changeSize) {
                 if(rect.Width == 0 || rect.Height == 0) return;

@@ -125,6 +125,7 @@ namespace genkhord
             {
                 // a chord the user chose: the presets that hold it become the targets
                 notifyPresets(btIdx);
+                Graph.Instance?.Place(theKey + btIdx % 12, btIdx / 12);
             }
             if (updateDisplay)
             {

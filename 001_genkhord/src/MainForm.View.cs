@@ -443,8 +443,6 @@ namespace genkhord
                 ["Games"] = (game_button, gameToolStripMenuItem),
                 ["Detector"] = (chordDetector_button, audioMonitorToolStripMenuItem),
                 ["GuitarPad"] = (guitarButton, guitarChordsBookToolStripMenuItem),
-                ["HarpPad"] = (harpButton, harpToolToolStripMenuItem),
-                ["HarmonicsView"] = (harmonicsButton, harmonicsToolToolStripMenuItem),
                 ["TextPad"] = (null, textpadToolStripMenuItem),
                 ["ChordProgressionWindow"] = (null, star_toolStripMenuItem),
             };
