@@ -947,6 +947,26 @@ namespace genkhord
             return new Rectangle(0, 0, 0, 0);
         }
 
+        public static void SetWindowPosition(Form f, Rectangle rect, bool changeSize) {
+            // Location (0,0) is the "no saved value" marker, so a window saved exactly at the
+            // origin is not moved there.
+            if(rect.X == 0 && rect.Y == 0) return;
+            // The location is applied before the size check, so a zero width or height still moves
+            // the window but keeps its current size. A place of its own makes the window's start
+            // position manual (Mono centres a window after its Load otherwise).
+            f.StartPosition = FormStartPosition.Manual;
+            f.Location = rect.Location;
+            if(changeSize) {
+                if(rect.Width == 0 || rect.Height == 0) return;
+                f.Size = rect.Size;
+            }
+        }
+        public static void SetWindowPosition(Form f, Point poi) {
+            // The same (0,0) marker as above. A valid point is applied as the window's top-left
+            // corner.
+            if(poi.X == 0 && poi.Y == 0) return;
+            f.Location = poi;
+        }
 
     }
 }

@@ -9,7 +9,7 @@ namespace genkhord
         /// line, and the main window stays hidden (Opacity 0, as the Detector's menu toggles it).
         /// Closing the Detector closes the program.
         /// </summary>
-        partial void wireDetector()
+        void wireDetector()
         {
             if (!Program.IsPlayer)
                 return;

@@ -6,7 +6,7 @@ namespace genkhord
     public partial class MainForm
     {
         /// <summary> Reads the chord-progression presets once the chord tables exist </summary>
-        partial void wirePresets()
+        void wirePresets()
         {
             ChordPreset.LoadPresetJson();
             reloadChordDataToolStripMenuItem.Click += (s, e) => ChordPreset.LoadPresetJson();

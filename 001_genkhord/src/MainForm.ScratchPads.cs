@@ -116,45 +116,7 @@ namespace genkhord
             updateReopenButton();
         }
 
-        // moved unchanged from MainForm.cs
-        /// <summary>
-        /// 同じ内容のスクラッチパッドを新しく追加する
-        /// </summary>
-        public void DuplicateScratchpad(ScratchPad sp)
-        {
-            // The copy is made through serialization and then shifted 16 pixels down and right so
-            // it does not sit exactly on top of the source pad.
-            var content = sp.Serialize(true);
-            var sp2 = NewScratchPad(WindowModes.Default, false);
-            sp2.Deserialize(content, 0, true, true);
-            sp2.Left += 16;
-            sp2.Top += 16;
-            sp2.IncrementTitle();
-        }
-        public void DiscardAllScratchpads()
-        {
-            DialogResult dr = MessageBox.Show(this,
-                Localizer.T("Do you want to discard all the scratchpads?", "全てのスクラッチパッドを廃棄してもよろしいですか?"),
-"Scratchpad",
-MessageBoxButtons.YesNo);
-            if (dr != DialogResult.Yes)
-            {
-                return;
-            }
-            // The loop runs backwards because closing a pad can remove it from ScratchPads.
-            // IsDiscarded is set before Close so the close handling can tell a discard apart from
-            // a normal close.
-            for (int i = ScratchPads.Count - 1; i >= 0; i--)
-            {
-                var sp = ScratchPads[i];
-                sp.IsDiscarded = true;
-                sp.Close();
-            }
-
-            updateReopenButton();
-        }
-
-        partial void wireScratchPads()
+        void wireScratchPads()
         {
             newScratchpadToolStripMenuItem.Click += (s, e) => NewScratchPad(WindowModes.Default, true);
             newScratchpad_button.Click += (s, e) => NewScratchPad(WindowModes.Default, true);

@@ -5,7 +5,7 @@ namespace genkhord
 {
     public partial class MainForm
     {
-        partial void wireTextPad()
+        void wireTextPad()
         {
             textpadToolStripMenuItem.Click += textpadToolStripMenuItem_Click;
         }

@@ -7,7 +7,7 @@ namespace genkhord
     /// <summary> The main window's openers of the tool windows that MainForm.cs calls and does not hold </summary>
     public partial class MainForm
     {
-        partial void wireTools()
+        void wireTools()
         {
             guitarButton.Click += guitarButton_Click;
             genkhordToolStripMenuItem.Click += genkhordToolStripMenuItem_Click;

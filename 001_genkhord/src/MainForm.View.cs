@@ -28,20 +28,6 @@ namespace genkhord
         public bool IsOwnerWindowMode;
         public bool uniform_spacing, compact_mode, showSeq;
 
-        // Hooks: each area wires its own main-window controls and start-up work (see MainForm.Wiring.cs)
-        partial void wireTools();
-        partial void wirePresets();
-        partial void wireTextPad();
-        partial void wireScratchPads();
-        partial void wireDetector();
-        partial void wireMainFormHandlers();
-        // Calls into windows that join the build with MainForm.Wiring.cs
-        partial void notifyPresets(int btIdx);
-        partial void notifyFinder();
-        partial void notifyDoubleClick(int btIdx);
-        partial void updateToolWindowsForKey();
-        partial void presetOrderOf(int btIdx, ref int order);
-
         public MainForm()
         {
             Instance = this;

@@ -8,11 +8,11 @@ namespace genkhord
     /// <summary>
     /// The main window's links to the other windows: the handlers of MainForm.cs and
     /// MainForm.2.cs, the settings read at start, and the calls that tell the tool windows,
-    /// scratchpads and presets what the main window did. It joins the build with those files.
+    /// scratchpads and presets what the main window did.
     /// </summary>
     public partial class MainForm
     {
-        partial void wireMainFormHandlers()
+        void wireMainFormHandlers()
         {
             StartTime = DateTime.Now;
             miniPianoPictureBox.MouseWheel += MiniPianoPictureBox_MouseWheel;
@@ -80,7 +80,7 @@ namespace genkhord
             if (SubConfig.winDetector && !Program.IsPlayer) chordDetector_button_MouseDown(null, null);
         }
 
-        partial void notifyPresets(int btIdx)
+        void notifyPresets(int btIdx)
         {
             if (!presetAnimating)
             {
@@ -88,7 +88,7 @@ namespace genkhord
             }
         }
 
-        partial void presetOrderOf(int btIdx, ref int order)
+        void presetOrderOf(int btIdx, ref int order)
         {
             var target = ChordPreset.GetCurrentTarget();
             order = target == null ? -1 : target.ChordInfos.FindIndex(ci => ci.ButtonIndex == btIdx);
@@ -117,7 +117,7 @@ namespace genkhord
             }
         }
 
-        partial void notifyFinder()
+        void notifyFinder()
         {
             foreach (var sp in ScratchPads.ToList())
             {
@@ -125,7 +125,7 @@ namespace genkhord
             }
         }
 
-        partial void notifyDoubleClick(int btIdx)
+        void notifyDoubleClick(int btIdx)
         {
             foreach (var sp in ScratchPads.ToList())
             {
@@ -133,7 +133,7 @@ namespace genkhord
             }
         }
 
-        partial void updateToolWindowsForKey()
+        void updateToolWindowsForKey()
         {
             Graph.Instance?.UpdateNodes();
             if (ModeTool.syncToMain)

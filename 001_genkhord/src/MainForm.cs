@@ -203,6 +203,46 @@ namespace genkhord
             }
         }
 
+        /// <summary>
+        /// リズムの文字列を渡すことによって、ツールバーボタンの表示を変更する
+        /// </summary>
+        /// <param name="t">リズム文字<見つからなければリズムは空欄</param>
+        public void SetCurrentRhythm(string t)
+        {
+            rythm_toolStripDropDownButton1.Text = string.Empty;
+            rythm_toolStripDropDownButton1.Image =GetRhythmImage(t);        }
+
+        /// <summary>
+        /// Returns null for any string it does not know, which leaves the toolbar button with no
+        /// image.
+        /// </summary>
+        public Image GetRhythmImage(string t)
+        {
+            if (t == wholeNote)
+                return Properties.Resources.n_1;
+            else if (t == twoHalfNotes)
+                return Properties.Resources.n_22;
+            else if (t == halfNote)
+                return Properties.Resources.n_2;
+            else if (t == "♩♩♩♩")
+                return Properties.Resources.n_4444;
+            else if (t == "♩x♩x")
+                return Properties.Resources.n_4x4x;
+            else if (t == "♩xxx")
+                return Properties.Resources.n_4xxx;
+            else if (t == "♩♩♩")
+                return Properties.Resources.n_444;
+            else if (t == "♩xx")
+                return Properties.Resources.n_4xx;
+            else if (t == "♩♩")
+                return Properties.Resources.n_44;
+            else if (t == "♩x")
+                return Properties.Resources.n_4x;
+            else if (t == "♩")
+                return Properties.Resources.n_4;
+            else
+                return null;
+        }
         #endregion
 
         /// <summary>
@@ -456,10 +496,41 @@ namespace genkhord
         }
 
 
+        /// <summary>
+        /// The whole-note and half-note patterns have their own lengths of 4 and 2 beats. Every
+        /// other pattern counts one beat per character, so "♩x♩x" has length 4 and "♩xx" has length
+        /// 3. A null CurrentRhythm would throw here.
+        /// </summary>
+        public int GetCurrentRhythmLength()
+        {
+
+            if (CurrentRhythm == wholeNote)
+                return 4;
+            else if (CurrentRhythm == twoHalfNotes)
+                return 4;
+            else if (CurrentRhythm == halfNote)
+                return 2;
+            else
+                return CurrentRhythm.Length;
+        }
 
         void game_button_Click(object sender, EventArgs e)
         {
             startGame();
+        }
+        /// <summary>
+        /// 同じ内容のスクラッチパッドを新しく追加する
+        /// </summary>
+        public void DuplicateScratchpad(ScratchPad sp)
+        {
+            // The copy is made through serialization and then shifted 16 pixels down and right so
+            // it does not sit exactly on top of the source pad.
+            var content = sp.Serialize(true);
+            var sp2 = NewScratchPad(WindowModes.Default, false);
+            sp2.Deserialize(content, 0, true, true);
+            sp2.Left += 16;
+            sp2.Top += 16;
+            sp2.IncrementTitle();
         }
         public void ResetSettings()
         {
@@ -745,6 +816,29 @@ namespace genkhord
             // dropped.
             e.Effect = DragDropEffects.Copy;
         }
+        public void DiscardAllScratchpads()
+        {
+            DialogResult dr = MessageBox.Show(this,
+                Localizer.T("Do you want to discard all the scratchpads?", "全てのスクラッチパッドを廃棄してもよろしいですか?"),
+"Scratchpad",
+MessageBoxButtons.YesNo);
+            if (dr != DialogResult.Yes)
+            {
+                return;
+            }
+            // The loop runs backwards because closing a pad can remove it from ScratchPads.
+            // IsDiscarded is set before Close so the close handling can tell a discard apart from
+            // a normal close.
+            for (int i = ScratchPads.Count - 1; i >= 0; i--)
+            {
+                var sp = ScratchPads[i];
+                sp.IsDiscarded = true;
+                sp.Close();
+            }
+
+            updateReopenButton();
+        }
+
         void star_toolStripMenuItem_DropDownOpening(object sender, EventArgs e)
         {
             ChordPreset.ClearTargets();

@@ -59,7 +59,7 @@ namespace genkhord
             {
                 IsPlayingMidi = false;
                 M.AllNotesOff(-1);
-                foreach (Note n in seqControl1.Notes) M.NoteOff(n.Key, n.Chan);
+                foreach (Note n in seqControl1.Notes) M.NoteOff(n.Key, M.MelodyMidiCh);
                 AutoPlay_toolStripButton.Text = "▶";
                 if (!IsDisposed) UpdateDisplay(false);
             }
@@ -94,16 +94,18 @@ namespace genkhord
                     if (token.IsCancellationRequested || IsDisposed) return false;
                     if (t % 480 == 0 && pattern[t / 480 % pattern.Length] == '♩')
                     {
+                        M.VelocityOverride = seqControl1.ChordVelocity;
                         ClickItem(ci);
+                        M.VelocityOverride = -1;
                     }
                     foreach (Note n in sounding.Where(n => n.TickEnd <= tick).ToList())
                     {
-                        M.NoteOff(n.Key, n.Chan);
+                        M.NoteOff(n.Key, M.MelodyMidiCh);
                         sounding.Remove(n);
                     }
                     foreach (Note n in seqControl1.Notes.Where(n => n.IsEnabled && n.Tick >= tick && n.Tick < tick + step).ToList())
                     {
-                        M.NoteOn(n.Key, -1, n.Chan);
+                        M.NoteOn(n.Key, seqControl1.MelodyVelocity, M.MelodyMidiCh);
                         sounding.Add(n);
                     }
                     currentSeekingX = ci.X + (int)((double)ci.Width * t / len);

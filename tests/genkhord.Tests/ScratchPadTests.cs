@@ -279,12 +279,13 @@ namespace genkhord.Tests
             AddFour();
             Call(sp, "diceAll_Click", sp, EventArgs.Empty);
             Assert.Equal(4, sp.ChordItems.Count);
+            string generated = Names;
             int[] scale = { 0, 2, 4, 5, 7, 9, 11 };
             Assert.All(sp.ChordItems, c => Assert.Contains(c.ModdedKey, scale));
             sp.Undo();
             Assert.Equal("C G Am F", Names);
             sp.Redo();
-            Assert.NotEqual("C G Am F", Names);
+            Assert.Equal(generated, Names);
         }
 
         [Fact]
