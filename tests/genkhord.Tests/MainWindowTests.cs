@@ -9,7 +9,7 @@ using Xunit;
 namespace genkhord.Tests
 {
     /// <summary> The main window as the program starts it, and the jobs of its chord buttons </summary>
-    public class MainWindowTests : IDisposable
+    public partial class MainWindowTests : IDisposable
     {
         readonly string midiLog = Path.Combine(Path.GetTempPath(), "genkhord-tests-midi.log");
         readonly MainForm form;
@@ -25,6 +25,10 @@ namespace genkhord.Tests
 
         public void Dispose()
         {
+            foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+            {
+                f.Close();
+            }
             form.Dispose();
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", null);
         }
