@@ -383,6 +383,8 @@ namespace genkhord
             c.Appearance = Appearance.Button;
             c.FlatStyle = FlatStyle.Flat;
             c.FlatAppearance.CheckedBackColor = Color.Firebrick;
+            // Mono paints no CheckedBackColor: the back colour shows the state
+            c.CheckedChanged += (s, e) => c.BackColor = c.Checked ? c.FlatAppearance.CheckedBackColor : Color.Empty;
             c.Font = new Font("Arial", 8F);
             c.Location = new Point(x, 58);
             c.Size = new Size(34, 26);
