@@ -84,6 +84,9 @@ namespace genkhord
         /// <summary> FFT levels of the analysis window, 0 to 256 (-40 dB to full scale) </summary>
         double[] theResult;
         float[] floatSoundData;
+        /// <summary> Work buffers of FFT and BassAnalysis, kept so that the 30 ms analysis tick allocates nothing </summary>
+        Complex[] fftData;
+        double[] bassWindowed;
         /// <summary> Level of each MIDI note in the bass band, 0 to 1 </summary>
         double[] wavelet_result = new double[128];
         float[] theBuffer;
@@ -158,6 +161,8 @@ namespace genkhord
 
             theResult = new double[DETECTOR_SAMPLES / 2];
             floatSoundData = new float[DETECTOR_SAMPLES];
+            fftData = new Complex[DETECTOR_SAMPLES];
+            bassWindowed = new double[DETECTOR_SAMPLES];
             theMeterBufferLen = DETECTOR_SAMPLES / 2;
             theMeterBufferBytes = theMeterBufferLen * 4;
             theMeterBuffer = new byte[theMeterBufferBytes];
@@ -252,10 +257,11 @@ namespace genkhord
         void FFT(float[] data, float gain)
         {
             int n = DETECTOR_SAMPLES;
-            var c = new Complex[n];
+            var c = fftData;
             for (int i = 0; i < n; i++)
             {
                 c[i].X = (float)(data[i] * gain * FastFourierTransform.HannWindow(i, n));
+                c[i].Y = 0;
             }
             FastFourierTransform.FFT(true, (int)Math.Log(n, 2), c);
             // The forward transform divides by n and the window halves the peak, so a full-scale
@@ -278,7 +284,7 @@ namespace genkhord
         {
             double rate = SampleRate / (double)(DETECTOR_OCTAVE_STEP / 4);
             int n = fromStem ? data.Length / 2 : data.Length;
-            var x = new double[n];
+            var x = bassWindowed;
             for (int i = 0; i < n; i++)
             {
                 double v = fromStem ? data[i * 2] * 32768.0 : data[i];
