@@ -282,7 +282,8 @@ namespace genkhord
         /// </summary>
         bool BassAnalysis(float[] data, bool fromStem)
         {
-            double rate = SampleRate / (double)(DETECTOR_OCTAVE_STEP / 4);
+            // The analysis window takes every (DETECTOR_OCTAVE_STEP / 4)th frame; the stem read every frame.
+            double rate = fromStem ? SampleRate : SampleRate / (double)(DETECTOR_OCTAVE_STEP / 4);
             int n = fromStem ? data.Length / 2 : data.Length;
             var x = bassWindowed;
             for (int i = 0; i < n; i++)
@@ -290,8 +291,6 @@ namespace genkhord
                 double v = fromStem ? data[i * 2] * 32768.0 : data[i];
                 x[i] = v * FastFourierTransform.HannWindow(i, n);
             }
-            if (fromStem)
-                rate = SampleRate;
 
             Array.Clear(wavelet_result, 0, wavelet_result.Length);
             int low = Math.Max(0, (int)Util.GetNoteNumberDouble(Start_bass_freq));
