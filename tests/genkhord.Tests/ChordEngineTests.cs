@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -12,8 +13,7 @@ namespace genkhord.Tests
         public ChordEngineTests()
         {
             Program.Whoami = "GenkhordTests";
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            form = new MainForm();
+            form = NewMainForm();
         }
 
         public void Dispose()

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -24,8 +25,7 @@ namespace genkhord.Tests
 
         static MainForm start()
         {
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            var form = new MainForm();
+            var form = NewMainForm();
             form.Show();
             Application.DoEvents();
             return form;

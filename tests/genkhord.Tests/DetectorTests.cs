@@ -1,14 +1,13 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using NAudio.Wave;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -34,8 +33,7 @@ namespace genkhord.Tests
 
         void open()
         {
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            main = new MainForm();
+            main = NewMainForm();
             // The settings a window keeps for the next one (an earlier test's EQ band, say) start over.
             Detector.RepeatMode = Detector.RepeatModes.Stop;
             Detector.EQ_Freq = 60;
@@ -59,28 +57,7 @@ namespace genkhord.Tests
             try { Directory.Delete(dir, true); File.Delete(output); } catch (IOException) { }
         }
 
-        // ---- helpers: the window's private state, its events, and made-up sound
-
-        static void Pump(Func<bool> until, double seconds)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!until() && sw.Elapsed.TotalSeconds < seconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-        }
-
-        static object Get(object o, string name)
-        {
-            const BindingFlags f = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-            var field = o.GetType().GetField(name, f);
-            return field != null ? field.GetValue(o) : o.GetType().GetProperty(name, f).GetValue(o);
-        }
-
-        static object Call(object o, string name, params object[] args) =>
-            o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        // ---- helpers: the window's events and made-up sound
 
         static MouseEventArgs Mouse(int x, int y, MouseButtons b = MouseButtons.Left, int clicks = 1) => new MouseEventArgs(b, clicks, x, y, 0);
 
@@ -225,7 +202,7 @@ namespace genkhord.Tests
             Call(det, "upper_pictureBox_MouseDown", upper, Mouse(upper.Width - 20, 10));
             Call(det, "upper_pictureBox_MouseUp", upper, Mouse(upper.Width - 20, 10));
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", null);
-            var notes = File.ReadAllLines(log).Select(l => l.Split(' ')).Where(b => b[0] == "90" && b[2] != "00").Select(b => Convert.ToInt32(b[1], 16) % 12);
+            var notes = NotesLogged(log, NoteOn).Select(n => n % 12);
             // Am7: A, C, E and G.
             Assert.Equal(new[] { 0, 4, 7, 9 }, notes.Distinct().OrderBy(n => n).ToArray());
         }
@@ -251,8 +228,7 @@ namespace genkhord.Tests
             Program.PlayerFile = Wav("player.wav", 1.0, new[] { 48, 60, 64, 67 });
             try
             {
-                MainForm.SubConfig = new MainForm.SubConfigsStruct();
-                main = new MainForm();
+                main = NewMainForm();
                 main.Show();
                 Pump(() => (det = Detector.Instance) != null && Mode == "Playing", 3);
                 Assert.Equal(0.0, main.Opacity);

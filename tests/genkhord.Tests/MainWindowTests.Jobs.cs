@@ -2,20 +2,18 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
     /// <summary> The main window's own jobs: mini guitar and piano, rhythm, reopen, program, view and key menus, devices </summary>
     public partial class MainWindowTests
     {
-        const BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        T get<T>(string name) => Get<T>(form, name);
 
-        T get<T>(string name) => (T)typeof(MainForm).GetField(name, all).GetValue(form);
-
-        void call(string handler, object e) => typeof(MainForm).GetMethod(handler, all).Invoke(form, new[] { null, e });
+        void call(string handler, object e) => Call(form, handler, null, e);
 
         static MouseEventArgs mouse(MouseButtons b, int x, int y, int delta = 0) => new MouseEventArgs(b, 1, x, y, delta);
 
@@ -126,7 +124,7 @@ namespace genkhord.Tests
 
             var items = open("reopenMenu_toolStripMenuItem1", "reopenMenu_toolStripMenuItem1_DropDownOpening");
             Assert.Equal(new[] { "second", "first" }, items.Cast<ToolStripItem>().Take(2).Select(i => i.Text));
-            typeof(ToolStripItem).GetMethod("OnMouseDown", all).Invoke(items[1], new object[] { mouse(MouseButtons.Middle, 5, 5) });
+            Call(items[1], "OnMouseDown", mouse(MouseButtons.Middle, 5, 5));
             Assert.Equal(new[] { second }, form.ScratchPadHistory);
             Assert.DoesNotContain("first", items.Cast<ToolStripItem>().Select(i => i.Text));
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NAudio.Midi;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -19,8 +20,7 @@ namespace genkhord.Tests
             Program.Whoami = "GenkhordTests";
             File.Delete(midiLog);
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", midiLog);
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            form = new MainForm();
+            form = NewMainForm();
         }
 
         public void Dispose()
@@ -34,13 +34,7 @@ namespace genkhord.Tests
         }
 
         /// <summary> The notes switched on in the stand-in device's log since the last call </summary>
-        List<int> notesPlayed()
-        {
-            var lines = File.Exists(midiLog) ? File.ReadAllLines(midiLog) : new string[0];
-            File.Delete(midiLog);
-            return lines.Select(l => l.Split(' ')).Where(b => b[0] == "90" && b[2] != "00")
-                .Select(b => Convert.ToInt32(b[1], 16)).OrderBy(n => n).ToList();
-        }
+        List<int> notesPlayed() => NotesLogged(midiLog, NoteOn).OrderBy(n => n).ToList();
 
         [Fact]
         public void TheMainWindowOpensWithItsControls()

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using VirtualTreeView;
 using Xunit;
-using static genkhord.Tests.TextPadTests;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -20,11 +20,9 @@ namespace genkhord.Tests
         public PresetTests()
         {
             Program.Whoami = "GenkhordPresetTests";
-            var settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Program.Whoami);
-            if (Directory.Exists(settings)) Directory.Delete(settings, true);
+            Directory.Delete(MainForm.GetConfigDirectory(), true);
             Directory.CreateDirectory(dir);
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            main = new MainForm();
+            main = NewMainForm();
             // A preset plays one chord a beat
             main.CurrentRhythm = "♩";
         }
@@ -32,12 +30,7 @@ namespace genkhord.Tests
         public void Dispose()
         {
             // The preset that a click started plays to its end, so that no chord of it sounds in a later test
-            var animating = typeof(MainForm).GetField("presetAnimating", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            for (var end = DateTime.Now.AddSeconds(10); (bool)animating.GetValue(main) && DateTime.Now < end;)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            Pump(() => !Get<bool>(main, "presetAnimating"), 10);
             ChordProgressionWindow.Instance?.Close();
             Environment.CurrentDirectory = cwd;
             main.Dispose();

@@ -2,11 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -27,8 +26,7 @@ namespace genkhord.Tests
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", midiLog);
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Program.Whoami = "GenkhordScratchPadTests";
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            main = new MainForm();
+            main = NewMainForm();
             sp = main.NewScratchPad();
             Pump(() => false, 0.2);
         }
@@ -42,26 +40,7 @@ namespace genkhord.Tests
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
-        // ---- helpers: the pad's private members and events
-
-        static void Pump(Func<bool> until, double seconds)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!until() && sw.Elapsed.TotalSeconds < seconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-        }
-
-        const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-
-        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, All).GetValue(o);
-
-        static void Set(object o, string name, object value) => o.GetType().GetField(name, All).SetValue(o, value);
-
-        static object Call(object o, string name, params object[] args) =>
-            o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        // ---- helpers: the pad's events
 
         /// <summary> Clicks a menu item of the pad at a spot of the canvas, as after a right-click there </summary>
         void Click(string item, int x = 70, int y = 40)
@@ -74,13 +53,8 @@ namespace genkhord.Tests
             Call(sp, "pictureBox1_Mouse" + what, sp, new MouseEventArgs(b, clicks, x, y, 0));
 
         /// <summary> Pitch classes of the notes switched on (or off) in the stand-in MIDI device since the last call </summary>
-        System.Collections.Generic.List<int> NotesPlayed(bool on = true)
-        {
-            var lines = File.Exists(midiLog) ? File.ReadAllLines(midiLog) : new string[0];
-            File.Delete(midiLog);
-            return lines.Select(l => l.Split(' ')).Where(b => (b[0] == "90" && b[2] != "00") == on && (b[0] == "90" || b[0] == "80"))
-                .Select(b => Convert.ToInt32(b[1], 16) % 12).ToList();
-        }
+        System.Collections.Generic.List<int> NotesPlayed(bool on = true) =>
+            NotesLogged(midiLog, b => NoteOn(b) == on && (b[0] == "90" || b[0] == "80")).Select(n => n % 12).ToList();
 
         string Names => string.Join(" ", sp.ChordItems.Select(c => c.ModdedName));
 
@@ -407,15 +381,8 @@ namespace genkhord.Tests
         [Fact]
         public void AskAIFillsThePadFromTheAnswer()
         {
-            var service = StandInService.Program.Start("http://localhost:8768/");
-            try
+            using (new AIService("http://localhost:8768/"))
             {
-                Environment.SetEnvironmentVariable("GENKHORD_AI_URL", "http://localhost:8768/");
-                // the key is kept as the settings dialog keeps it: encrypted for this user
-                var protectedData = Type.GetType("System.Security.Cryptography.ProtectedData, System.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a");
-                var bytes = (byte[])protectedData.GetMethod("Protect").Invoke(null, new object[] { Encoding.UTF8.GetBytes("key"), null, 0 });
-                Program.GeminiApiKey_Crypt = Convert.ToBase64String(bytes);
-                Program.UseGemini = true;
                 Click("add1_toolStripMenuItem36");
                 Click("add5_toolStripMenuItem29", 190);
                 Select(1);
@@ -423,13 +390,6 @@ namespace genkhord.Tests
                 Pump(() => sp.ChordItems.Count == 3, 5);
                 Assert.Equal("C G C", Names);
                 Assert.Equal(6, Get<genkhord.Controls.SeqControl>(sp, "seqControl1").Notes.Count);
-            }
-            finally
-            {
-                service.Close();
-                Environment.SetEnvironmentVariable("GENKHORD_AI_URL", null);
-                Program.UseGemini = false;
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "AI").ToList()) f.Close();
             }
         }
     }

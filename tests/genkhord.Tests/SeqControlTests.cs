@@ -2,11 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using genkhord.Controls;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -26,13 +26,12 @@ namespace genkhord.Tests
         public SeqControlTests()
         {
             Program.Whoami = "genkhord_test_seq";
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            m = new MainForm();
+            m = NewMainForm();
             pad = m.NewScratchPad();
             pad.LoadChordProgression("[{\"name\":\"C\"},{\"name\":\"Am\"},{\"name\":\"F\"},{\"name\":\"G\"}]");
-            seq = (SeqControl)get(pad, "seqControl1");
-            roll = (PictureBox)get(seq, "pictureBox1");
-            header = (PictureBox)get(seq, "headerPictureBox");
+            seq = Get<SeqControl>(pad, "seqControl1");
+            roll = Get<PictureBox>(seq, "pictureBox1");
+            header = Get<PictureBox>(seq, "headerPictureBox");
             seq.Size = new System.Drawing.Size(900, 400);
             seq.LeftTick = 0;
             seq.Qwidth_d = 60;
@@ -50,11 +49,6 @@ namespace genkhord.Tests
             m.Dispose();
             SeqControl.IsSnapStatic = SeqControl.IsSeqFreeMoving = true;
             SeqControl.IsScaleColorStatic = false;
-        }
-
-        static object get(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         /// <summary> Runs a handler as its control would; a button's MouseDown gets a left click </summary>
@@ -131,7 +125,7 @@ namespace genkhord.Tests
             add(64, 480, 240, false);
             mouse("pictureBox1", "Down", x(2000), y(90), MouseButtons.Right);
             mouse("pictureBox1", "Up", x(2000), y(90), MouseButtons.Right);
-            ((ContextMenuStrip)get(seq, "noteContextMenuStrip")).Close();
+            Get<ContextMenuStrip>(seq, "noteContextMenuStrip").Close();
             seq.Notes[0].IsSelected = true;
             pad.HandleKeyDown(pad, new KeyEventArgs(Keys.Up));
             pad.HandleKeyDown(pad, new KeyEventArgs(Keys.Right));
@@ -210,10 +204,10 @@ namespace genkhord.Tests
 
             // the snap size chosen on the snap button governs new notes; without snap they are free
             call("snapTickButton_MouseDown");
-            var menu = (ContextMenuStrip)get(seq, "snapMenu");
+            var menu = Get<ContextMenuStrip>(seq, "snapMenu");
             menu.Items.Cast<ToolStripItem>().First(a => a.Text == "1/8").PerformClick();
             menu.Close();
-            Assert.Equal("1/8", ((Button)get(seq, "snapTickButton")).Text);
+            Assert.Equal("1/8", Get<Button>(seq, "snapTickButton").Text);
             seq.Notes.Clear();
             drag(x(500), y(70), x(500), y(70));
             Assert.Equal("70@480+240", notes());
@@ -256,7 +250,7 @@ namespace genkhord.Tests
             Assert.Empty(seq.Notes);
             mouse("pictureBox1", "Down", x(1930), y(40), MouseButtons.Right);
             mouse("pictureBox1", "Up", x(1930), y(40), MouseButtons.Right);
-            ((ContextMenuStrip)get(seq, "noteContextMenuStrip")).Close();
+            Get<ContextMenuStrip>(seq, "noteContextMenuStrip").Close();
             call("pasteToolStripMenuItem_Click");
             Assert.Equal("60@1920+240 64@2040+120", notes());
         }
@@ -355,7 +349,7 @@ namespace genkhord.Tests
             Assert.Equal("60@0+240 65@240+240", notes());
             seq.ScaleKey = 2;
             seq.ScaleIndex = 1;
-            Assert.Equal(m.keyName[2] + " Dorian", ((Button)get(seq, "scaleButton")).Text);
+            Assert.Equal(m.keyName[2] + " Dorian", Get<Button>(seq, "scaleButton").Text);
             seq.Notes.Clear();
             add(63, 0, 240);
             call("fit2scaleButton_MouseDown");
@@ -385,12 +379,12 @@ namespace genkhord.Tests
         {
             add(60, 0, 960);
             mouse("headerPictureBox", "Down", x(100), 10);
-            Assert.Contains(60, ((System.Collections.Generic.List<Note>)get(seq, "seekingNotes")).Select(a => a.Key));
+            Assert.Contains(60, Get<System.Collections.Generic.List<Note>>(seq, "seekingNotes").Select(a => a.Key));
             mouse("headerPictureBox", "Move", x(1200), 10);
-            Assert.Empty((System.Collections.Generic.List<Note>)get(seq, "seekingNotes"));
+            Assert.Empty(Get<System.Collections.Generic.List<Note>>(seq, "seekingNotes"));
             mouse("headerPictureBox", "Up", x(1200), 10);
 
-            int px = x((int)get(seq, "playLineTick"));
+            int px = x(Get<int>(seq, "playLineTick"));
             mouse("headerPictureBox", "Move", px, 10);
             mouse("headerPictureBox", "Down", px, 10);
             mouse("headerPictureBox", "Move", x(chordTicks + 100), 10);
@@ -405,16 +399,16 @@ namespace genkhord.Tests
             Assert.Equal(75, seq.Qwidth_d);
             call("button_ym_MouseDown");
             Assert.Equal(8, seq.KeyHeight_d);
-            ((HScrollBar)get(seq, "hScrollBar1")).Value = 960;
+            Get<HScrollBar>(seq, "hScrollBar1").Value = 960;
             Assert.Equal(960, seq.LeftTick);
             add(48, 3840, 480);
             add(84, 4320, 480);
             call("button_fit_MouseDown");
-            typeof(SeqControl).GetMethod("finishZoom", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(seq, null);
+            Call(seq, "finishZoom");
             Assert.True(seq.LeftTick <= 3840 && 4800 <= seq.LeftTick + roll.Width * SeqControl.Timebase / seq.Qwidth_d);
             Assert.Equal(66, seq.CenterKey_d);
             call("button_fit_MouseDown");
-            typeof(SeqControl).GetMethod("finishZoom", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(seq, null);
+            Call(seq, "finishZoom");
             Assert.Equal(960, seq.LeftTick);
         }
 
@@ -448,7 +442,7 @@ namespace genkhord.Tests
             string saved = pad.Serialize(true);
             var other = m.NewScratchPad();
             other.Deserialize(saved);
-            var seq2 = (SeqControl)get(other, "seqControl1");
+            var seq2 = Get<SeqControl>(other, "seqControl1");
             Assert.True(other.HasNoteEvents());
             Assert.Equal(notes(), string.Join(" ", seq2.Notes.OrderBy(n => n.Tick).Select(n => $"{n.Key}@{n.Tick}+{n.Len}")));
             Assert.Equal("la  li\u3000lu lo", seq2.LyricsText);
@@ -456,13 +450,8 @@ namespace genkhord.Tests
         [Fact]
         public void TheLyricsGoToThePadsAIServiceAndItsOpinionIsShown()
         {
-            var service = StandInService.Program.Start("http://localhost:8769/");
-            try
+            using (new AIService("http://localhost:8769/"))
             {
-                Environment.SetEnvironmentVariable("GENKHORD_AI_URL", "http://localhost:8769/");
-                var protectedData = Type.GetType("System.Security.Cryptography.ProtectedData, System.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a");
-                Program.GeminiApiKey_Crypt = Convert.ToBase64String((byte[])protectedData.GetMethod("Protect").Invoke(null, new object[] { Encoding.UTF8.GetBytes("key"), null, 0 }));
-                Program.UseGemini = true;
                 seq.LyricsText = "hello my love";
                 // the answer comes back through the message loop, as in the program
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -470,20 +459,9 @@ namespace genkhord.Tests
                 ThreadPool.SetMinThreads(32, 32);
                 call("lyricChatButton_Click");
                 Func<Form> answer = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "AI");
-                for (int i = 0; i < 2000 && answer() == null; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
+                Pump(() => answer() != null, 20);
                 // the stand-in read the pad's chords from the request and answered about them
                 Assert.Contains("ends on C", answer().Controls[0].Text);
-            }
-            finally
-            {
-                service.Close();
-                Environment.SetEnvironmentVariable("GENKHORD_AI_URL", null);
-                Program.UseGemini = false;
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Text == "AI").ToList()) f.Close();
             }
         }
     }

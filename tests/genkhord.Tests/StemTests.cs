@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using NAudio.Wave;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -45,8 +45,7 @@ namespace genkhord.Tests
             mp3(Spleeter.GetAudioFilePath(song, "bass"), Bass);
             mp3(Spleeter.GetAudioFilePath(song, "other"), Other);
             mp3(Spleeter.GetAudioFilePath(song, "vocal"), Vocal);
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            main = new MainForm();
+            main = NewMainForm();
         }
 
         public void Dispose()
@@ -77,24 +76,6 @@ namespace genkhord.Tests
             Assert.True(File.Exists(path), "lame made " + path);
             return path;
         }
-
-        static void Pump(Func<bool> until, double seconds)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!until() && sw.Elapsed.TotalSeconds < seconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-        }
-
-        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-
-        static T Get<T>(object o, string name) =>
-            (T)(o.GetType().GetField(name, Any)?.GetValue(o) ?? o.GetType().GetProperty(name, Any).GetValue(o));
-
-        static object Call(object o, string name, params object[] args) =>
-            o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
 
         static MouseEventArgs Left(int y) => new MouseEventArgs(MouseButtons.Left, 1, 1, y, 0);
 
@@ -224,8 +205,7 @@ namespace genkhord.Tests
             main.Close();
             Detector.IsStemPlayMode = false;
             Detector.stemVocalCheck = true;
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            main = new MainForm();
+            main = NewMainForm();
             main.Show();
             Pump(() => Detector.Instance != null, 10);
             det = Detector.Instance;
@@ -252,15 +232,7 @@ namespace genkhord.Tests
             menu.Close();
 
             // The message box lists the five files and asks; Yes deletes them
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var yes = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal)?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
-                if (yes == null) return;
-                timer.Dispose();
-                yes.PerformClick();
-            };
-            timer.Start();
+            AnswerMessageBox(DialogResult.Yes);
             delete.PerformClick();
 
             Assert.Empty(Directory.GetFiles(Spleeter.GetAudioFolder()));

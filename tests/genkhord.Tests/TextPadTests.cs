@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using genkhord.Controls;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -19,53 +18,15 @@ namespace genkhord.Tests
         public TextPadTests()
         {
             Program.Whoami = "GenkhordTextPadTests";
-            var settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Program.Whoami);
-            if (Directory.Exists(settings)) Directory.Delete(settings, true);
+            Directory.Delete(MainForm.GetConfigDirectory(), true);
             Directory.CreateDirectory(dir);
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            main = new MainForm();
+            main = NewMainForm();
         }
 
         public void Dispose()
         {
             TextPad.Instance?.Close();
             main.Dispose();
-        }
-
-        internal static IEnumerable<ToolStripItem> MenuItems(Control form) =>
-            form.Controls.OfType<Control>().SelectMany(c => c is MenuStrip m ? all(m.Items) : MenuItems(c));
-
-        static IEnumerable<ToolStripItem> all(ToolStripItemCollection items) =>
-            items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem d ? all(d.DropDownItems) : new ToolStripItem[0]));
-
-        /// <summary> The menu item of that name, or (the main window's items have none) that caption </summary>
-        internal static ToolStripItem item(Control form, string name) => MenuItems(form).First(i => i.Name == name || i.Text == name);
-
-        /// <summary> A mouse event as the control gets it from the window system </summary>
-        internal static void Mouse(Control c, string what, MouseButtons button, Point p) =>
-            typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
-
-        /// <summary>
-        /// Ends the next drag as a release of the button would: Mono's X11 drag loop waits for one. A thread
-        /// watches for the loop and hands the end to it as a message.
-        /// </summary>
-        internal static void ReleaseDragSoon(Control c)
-        {
-            var dndField = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11")?.GetField("Dnd", BindingFlags.NonPublic | BindingFlags.Static);
-            new System.Threading.Thread(() =>
-            {
-                for (int i = 0; i < 100 && dndField?.GetValue(null) is object dnd; i++)
-                {
-                    System.Threading.Thread.Sleep(50);
-                    var tracking = dnd.GetType().GetField("tracking", BindingFlags.NonPublic | BindingFlags.Instance);
-                    if ((bool)tracking.GetValue(dnd))
-                    {
-                        c.BeginInvoke((Action)(() => tracking.SetValue(dnd, false)));
-                        return;
-                    }
-                }
-            }) { IsBackground = true }.Start();
         }
 
         TextPad open()
@@ -174,7 +135,7 @@ namespace genkhord.Tests
             Assert.Equal(new[] { "Untitled2", "Untitled3*", "Untitled1" }, tc.TabPages.Cast<TabPage>().Select(t => t.Text));
 
             // A dirty tab asks whether to save it: Cancel keeps it
-            answerMessageBox(DialogResult.Cancel);
+            AnswerMessageBox(DialogResult.Cancel);
             Mouse(tc, "OnMouseClick", MouseButtons.Middle, centre(tc.GetTabRect(1)));
             Assert.Equal(3, tc.TabCount);
             Mouse(tc, "OnMouseClick", MouseButtons.Middle, centre(tc.GetTabRect(0)));
@@ -184,21 +145,6 @@ namespace genkhord.Tests
             var restored = tabs(open());
             Assert.Equal(new[] { "Untitled3*", "Untitled1" }, restored.TabPages.Cast<TabPage>().Select(t => t.Text));
             Assert.Equal("Dm7 G7", TextPad.Instance.ActiveTextPadControl.textBox1.Text);
-        }
-
-        /// <summary> Presses the button of the next message box that opens </summary>
-        static void answerMessageBox(DialogResult answer)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                var b = box?.Controls.OfType<Button>().FirstOrDefault(x => x.Text == answer.ToString());
-                if (b == null) return;
-                timer.Dispose();
-                b.PerformClick();
-            };
-            timer.Start();
         }
 
         [Fact]

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static genkhord.Tests.Helpers;
 
 namespace genkhord.Tests
 {
@@ -21,8 +21,7 @@ namespace genkhord.Tests
             Program.Whoami = "GenkhordTests";
             File.Delete(midiLog);
             Environment.SetEnvironmentVariable("GENKHORD_MIDI_LOG", midiLog);
-            MainForm.SubConfig = new MainForm.SubConfigsStruct();
-            form = new MainForm();
+            form = NewMainForm();
             form.Show();
             // as the settings are read at start
             Games.InitStats();
@@ -43,35 +42,16 @@ namespace genkhord.Tests
         List<int> notesPlayed()
         {
             Application.DoEvents();
-            var lines = File.Exists(midiLog) ? File.ReadAllLines(midiLog) : new string[0];
-            File.Delete(midiLog);
-            return lines.Select(l => l.Split(' ')).Where(b => b[0].StartsWith("9") && b[2] != "00")
-                .Select(b => Convert.ToInt32(b[1], 16)).ToList();
+            return NotesLogged(midiLog, b => b[0].StartsWith("9") && b[2] != "00");
         }
 
         static List<int> pitchClasses(IEnumerable<int> notes) => notes.Select(n => n % 12).Distinct().OrderBy(n => n).ToList();
-
-        const BindingFlags all = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-
-        /// <summary> A field or property of the window, private ones included </summary>
-        static object get(object o, string name)
-        {
-            var t = o.GetType();
-            return t.GetField(name, all)?.GetValue(o) ?? t.GetProperty(name, all).GetValue(o);
-        }
-
-        static void call(object o, string name, params object[] args) => o.GetType().GetMethod(name, all).Invoke(o, args);
 
         static MouseEventArgs mouse(MouseButtons b, double x, double y) => new MouseEventArgs(b, 1, (int)x, (int)y, 0);
 
         static void waitFor(Func<bool> done)
         {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 10000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
+            Pump(done, 10);
             Assert.True(done());
         }
 
@@ -80,44 +60,44 @@ namespace genkhord.Tests
         {
             var games = new Games();
             games.Show();
-            ((RadioButton)get(games, radioButton)).Checked = true;
-            call(games, "start_button_Click", null, EventArgs.Empty);
-            waitFor(() => get(games, "Mode").ToString() == "Question");
+            ((RadioButton)Get(games, radioButton)).Checked = true;
+            Call(games, "start_button_Click", null, EventArgs.Empty);
+            waitFor(() => Get(games, "Mode").ToString() == "Question");
             return games;
         }
 
         /// <summary> Clicks the key of the game's keyboard, as the player answers </summary>
         static void answer(Games games, int key)
         {
-            var r = ((List<Rectangle>)get(games, "keyboardRectangle"))[key];
-            call(games, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, r.X + r.Width / 2, r.Y + r.Height / 2));
+            var r = ((List<Rectangle>)Get(games, "keyboardRectangle"))[key];
+            Call(games, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, r.X + r.Width / 2, r.Y + r.Height / 2));
         }
 
-        static StatItem stat(Games.Kinds kind, int key) => ((StatItem[,])typeof(Games).GetField("StatItems", all).GetValue(null))[(int)kind, key];
+        static StatItem stat(Games.Kinds kind, int key) => ((StatItem[,])typeof(Games).GetField("StatItems", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null))[(int)kind, key];
 
         [Fact]
         public void AnIntervalsRoundScoresTheAnswersAndKeepsTheHighScoreAndStats()
         {
             Games.SetHighScoreText("0,0,0,0,0,0,0,");
             var games = startGame("intervals_radioButton");
-            int correct = (int)get(games, "correct_answer_index");
+            int correct = (int)Get(games, "correct_answer_index");
             // the reference C and the interval above it
             Assert.Equal(new[] { 0, correct }, pitchClasses(notesPlayed()));
 
             answer(games, correct);
-            Assert.Equal(1000, ((int[])get(games, "score"))[(int)Games.Kinds.Intervals]);
+            Assert.Equal(1000, ((int[])Get(games, "score"))[(int)Games.Kinds.Intervals]);
             Assert.Equal("0,0,0,1000,0,0,0,", Games.GetHighScoreText());
             Assert.Equal(1, stat(Games.Kinds.Intervals, correct).Corrects);
 
-            waitFor(() => get(games, "Mode").ToString() == "Question");
-            int second = (int)get(games, "correct_answer_index");
+            waitFor(() => Get(games, "Mode").ToString() == "Question");
+            int second = (int)Get(games, "correct_answer_index");
             answer(games, (second + 1) % 12);
             Assert.Equal(1, stat(Games.Kinds.Intervals, second).Wrongs);
-            Assert.Equal("OX........", get(games, "winMark"));
-            Assert.Equal(1000, ((int[])get(games, "score"))[(int)Games.Kinds.Intervals]);
+            Assert.Equal("OX........", Get(games, "winMark"));
+            Assert.Equal(1000, ((int[])Get(games, "score"))[(int)Games.Kinds.Intervals]);
 
-            call(games, "start_button_Click", null, EventArgs.Empty);
-            Assert.Equal("PreGameOver", get(games, "Mode").ToString());
+            Call(games, "start_button_Click", null, EventArgs.Empty);
+            Assert.Equal("PreGameOver", Get(games, "Mode").ToString());
         }
 
         [Fact]
@@ -126,9 +106,9 @@ namespace genkhord.Tests
             var games = startGame("gclef_radioButton");
             // the clef game shows the note and plays nothing before the answer
             Assert.Empty(notesPlayed());
-            int correct = (int)get(games, "correct_answer_index");
+            int correct = (int)Get(games, "correct_answer_index");
             answer(games, correct);
-            int score = ((int[])get(games, "score"))[(int)Games.Kinds.Gclef];
+            int score = ((int[])Get(games, "score"))[(int)Games.Kinds.Gclef];
             Assert.InRange(score, 500, 1000);
             Assert.Equal(1, stat(Games.Kinds.Gclef, correct).Corrects);
             Assert.Equal(new[] { correct }, pitchClasses(notesPlayed()));
@@ -163,22 +143,22 @@ namespace genkhord.Tests
             graph.DiatonicTriads(true);
             Assert.Equal(new[] { "C", "Dm", "Em", "F", "G", "Am", "Bm-5" }.OrderBy(s => s), graph.Nodes.Select(n => n.Text).OrderBy(s => s));
             // in major the tonic is placed last and so highlighted
-            Assert.Equal("C", ((Node)get(graph, "lastNode")).Text);
+            Assert.Equal("C", ((Node)Get(graph, "lastNode")).Text);
 
             graph.DiatonicFourNote(true);
             Assert.Equal(new[] { "CM7", "Dm7", "Em7", "FM7", "G7", "Am7", "Bm7-5" }.OrderBy(s => s), graph.Nodes.Select(n => n.Text).OrderBy(s => s));
 
             var g7 = graph.Nodes.Single(n => n.Text == "G7");
             notesPlayed();
-            call(graph, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, g7.X, g7.Y));
+            Call(graph, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, g7.X, g7.Y));
             Assert.Equal(new[] { 2, 5, 7, 11 }, pitchClasses(notesPlayed()));
             Assert.True(g7.IsLocked);
-            call(graph, "pictureBox1_MouseUp", null, mouse(MouseButtons.Left, g7.X, g7.Y));
+            Call(graph, "pictureBox1_MouseUp", null, mouse(MouseButtons.Left, g7.X, g7.Y));
 
             // a middle click removes the node, one off the nodes clears the graph
-            call(graph, "pictureBox1_MouseDown", null, mouse(MouseButtons.Middle, g7.X, g7.Y));
+            Call(graph, "pictureBox1_MouseDown", null, mouse(MouseButtons.Middle, g7.X, g7.Y));
             Assert.Equal(6, graph.Nodes.Count);
-            call(graph, "pictureBox1_MouseDown", null, mouse(MouseButtons.Middle, 1, 1));
+            Call(graph, "pictureBox1_MouseDown", null, mouse(MouseButtons.Middle, 1, 1));
             Assert.Empty(graph.Nodes);
         }
 
@@ -188,24 +168,24 @@ namespace genkhord.Tests
             var helper = new ModulationHelper();
             helper.Show();
             Application.DoEvents();
-            int w = (int)get(helper, "item_w"), h = (int)get(helper, "item_h");
-            var rows = ((System.Collections.IList)get(helper, "KeyLineItems")).Cast<object>().ToList();
-            int cMajor = rows.FindIndex(r => (int)get(r, "Key") == 0 && (bool)get(r, "IsMajor"));
-            int aMinor = rows.FindIndex(r => (int)get(r, "Key") == 9 && !(bool)get(r, "IsMajor"));
+            int w = (int)Get(helper, "item_w"), h = (int)Get(helper, "item_h");
+            var rows = ((System.Collections.IList)Get(helper, "KeyLineItems")).Cast<object>().ToList();
+            int cMajor = rows.FindIndex(r => (int)Get(r, "Key") == 0 && (bool)Get(r, "IsMajor"));
+            int aMinor = rows.FindIndex(r => (int)Get(r, "Key") == 9 && !(bool)Get(r, "IsMajor"));
             // the columns go by fifths: column 7 is the fifth degree, column 9 the sixth
             int y = 25 + cMajor * h + h / 2;
             notesPlayed();
-            call(helper, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, 80 + 7 * w + w / 2, y));
+            Call(helper, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, 80 + 7 * w + w / 2, y));
             Assert.Equal(new[] { 2, 5, 7, 11 }, pitchClasses(notesPlayed()));
             // the right button plays the dominant seventh on the cell's root: A7 for Am7
-            call(helper, "pictureBox1_MouseDown", null, mouse(MouseButtons.Right, 80 + 9 * w + w / 2, y));
+            Call(helper, "pictureBox1_MouseDown", null, mouse(MouseButtons.Right, 80 + 9 * w + w / 2, y));
             Assert.Equal(new[] { 1, 4, 7, 9 }, pitchClasses(notesPlayed()));
 
-            call(helper, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, 10, 25 + aMinor * h + h / 2));
+            Call(helper, "pictureBox1_MouseDown", null, mouse(MouseButtons.Left, 10, 25 + aMinor * h + h / 2));
             Assert.Equal(9, form.theKey);
             Assert.False(form.theMajor);
             // the modulation candidates shipped with the program are loaded
-            Assert.NotEmpty((System.Collections.IList)typeof(ModulationHelper).GetProperty("Modulations", all).GetValue(null));
+            Assert.NotEmpty(Get<System.Collections.IList>(helper, "Modulations"));
         }
 
         [Fact]
@@ -213,18 +193,18 @@ namespace genkhord.Tests
         {
             var tool = new ScaleTool(form.theKey);
             tool.Show();
-            string names(int row) => string.Join(" ", Enumerable.Range(0, 7).Select(d => (string)typeof(ScaleTool).GetMethod("chordName", all).Invoke(tool, new object[] { row, d })));
+            string names(int row) => string.Join(" ", Enumerable.Range(0, 7).Select(d => (string)Call(tool, "chordName", row, d)));
             Assert.Equal("C Dm Em F G Am Bm-5", names(0));
             Assert.Equal("Cm Dm-5 E♭aug Fm G A♭ Bm-5", names(2));
 
-            ((CheckBox)get(tool, "seventhCheckBox")).Checked = true;
+            ((CheckBox)Get(tool, "seventhCheckBox")).Checked = true;
             Assert.Equal("CM7 Dm7 Em7 FM7 G7 Am7 Bm7-5", names(0));
             Assert.Equal("CmM7 Dm7-5  Fm7 G7 A♭M7 Bdim7", names(2));
 
             notesPlayed();
-            call(tool, "scalesPictureBox_MouseDown", null, mouse(MouseButtons.Left, 370 + 4 * 50 + 5, 20 + 5));
+            Call(tool, "scalesPictureBox_MouseDown", null, mouse(MouseButtons.Left, 370 + 4 * 50 + 5, 20 + 5));
             Assert.Equal(new[] { 2, 5, 7, 11 }, pitchClasses(notesPlayed()));
-            ((CheckBox)get(tool, "seventhCheckBox")).Checked = false;
+            ((CheckBox)Get(tool, "seventhCheckBox")).Checked = false;
         }
 
         [Fact]
@@ -253,8 +233,8 @@ namespace genkhord.Tests
         {
             MainForm.IsJapanese = true;
             var graph = new Graph();
-            Assert.Equal("クリア", ((ToolStripMenuItem)get(graph, "circleOfFifthsToolStripMenuItem")).Text);
-            Assert.Equal("ダイアトニック・三和音", ((ToolStripMenuItem)get(graph, "diatonicChordsToolStripMenuItem")).Text);
+            Assert.Equal("クリア", ((ToolStripMenuItem)Get(graph, "circleOfFifthsToolStripMenuItem")).Text);
+            Assert.Equal("ダイアトニック・三和音", ((ToolStripMenuItem)Get(graph, "diatonicChordsToolStripMenuItem")).Text);
             graph.Dispose();
         }
     }
