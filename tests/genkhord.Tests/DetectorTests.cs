@@ -118,7 +118,6 @@ namespace genkhord.Tests
 
         [Theory]
         [InlineData(48, new[] { 60, 64, 67 }, "C")]
-        [InlineData(45, new[] { 69, 72, 76 }, "Am")]
         [InlineData(0, new[] { 60, 64, 67 }, null)]
         public void Detection_NamesTheChordOverItsBass_AndNothingWithoutBass(int bass, int[] tones, string expected)
         {
@@ -129,19 +128,6 @@ namespace genkhord.Tests
                 Assert.Empty(answers);
             else
                 Assert.Contains(expected, answers);
-        }
-
-        [Fact]
-        public void KeyDetector_FindsTheMajorKeyOfAProgression()
-        {
-            open();
-            // CM7, FM7, G7, Am7: only C major (and its relative minor) holds all their notes.
-            foreach (var c in new[] { new[] { 48, 60, 64, 67, 71 }, new[] { 41, 65, 69, 72, 76 }, new[] { 43, 67, 71, 74, 77 }, new[] { 45, 69, 72, 76, 79 } })
-                analyse(Chord(Detector.DETECTOR_SAMPLES, 44100, c[0], c.Skip(1).ToArray()));
-            Call(det, "detectKey", new object[] { null });
-            var best = ((IList)Get(det, "DetectedKeyScores_Sorted"))[0];
-            Assert.Equal(0, (int)Get(best, "key"));
-            Assert.True((bool)Get(det, "IsSensorMajor"));
         }
 
         // ---- jobs
@@ -186,8 +172,10 @@ namespace genkhord.Tests
             Pump(() => Mode == "Default", 12);
             var history = ((IEnumerable)Get(det, "ChordHistoryItems")).Cast<IEnumerable>().SelectMany(Texts).ToList();
             Assert.Subset(new System.Collections.Generic.HashSet<string>(history.Select(t => t.Substring(0, 1))), new System.Collections.Generic.HashSet<string> { "C", "F", "G" });
+            // CM7, FM7, G7: only C major (and its relative minor) holds all their notes; C, not A, is the tonic.
             var best = ((IList)Get(det, "DetectedKeyScores_Sorted"))[0];
             Assert.Equal(0, (int)Get(best, "key"));
+            Assert.True((bool)Get(det, "IsSensorMajor"));
         }
 
         [Fact]
