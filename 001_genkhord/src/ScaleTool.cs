@@ -64,11 +64,6 @@ namespace genkhord
             M?.UpdateToolLabels(this);
         }
 
-        public void UpdateDisplay()
-        {
-            scalesPictureBox.Invalidate();
-        }
-
         /// <summary> Shows the scales of tonic t and the chords on their degrees </summary>
         public void UpdateTonic(int t)
         {
