@@ -249,13 +249,7 @@ namespace genkhord
                 var prog = randomProgression(sel.Count, ChordItems.LastOrDefault(a => a.X < sel[0].X && !a.IsSelected && a.IsLive));
                 for (int n = 0; n < prog.Count; n++)
                 {
-                    sel[n].Key = (prog[n].Key - modItem(sel[n], false) + 12) % 12;
-                    sel[n].Chord = prog[n].Chord;
-                    sel[n].Vector = M.ChordStructs[prog[n].Chord].Vector;
-                    sel[n].BassVector = 0;
-                    sel[n].Bass = 36 + sel[n].Key;
-                    sel[n].TensionOffsetIndex = 0;
-                    sel[n].IsNoChord = false;
+                    sel[n].FromButtonIndex(prog[n].Chord * 12 + (prog[n].Key - modItem(sel[n], false) + 12) % 12);
                 }
             }
             else
@@ -331,13 +325,7 @@ namespace genkhord
                 var cands = sameRoot ? same : all;
                 if (cands.Count == 0) continue;
                 SubChord sc = cands[random.Next(cands.Count)];
-                ci.Key = (sc.Key - ci.Trans + 12) % 12;
-                ci.Chord = sc.Chord;
-                ci.Vector = M.ChordStructs[sc.Chord].Vector;
-                ci.BassVector = 0;
-                ci.Bass = 36 + ci.Key;
-                ci.TensionOffsetIndex = 0;
-                ci.IsNoChord = false;
+                ci.FromButtonIndex(sc.Chord * 12 + (sc.Key - ci.Trans + 12) % 12);
             }
             UpdateTitle(true);
             UpdateDisplay();
