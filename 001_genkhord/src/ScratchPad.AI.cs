@@ -238,8 +238,7 @@ namespace genkhord
             var tokens = text.Split(new[] { ' ', '|', ',' }, StringSplitOptions.RemoveEmptyEntries);
             if (tokens.All(t => M.GetButtonIndexFromChordNameEX(t, true, 0) != null))
             {
-                ChordItem last = GetLeftEndItem();
-                for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++) last = last.NextChordItem;
+                ChordItem last = getChainEnd();
                 SaveToUndo();
                 addChordsFromText(text, last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap, last?.Y ?? guess_key_width);
                 quickText_toolStripComboBox1.Text = "";

@@ -105,11 +105,7 @@ namespace genkhord
         void layoutCanvasButtons()
         {
             diceButton.Rect = new Rectangle(pictureBox1.Width - 36, seekStripHeight + 2, 32, 22);
-            ChordItem last = GetLeftEndItem();
-            for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++)
-            {
-                last = last.NextChordItem;
-            }
+            ChordItem last = getChainEnd();
             randomChordPregressionButton.Rect = last == null
                 ? new Rectangle(70, guess_key_width, 40, 22)
                 : new Rectangle(last.X + last.Width + ChordItemDefaultXGap / 2 + theOffsetX, last.Y + theOffsetY, 40, 22);

@@ -378,6 +378,14 @@ namespace genkhord
             return ChordItems.FirstOrDefault(a => a.Prev.Count == 0) ?? ChordItems.FirstOrDefault();
         }
 
+        /// <summary> The last chord of the chain, null without chords </summary>
+        ChordItem getChainEnd()
+        {
+            ChordItem last = GetLeftEndItem();
+            for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++) last = last.NextChordItem;
+            return last;
+        }
+
         /// <summary> Links i to j, the left one first </summary>
         void connect(int i, int j)
         {

@@ -270,8 +270,7 @@ namespace genkhord
         /// <summary> Four random chords after the end of the chain </summary>
         void appendRandomProgression()
         {
-            ChordItem last = GetLeftEndItem();
-            for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++) last = last.NextChordItem;
+            ChordItem last = getChainEnd();
             SaveToUndo();
             int x = last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap;
             int y = last == null ? guess_key_width : last.Y;
