@@ -59,7 +59,6 @@ namespace genkhord
             {
                 IsPlayingMidi = false;
                 M.AllNotesOff(-1);
-                foreach (Note n in seqControl1.Notes) M.NoteOff(n.Key, M.MelodyMidiCh);
                 AutoPlay_toolStripButton.Text = "▶";
                 if (!IsDisposed) UpdateDisplay(false);
             }
