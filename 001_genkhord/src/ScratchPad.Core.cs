@@ -466,7 +466,8 @@ namespace genkhord
         int x2tick(Point p)
         {
             int total = 0;
-            for (ChordItem ci = GetLeftEndItem(); ci != null; ci = ci.NextChordItem)
+            ChordItem first = GetLeftEndItem();
+            for (ChordItem ci = first; ci != null; ci = ci.NextChordItem)
             {
                 int x = ci.X + theOffsetX;
                 if (p.X >= x && p.X < x + ci.Width)
@@ -474,7 +475,7 @@ namespace genkhord
                     return total + (int)((double)(p.X - x) / ci.Width * ci.Beats * 480);
                 }
                 total += ci.Beats * 480;
-                if (ci.NextChordItem == GetLeftEndItem()) break;
+                if (ci.NextChordItem == first) break;
             }
             return -1;
         }
