@@ -327,16 +327,22 @@ namespace genkhord
             return false;
         }
 
+        /// <summary> A middle click deletes the chord or key frame under it </summary>
+        void deleteClickedItem(PadItem item)
+        {
+            SaveToUndo();
+            clearSelection();
+            item.IsSelected = true;
+            deleteSelectedItems();
+            UpdateTitle(true);
+            UpdateDisplay();
+        }
+
         void chordItemDown(ChordItem ci, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Middle)
             {
-                SaveToUndo();
-                clearSelection();
-                ci.IsSelected = true;
-                deleteSelectedItems();
-                UpdateTitle(true);
-                UpdateDisplay();
+                deleteClickedItem(ci);
                 return;
             }
             CurrentItem = ci;
@@ -385,12 +391,7 @@ namespace genkhord
         {
             if (e.Button == MouseButtons.Middle)
             {
-                SaveToUndo();
-                clearSelection();
-                ki.IsSelected = true;
-                deleteSelectedItems();
-                UpdateTitle(true);
-                UpdateDisplay();
+                deleteClickedItem(ki);
                 return;
             }
             clearSelection();
