@@ -587,12 +587,12 @@ namespace genkhord
                     inBlock = line != "!End";
                     continue;
                 }
+                if (readItemLine(line, ChordItems, KeyItems, nextIndexes)) continue;
                 int comma = line.IndexOf(',');
                 string tag = comma < 0 ? line : line.Substring(0, comma);
                 string rest = comma < 0 ? "" : line.Substring(comma + 1);
                 string[] v = rest.Split(new[] { ',' }, 14);
                 int[] iv = v.Select(s => int.TryParse(s, out int x) ? x : 0).ToArray();
-                if (readItemLine(line, ChordItems, KeyItems, nextIndexes)) continue;
                 switch (tag)
                 {
                     case "!Key":
