@@ -105,11 +105,7 @@ namespace genkhord
         void layoutCanvasButtons()
         {
             diceButton.Rect = new Rectangle(pictureBox1.Width - 36, seekStripHeight + 2, 32, 22);
-            ChordItem last = GetLeftEndItem();
-            for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++)
-            {
-                last = last.NextChordItem;
-            }
+            ChordItem last = getChainEnd();
             randomChordPregressionButton.Rect = last == null
                 ? new Rectangle(70, guess_key_width, 40, 22)
                 : new Rectangle(last.X + last.Width + ChordItemDefaultXGap / 2 + theOffsetX, last.Y + theOffsetY, 40, 22);
@@ -331,16 +327,22 @@ namespace genkhord
             return false;
         }
 
+        /// <summary> A middle click deletes the chord or key frame under it </summary>
+        void deleteClickedItem(PadItem item)
+        {
+            SaveToUndo();
+            clearSelection();
+            item.IsSelected = true;
+            deleteSelectedItems();
+            UpdateTitle(true);
+            UpdateDisplay();
+        }
+
         void chordItemDown(ChordItem ci, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Middle)
             {
-                SaveToUndo();
-                clearSelection();
-                ci.IsSelected = true;
-                deleteSelectedItems();
-                UpdateTitle(true);
-                UpdateDisplay();
+                deleteClickedItem(ci);
                 return;
             }
             CurrentItem = ci;
@@ -389,12 +391,7 @@ namespace genkhord
         {
             if (e.Button == MouseButtons.Middle)
             {
-                SaveToUndo();
-                clearSelection();
-                ki.IsSelected = true;
-                deleteSelectedItems();
-                UpdateTitle(true);
-                UpdateDisplay();
+                deleteClickedItem(ki);
                 return;
             }
             clearSelection();

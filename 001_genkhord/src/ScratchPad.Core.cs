@@ -378,6 +378,14 @@ namespace genkhord
             return ChordItems.FirstOrDefault(a => a.Prev.Count == 0) ?? ChordItems.FirstOrDefault();
         }
 
+        /// <summary> The last chord of the chain, null without chords </summary>
+        ChordItem getChainEnd()
+        {
+            ChordItem last = GetLeftEndItem();
+            for (int n = 0; last?.NextChordItem != null && n < ChordItems.Count; n++) last = last.NextChordItem;
+            return last;
+        }
+
         /// <summary> Links i to j, the left one first </summary>
         void connect(int i, int j)
         {
@@ -458,7 +466,8 @@ namespace genkhord
         int x2tick(Point p)
         {
             int total = 0;
-            for (ChordItem ci = GetLeftEndItem(); ci != null; ci = ci.NextChordItem)
+            ChordItem first = GetLeftEndItem();
+            for (ChordItem ci = first; ci != null; ci = ci.NextChordItem)
             {
                 int x = ci.X + theOffsetX;
                 if (p.X >= x && p.X < x + ci.Width)
@@ -466,7 +475,7 @@ namespace genkhord
                     return total + (int)((double)(p.X - x) / ci.Width * ci.Beats * 480);
                 }
                 total += ci.Beats * 480;
-                if (ci.NextChordItem == GetLeftEndItem()) break;
+                if (ci.NextChordItem == first) break;
             }
             return -1;
         }
@@ -578,12 +587,12 @@ namespace genkhord
                     inBlock = line != "!End";
                     continue;
                 }
+                if (readItemLine(line, ChordItems, KeyItems, nextIndexes)) continue;
                 int comma = line.IndexOf(',');
                 string tag = comma < 0 ? line : line.Substring(0, comma);
                 string rest = comma < 0 ? "" : line.Substring(comma + 1);
                 string[] v = rest.Split(new[] { ',' }, 14);
                 int[] iv = v.Select(s => int.TryParse(s, out int x) ? x : 0).ToArray();
-                if (readItemLine(line, ChordItems, KeyItems, nextIndexes)) continue;
                 switch (tag)
                 {
                     case "!Key":
