@@ -70,9 +70,9 @@ namespace genkhord
         {
             switch (rhythm)
             {
-                case "Whole N.": return "♩xxx";
-                case "2Half N.": return "♩x♩x";
-                case "Half N.": return "♩x";
+                case MainForm.wholeNote: return "♩xxx";
+                case MainForm.twoHalfNotes: return "♩x♩x";
+                case MainForm.halfNote: return "♩x";
                 default: return string.IsNullOrEmpty(rhythm) ? "♩" : rhythm;
             }
         }
