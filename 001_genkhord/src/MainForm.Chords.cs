@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 
 namespace genkhord
 {
@@ -62,22 +61,6 @@ namespace genkhord
             BuildChordTables();
         }
 
-        /// <summary> Writes the chord-type table in the format that LoadChordForms reads </summary>
-        public void ExportChordForms(string path)
-        {
-            var sb = new StringBuilder("[chords]\n");
-            foreach (var cs in ChordStructs)
-            {
-                sb.Append(cs.Name + "\t" + cs.Vector + "\t" + encodeInterval(cs.bassVector) + "\n");
-            }
-            sb.Append("[tensions]\n");
-            for (int i = 1; i < TensionIntervalsListList.Count; i++)
-            {
-                sb.Append(TensionNameList[i] + "\t" + string.Concat(TensionIntervalsListList[i].Select(encodeInterval)) + "\n");
-            }
-            File.WriteAllText(path, sb.ToString());
-        }
-
         void ParseChordForms(IEnumerable<string> lines)
         {
             var chords = new List<ChordStruct>();
@@ -124,8 +107,6 @@ namespace genkhord
             if ('a' <= c && c <= 'z') return c - 'a' + 10;
             throw new FormatException("Not an interval: " + c);
         }
-
-        static string encodeInterval(int i) => i < 10 ? i.ToString() : ((char)('a' + i - 10)).ToString();
 
         /// <summary> The semitones above the root of a chord type, bass excluded, in the table's order </summary>
         List<int> chordIntervals(int chord) => new[] { 0 }.Concat(ChordStructs[chord].Vector.Select(GetIntervalFromChar)).ToList();
