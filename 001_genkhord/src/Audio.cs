@@ -16,8 +16,6 @@ namespace genkhord
         /// <summary> Notes held per channel, so that AllNotesOff can end them </summary>
         static readonly bool[,] held = new bool[16, 128];
 
-        public static MainForm.Enum_Sound CurrentSound => sound;
-
         /// <summary> The MIDI output devices, by number </summary>
         public static string[] MidiOutDevices()
         {
