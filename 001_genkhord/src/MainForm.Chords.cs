@@ -229,7 +229,7 @@ namespace genkhord
         /// <summary> Brings a button index (chord type * 12 + degree) into the grid's range of degrees </summary>
         public int Index2Index(int idx)
         {
-            return idx / 12 * 12 + (idx % 12 + 12) % 12;
+            return idx / 12 * 12 + Util.regularkey(idx);
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace genkhord
             {
                 names = keyName;
             }
-            key = (key % 12 + 12) % 12;
+            key = Util.regularkey(key);
             string name = names[key] + ChordStructs[chord].Name;
             if (tensionOffsetIndex > 0 && tensionOffsetIndex < TensionNameList.Count)
             {

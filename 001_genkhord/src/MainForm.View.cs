@@ -272,7 +272,7 @@ namespace genkhord
         /// <summary> Changes the key and brings the grid, the key box and the tool windows into it </summary>
         public void SetTheKey(int key, bool major, bool addHistory)
         {
-            theKey = (key % 12 + 12) % 12;
+            theKey = Util.regularkey(key);
             theMajor = major;
             UpdateChordButtons();
             UpdateKeyBox();
