@@ -123,7 +123,7 @@ namespace genkhord
         {
             if (sound == MainForm.Enum_Sound.MIDI)
             {
-                send(MidiMessage.ChangeControl(7, Math.Max(0, Math.Min(127, vol)), ch + 1));
+                send(MidiMessage.ChangeControl(7, Util.Clamp(vol, 0, 127), ch + 1));
             }
         }
 

@@ -36,7 +36,7 @@ namespace genkhord
         {
             if (note < 0 || note > 127) return;
             int v = velocity != -1 ? velocity : VelocityOverride != -1 ? VelocityOverride : SubConfig.velocity;
-            Audio.NoteOn(note, Math.Max(1, Math.Min(127, v)), ch == -1 ? ChordMidiCh : ch);
+            Audio.NoteOn(note, Util.Clamp(v, 1, 127), ch == -1 ? ChordMidiCh : ch);
         }
 
         public void NoteOff(int note, int ch = -1)
