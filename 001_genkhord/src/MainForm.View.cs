@@ -205,8 +205,7 @@ namespace genkhord
                     }
                     g.FillRectangle(back, r);
                     g.DrawString(cb.fullChordName, compact_mode || ChordStructs[chord].bassVector != 0 ? smallFont : medFont, text, r);
-                    int order = -1;
-                    presetOrderOf(idx, ref order);
+                    int order = presetOrderOf(idx);
                     if (order != -1)
                     {
                         g.DrawRectangle(Pens_LightCyan3, r.X + 1, r.Y + 1, r.Width - 3, r.Height - 3);

@@ -92,10 +92,11 @@ namespace genkhord
             }
         }
 
-        void presetOrderOf(int btIdx, ref int order)
+        /// <summary> Place of a button in the chosen preset, -1 when it is not there </summary>
+        int presetOrderOf(int btIdx)
         {
             var target = ChordPreset.GetCurrentTarget();
-            order = target == null ? -1 : target.ChordInfos.FindIndex(ci => ci.ButtonIndex == btIdx);
+            return target == null ? -1 : target.ChordInfos.FindIndex(ci => ci.ButtonIndex == btIdx);
         }
 
         bool presetAnimating;
