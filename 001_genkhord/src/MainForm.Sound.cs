@@ -167,9 +167,15 @@ namespace genkhord
             int nameChord = chord;
             if (!iv.SequenceEqual(chordIntervals(chord)))
             {
-                int pcBits(IEnumerable<int> ivs) => ivs.Aggregate(0, (b, i) => b | 1 << (i % 12));
-                int same = ChordStructs.FindIndex(cs => cs.bassVector == 0 && pcBits(chordIntervals(ChordStructs.IndexOf(cs))) == pcBits(iv));
-                if (same != -1) nameChord = same;
+                int bits = iv.Aggregate(0, (b, i) => b | 1 << (i % 12));
+                for (int c = 0; c < ChordStructs.Count; c++)
+                {
+                    if (ChordStructs[c].bassVector == 0 && ChordBits[c] == bits)
+                    {
+                        nameChord = c;
+                        break;
+                    }
+                }
             }
             bool tension = tensionOffset > 0 && tensionOffset < TensionIntervalsListList.Count;
             if (tension) iv.AddRange(TensionIntervalsListList[tensionOffset]);
