@@ -2,6 +2,7 @@
 // blank (transparent) placeholder of a fitting size, made once and kept. Two are drawn: `grad`, the colour
 // scale that DirectBitmap reads pixel by pixel, because it is data rather than art, and the rhythm glyphs,
 // which show their rhythm as text so that the rhythm menu's items can be told apart.
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -11,47 +12,33 @@ namespace genkhord.Properties
     {
         static readonly Dictionary<string, object> cache = new Dictionary<string, object>();
 
-        static Bitmap Blank(string name, int w, int h)
+        /// <summary> The resource of that name, made on its first use and kept </summary>
+        static T Cached<T>(string name, Func<T> make)
         {
             lock (cache)
             {
                 if (!cache.TryGetValue(name, out var o))
                 {
-                    cache[name] = o = new Bitmap(w, h);
+                    cache[name] = o = make();
                 }
-                return (Bitmap)o;
+                return (T)o;
             }
         }
+
+        static Bitmap Blank(string name, int w, int h) => Cached(name, () => new Bitmap(w, h));
 
         /// <summary> A placeholder that shows its text: the rhythm glyphs, which a menu must tell apart </summary>
-        static Bitmap Glyph(string name, string text)
+        static Bitmap Glyph(string name, string text) => Cached(name, () =>
         {
-            lock (cache)
+            var b = new Bitmap(48, 20);
+            using (var g = Graphics.FromImage(b))
             {
-                if (!cache.TryGetValue(name, out var o))
-                {
-                    var b = new Bitmap(48, 20);
-                    using (var g = Graphics.FromImage(b))
-                    {
-                        g.DrawString(text, SystemFonts.MenuFont, Brushes.Black, 0, 3);
-                    }
-                    cache[name] = o = b;
-                }
-                return (Bitmap)o;
+                g.DrawString(text, SystemFonts.MenuFont, Brushes.Black, 0, 3);
             }
-        }
+            return b;
+        });
 
-        static Icon BlankIcon(string name)
-        {
-            lock (cache)
-            {
-                if (!cache.TryGetValue(name, out var o))
-                {
-                    cache[name] = o = Icon.FromHandle(new Bitmap(32, 32).GetHicon());
-                }
-                return (Icon)o;
-            }
-        }
+        static Icon BlankIcon(string name) => Cached(name, () => Icon.FromHandle(new Bitmap(32, 32).GetHicon()));
 
         internal static Icon Genkhord_icon_256_16 => BlankIcon(nameof(Genkhord_icon_256_16));
         internal static Icon Genkhord_icon_256_16_update => BlankIcon(nameof(Genkhord_icon_256_16_update));
@@ -89,40 +76,30 @@ namespace genkhord.Properties
         internal static Bitmap note_vertical => Blank(nameof(note_vertical), 32, 32);
 
         /// <summary>Colour scale from dark blue through green and yellow to red, read by DirectBitmap.</summary>
-        internal static Bitmap grad
+        internal static Bitmap grad => Cached(nameof(grad), () =>
         {
-            get
+            var b = new Bitmap(256, 1);
+            for (int x = 0; x < 256; x++)
             {
-                lock (cache)
+                // hue 240 (blue) at the left down to 0 (red) at the right, brightness rising
+                double h = 240.0 * (255 - x) / 255.0 / 60.0;
+                int i = (int)h;
+                double f = h - i;
+                double v = 0.25 + 0.75 * x / 255.0;
+                double q = v * (1 - f), t = v * f;
+                double r, g, bl;
+                switch (i)
                 {
-                    if (!cache.TryGetValue(nameof(grad), out var o))
-                    {
-                        var b = new Bitmap(256, 1);
-                        for (int x = 0; x < 256; x++)
-                        {
-                            // hue 240 (blue) at the left down to 0 (red) at the right, brightness rising
-                            double h = 240.0 * (255 - x) / 255.0 / 60.0;
-                            int i = (int)h;
-                            double f = h - i;
-                            double v = 0.25 + 0.75 * x / 255.0;
-                            double q = v * (1 - f), t = v * f;
-                            double r, g, bl;
-                            switch (i)
-                            {
-                                case 0: r = v; g = t; bl = 0; break;
-                                case 1: r = q; g = v; bl = 0; break;
-                                case 2: r = 0; g = v; bl = t; break;
-                                case 3: r = 0; g = q; bl = v; break;
-                                default: r = t; g = 0; bl = v; break;
-                            }
-                            b.SetPixel(x, 0, Color.FromArgb((int)(r * 255), (int)(g * 255), (int)(bl * 255)));
-                        }
-                        cache[nameof(grad)] = o = b;
-                    }
-                    return (Bitmap)o;
+                    case 0: r = v; g = t; bl = 0; break;
+                    case 1: r = q; g = v; bl = 0; break;
+                    case 2: r = 0; g = v; bl = t; break;
+                    case 3: r = 0; g = q; bl = v; break;
+                    default: r = t; g = 0; bl = v; break;
                 }
+                b.SetPixel(x, 0, Color.FromArgb((int)(r * 255), (int)(g * 255), (int)(bl * 255)));
             }
-        }
+            return b;
+        });
 
         // Detector: digital counter digits, transport, play modes, stems
         internal static Bitmap d_0 => Blank(nameof(d_0), 20, 31);
