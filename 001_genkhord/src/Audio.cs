@@ -16,8 +16,6 @@ namespace genkhord
         /// <summary> Notes held per channel, so that AllNotesOff can end them </summary>
         static readonly bool[,] held = new bool[16, 128];
 
-        public static MainForm.Enum_Sound CurrentSound => sound;
-
         /// <summary> The MIDI output devices, by number </summary>
         public static string[] MidiOutDevices()
         {
@@ -125,7 +123,7 @@ namespace genkhord
         {
             if (sound == MainForm.Enum_Sound.MIDI)
             {
-                send(MidiMessage.ChangeControl(7, Math.Max(0, Math.Min(127, vol)), ch + 1));
+                send(MidiMessage.ChangeControl(7, Util.Clamp(vol, 0, 127), ch + 1));
             }
         }
 
