@@ -106,9 +106,6 @@ namespace genkhord.Controls
             new qt("1/8T", 160), new qt("1/16T", 80),
         };
 
-        static readonly string[] scaleNames = { "Ionian", "Dorian", "Phrygian", "Lydian", "Mixolydian", "Aeolian", "Locrian" };
-        static readonly int[] majorSteps = { 0, 2, 4, 5, 7, 9, 11 };
-
         int snapTick = 120;
         double centerKey_d = 64, keyHeight_d = 13, qwidth_d = 60;
         int leftTick = MinLeft;
@@ -207,7 +204,7 @@ namespace genkhord.Controls
         public int ScaleIndex
         {
             get { return scaleIndex; }
-            set { scaleIndex = Util.Clamp(value, 0, scaleNames.Length - 1); updateScaleButton(); }
+            set { scaleIndex = Util.Clamp(value, 0, genkhord.Scale.ModeNames.Length - 1); updateScaleButton(); }
         }
 
         public int ScaleKey
@@ -219,7 +216,7 @@ namespace genkhord.Controls
         private void updateScaleButton()
         {
             string key = M?.keyName?[scaleKey] ?? scaleKey.ToString();
-            scaleButton.Text = key + " " + scaleNames[scaleIndex];
+            scaleButton.Text = key + " " + genkhord.Scale.ModeNames[scaleIndex];
             IsDirtyView = true;
             invalidateAll();
         }
@@ -357,7 +354,7 @@ namespace genkhord.Controls
         {
             var m = System.Text.RegularExpressions.Regex.Match(pitch ?? "", @"^\s*([A-Ga-g])([#♯b♭]*)(-?\d+)\s*$");
             if (!m.Success) return -1;
-            int key = majorSteps["CDEFGAB".IndexOf(char.ToUpper(m.Groups[1].Value[0]))];
+            int key = genkhord.Scale.ModeTones(0)["CDEFGAB".IndexOf(char.ToUpper(m.Groups[1].Value[0]))];
             foreach (char c in m.Groups[2].Value)
             {
                 key += (c == '#' || c == '♯') ? 1 : -1;

@@ -44,9 +44,9 @@ namespace genkhord.Controls
         internal static uint ScaleBits(int key, int index)
         {
             uint bits = 0;
-            for (int j = 0; j < 7; j++)
+            foreach (int t in genkhord.Scale.ModeTones(index))
             {
-                bits |= 1u << Util.regularkey(key + majorSteps[(index + j) % 7] - majorSteps[index]);
+                bits |= 1u << Util.regularkey(key + t);
             }
             return bits;
         }

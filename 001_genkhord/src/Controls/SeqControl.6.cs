@@ -391,10 +391,10 @@ namespace genkhord.Controls
             for (int k = 0; k < 12; k++)
             {
                 var keyItem = new ToolStripMenuItem(M.keyName[k]) { Checked = k == scaleKey };
-                for (int i = 0; i < scaleNames.Length; i++)
+                for (int i = 0; i < genkhord.Scale.ModeNames.Length; i++)
                 {
                     int key = k, index = i;
-                    var item = new ToolStripMenuItem(scaleNames[i]) { Checked = k == scaleKey && i == scaleIndex };
+                    var item = new ToolStripMenuItem(genkhord.Scale.ModeNames[i]) { Checked = k == scaleKey && i == scaleIndex };
                     item.Click += (s, e2) => { ScaleKey = key; ScaleIndex = index; Pad?.UpdateTitle(true); };
                     keyItem.DropDownItems.Add(item);
                 }
