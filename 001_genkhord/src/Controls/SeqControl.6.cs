@@ -632,7 +632,6 @@ namespace genkhord.Controls
             }
             double r = (double)zoomFrame / zoomFrames;
             Func<double, double, double> mix = (a, b) => a + (b - a) * r;
-            var m = zoomMode;
             applyView(new ZoomAnimationTarget
             {
                 keyheight_d = mix(zoomFrom.keyheight_d, zoomTo.keyheight_d),
@@ -640,15 +639,13 @@ namespace genkhord.Controls
                 tick = mix(zoomFrom.tick, zoomTo.tick),
                 centerkey_d = mix(zoomFrom.centerkey_d, zoomTo.centerkey_d),
             });
-            zoomMode = m;
         }
 
         void finishZoom()
         {
             zoomTimer.Stop();
-            var m = zoomMode;
             applyView(zoomTo);
-            zoomMode = m == ZoomModes.ZoomIn ? ZoomModes.Zoomed : ZoomModes.Default;
+            zoomMode = zoomMode == ZoomModes.ZoomIn ? ZoomModes.Zoomed : ZoomModes.Default;
         }
 
         // ---- lyrics ----
