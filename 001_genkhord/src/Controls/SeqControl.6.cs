@@ -176,7 +176,8 @@ namespace genkhord.Controls
 
         private void fit2scaleButton_MouseDown(object sender, MouseEventArgs e)
         {
-            edit(ns => ns.ForEach(n => n.Key = NearestKey(n.Key, ScaleBits(scaleKey, scaleIndex))));
+            uint bits = ScaleBits(scaleKey, scaleIndex);
+            edit(ns => ns.ForEach(n => n.Key = NearestKey(n.Key, bits)));
         }
 
         /// <summary>
