@@ -176,7 +176,8 @@ namespace genkhord.Controls
 
         private void fit2scaleButton_MouseDown(object sender, MouseEventArgs e)
         {
-            edit(ns => ns.ForEach(n => n.Key = NearestKey(n.Key, ScaleBits(scaleKey, scaleIndex))));
+            uint bits = ScaleBits(scaleKey, scaleIndex);
+            edit(ns => ns.ForEach(n => n.Key = NearestKey(n.Key, bits)));
         }
 
         /// <summary>
@@ -391,10 +392,10 @@ namespace genkhord.Controls
             for (int k = 0; k < 12; k++)
             {
                 var keyItem = new ToolStripMenuItem(M.keyName[k]) { Checked = k == scaleKey };
-                for (int i = 0; i < scaleNames.Length; i++)
+                for (int i = 0; i < genkhord.Scale.ModeNames.Length; i++)
                 {
                     int key = k, index = i;
-                    var item = new ToolStripMenuItem(scaleNames[i]) { Checked = k == scaleKey && i == scaleIndex };
+                    var item = new ToolStripMenuItem(genkhord.Scale.ModeNames[i]) { Checked = k == scaleKey && i == scaleIndex };
                     item.Click += (s, e2) => { ScaleKey = key; ScaleIndex = index; Pad?.UpdateTitle(true); };
                     keyItem.DropDownItems.Add(item);
                 }
@@ -632,7 +633,6 @@ namespace genkhord.Controls
             }
             double r = (double)zoomFrame / zoomFrames;
             Func<double, double, double> mix = (a, b) => a + (b - a) * r;
-            var m = zoomMode;
             applyView(new ZoomAnimationTarget
             {
                 keyheight_d = mix(zoomFrom.keyheight_d, zoomTo.keyheight_d),
@@ -640,15 +640,13 @@ namespace genkhord.Controls
                 tick = mix(zoomFrom.tick, zoomTo.tick),
                 centerkey_d = mix(zoomFrom.centerkey_d, zoomTo.centerkey_d),
             });
-            zoomMode = m;
         }
 
         void finishZoom()
         {
             zoomTimer.Stop();
-            var m = zoomMode;
             applyView(zoomTo);
-            zoomMode = m == ZoomModes.ZoomIn ? ZoomModes.Zoomed : ZoomModes.Default;
+            zoomMode = zoomMode == ZoomModes.ZoomIn ? ZoomModes.Zoomed : ZoomModes.Default;
         }
 
         // ---- lyrics ----
