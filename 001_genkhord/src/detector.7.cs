@@ -554,7 +554,8 @@ namespace genkhord
 
             browser.playing = -1;
             int i = 0;
-            foreach (BItem bi in BItems)
+            // A copy: the folder just loaded sorts BItems on its tag-reading thread meanwhile
+            foreach (BItem bi in BItems.ToArray())
             {
                 // Matching ignores case and skips folders. When the path is not listed, playing
                 // stays -1.
