@@ -90,6 +90,17 @@ namespace genkhord.Tests
             typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
 
+        /// <summary> A press of the left button at from, moved to and released at to, as the window system's messages </summary>
+        internal static void LeftDrag(Control c, Point from, Point to)
+        {
+            var wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var (msg, p) in new[] { (0x201, from), (0x200, to), (0x202, to) })
+            {
+                // WM_LBUTTONDOWN, WM_MOUSEMOVE, WM_LBUTTONUP; the left button held until the release
+                wndProc.Invoke(c, new object[] { Message.Create(c.Handle, msg, (IntPtr)(msg == 0x202 ? 0 : 1), (IntPtr)(p.Y << 16 | p.X)) });
+            }
+        }
+
         /// <summary>
         /// Ends the next drag as a release of the button would: Mono's X11 drag loop waits for one. A thread
         /// watches for the loop and hands the end to it as a message.

@@ -165,15 +165,15 @@ namespace genkhord.Tests
             Assert.True(solo.Take(3).All(l => l < 0.02), "only the vocal: " + string.Join(" ", solo));
             Assert.InRange(solo[3], 0.1, 0.3);
 
-            // The vocal pot dragged down from full to half
+            // The vocal pot dragged down from full to half: a drag is not a click, the solo stays
             var pot = Get<WheelPot>(det, "vocalWheelPot");
-            Call(pot, "OnMouseDown", Left(0));
-            Call(pot, "OnMouseMove", Left(75));
-            Call(pot, "OnMouseUp", Left(75));
-            Assert.InRange(heard(Vocal)[0], solo[3] * 0.4, solo[3] * 0.6);
+            LeftDrag(pot, new System.Drawing.Point(1, 0), new System.Drawing.Point(1, 75));
+            var dragged = heard(Drums, Bass, Other, Vocal);
+            Assert.True(dragged.Take(3).All(l => l < 0.02), "still only the vocal: " + string.Join(" ", dragged));
+            Assert.InRange(dragged[3], solo[3] * 0.4, solo[3] * 0.6);
 
-            // A second solo press brings every stem back
-            press("vocal_solo_CheckBox", "vocal_solo_CheckBox_MouseDown");
+            // A plain click on the pot, as a second solo press, brings every stem back
+            LeftDrag(pot, new System.Drawing.Point(1, 75), new System.Drawing.Point(1, 75));
             Assert.True(heard(Drums, Bass, Other).All(l => l > 0.1));
         }
 
