@@ -883,7 +883,7 @@ namespace genkhord
             // of TryGetValue.
             int buttonIndex = (resizeHandleSize + ci.ModdedKey - M.theKey) % resizeHandleSize +
                 ci.Chord * resizeHandleSize;
-            M.AllNotesOff(-1);
+            M.AllNotesOff(MainForm.ChordMidiCh);
             if (ci.IsNoChord)
             {
                 return;

@@ -43,9 +43,9 @@ namespace genkhord
 
         /// <summary>
         /// Sends the question to the AI service with the stored key, and loads the progression
-        /// and melody of its answer into the pad; its comment is shown.
+        /// and melody of its answer into the pad (unless opinionOnly); its comment is shown.
         /// </summary>
-        internal async Task askGemini(string ask, string progression)
+        internal async Task askGemini(string ask, string progression, bool opinionOnly = false)
         {
             string key;
             try
@@ -80,7 +80,7 @@ namespace genkhord
                         return;
                     }
                     var parts = JObject.Parse(json)["candidates"]?[0]?["content"]?["parts"];
-                    loadAnswer(parts == null ? "" : string.Concat(parts.Select(p => (string)p["text"])));
+                    loadAnswer(parts == null ? "" : string.Concat(parts.Select(p => (string)p["text"])), opinionOnly);
                 }
             }
             catch (Exception ex)
@@ -93,7 +93,7 @@ namespace genkhord
             }
         }
 
-        void loadAnswer(string answer)
+        void loadAnswer(string answer, bool opinionOnly)
         {
             int a = answer.IndexOf('{'), b = answer.LastIndexOf('}');
             JObject o = null;
@@ -109,11 +109,11 @@ namespace genkhord
                 showAnswer(answer);
                 return;
             }
-            if (o["chords"] is JArray chords && chords.Count > 0)
+            if (!opinionOnly && o["chords"] is JArray chords && chords.Count > 0)
             {
                 LoadChordProgression(chords.ToString());
             }
-            if (o["melody"] is JArray melody && melody.Count > 0)
+            if (!opinionOnly && o["melody"] is JArray melody && melody.Count > 0)
             {
                 LoadMelody(melody.ToString(), bpm);
                 if (!showSeq) ShowSeqToolStripMenuItem_Click(this, EventArgs.Empty);

@@ -24,7 +24,7 @@ namespace genkhord
         public void LoadMelody(string notesJson, double bpm)
         {
             // Snapshot is taken before the sequencer changes, so undo restores the earlier melody.
-            SaveToUndo(false);
+            SaveToUndo(true);
             seqControl1.LoadMelody(notesJson, bpm);
         }
 

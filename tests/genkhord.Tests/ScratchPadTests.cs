@@ -168,6 +168,24 @@ namespace genkhord.Tests
         }
 
         [Fact]
+        public void AutoPlayHoldsAMelodyNoteAcrossAChordStrike()
+        {
+            AddFour();
+            Get<ToolStripTextBox>(sp, "tempo_toolStripTextBox").Text = "240";
+            // G4 for two beats on the melody channel, while the chord strikes every beat
+            Get<genkhord.Controls.SeqControl>(sp, "seqControl1").Notes.Add(new genkhord.Controls.Note(67, 0, 960));
+            NotesPlayed();
+            var play = sp.AutoPlayAsync();
+            Pump(() => play.IsCompleted, 10);
+            var lines = File.ReadAllLines(midiLog).Select(l => l.Split(' ')).ToList();
+            Func<string[], bool> melodyOff = b => b[1] == "43" && (b[0] == "81" || b[0] == "91" && b[2] == "00");
+            Assert.Equal(1, lines.Count(melodyOff));
+            // it ends at the third strike, where its two beats are over
+            int off = lines.FindIndex(b => melodyOff(b));
+            Assert.Equal(3, lines.Take(off).Where((b, i) => NoteOn(b) && (i == 0 || !NoteOn(lines[i - 1]))).Count());
+        }
+
+        [Fact]
         public void KeyFramesModesAndKeysRenameTheChords()
         {
             AddFour();
@@ -385,11 +403,18 @@ namespace genkhord.Tests
             {
                 Click("add1_toolStripMenuItem36");
                 Click("add5_toolStripMenuItem29", 190);
+                var notes = Get<genkhord.Controls.SeqControl>(sp, "seqControl1").Notes;
+                notes.Add(new genkhord.Controls.Note(64, 0, 960));
                 Select(1);
                 Call(sp, "askAIForNextToolStripMenuItem_Click", sp, EventArgs.Empty);
                 Pump(() => sp.ChordItems.Count == 3, 5);
                 Assert.Equal("C G C", Names);
-                Assert.Equal(6, Get<genkhord.Controls.SeqControl>(sp, "seqControl1").Notes.Count);
+                Assert.Equal(6, notes.Count);
+                // undo brings back the melody that the answer replaced, then the chords
+                sp.Undo();
+                Assert.Equal(64, notes.Single().Key);
+                sp.Undo();
+                Assert.Equal("C G", Names);
             }
         }
     }

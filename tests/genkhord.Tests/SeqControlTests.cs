@@ -453,6 +453,7 @@ namespace genkhord.Tests
             using (new AIService("http://localhost:8769/"))
             {
                 seq.LyricsText = "hello my love";
+                add(64, 0, 960);
                 // the answer comes back through the message loop, as in the program
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 // the reply is read on pool threads, which earlier tests' players may keep busy
@@ -462,6 +463,9 @@ namespace genkhord.Tests
                 Pump(() => answer() != null, 20);
                 // the stand-in read the pad's chords from the request and answered about them
                 Assert.Contains("ends on C", answer().Controls[0].Text);
+                // an opinion: the pad's chords and melody stay as they were
+                Assert.Equal("C Am F G", string.Join(" ", pad.ChordItems.Select(c => c.ModdedName)));
+                Assert.Equal("64@0+960", notes());
             }
         }
     }

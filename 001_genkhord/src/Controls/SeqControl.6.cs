@@ -689,7 +689,7 @@ namespace genkhord.Controls
             string ask = Localizer.T(
                 $"What do you think of these lyrics? \"{LyricsText}\" They are sung over the chord progression {progression}. If you have any suggestions for improvement, please let me know.",
                 $"この歌詞について意見を聞かせて。「{LyricsText}」コード進行は{progression}です。改善点があれば教えて。");
-            await pad.askGemini(ask, progression);
+            await pad.askGemini(ask, progression, true);
         }
     }
 }
