@@ -9,7 +9,12 @@ namespace genkhord
         void wirePresets()
         {
             ChordPreset.LoadPresetJson();
-            reloadChordDataToolStripMenuItem.Click += (s, e) => ChordPreset.LoadPresetJson();
+            reloadChordDataToolStripMenuItem.Click += (s, e) =>
+            {
+                ChordPreset.LoadPresetJson();
+                // the Preset menu is built again, from the presets read, when it next opens
+                while (star_toolStripMenuItem.DropDownItems.Count > 1) star_toolStripMenuItem.DropDownItems.RemoveAt(1);
+            };
             exportChordDataToolStripMenuItem.Click += exportChordDataToolStripMenuItem_Click;
         }
 

@@ -57,6 +57,7 @@ namespace genkhord
             prgLabel.MouseDown += prgLabel_MouseDown;
 
             loadConfigs();
+            Load += (s, e) => SetWindowPosition(this, SubConfig.posMainWindow);
             SetTheKey(theKey, theMajor, false);
             if (SubConfig.midiin_enabled)
             {

@@ -1,14 +1,20 @@
 /*
  * Stand-in for the winmm.dll MIDI device functions that NAudio.Midi calls (MidiOut, MidiIn).
  * This machine has no Windows MIDI device: here there is one output device, "Genkhord MIDI
- * log", and no input device. Every message sent to the output is appended, as hex bytes on
- * one line, to the file named by the environment variable GENKHORD_MIDI_LOG (when it is set),
- * so a run shows what was played. Mono maps winmm.dll to this library (NAudio.Midi.dll.config).
+ * log". Every message sent to the output is appended, as hex bytes on one line, to the file
+ * named by the environment variable GENKHORD_MIDI_LOG (when it is set), so a run shows what
+ * was played. When the environment variable GENKHORD_MIDI_IN names a file, there is also one
+ * input device, "Genkhord MIDI file": after midiInStart it delivers the file's messages (one a
+ * line, hex bytes, as the log writes them) to the callback given to midiInOpen, 100 ms apart;
+ * else there is no input device. Mono maps winmm.dll to this library (NAudio.Midi.dll.config).
  */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <stdint.h>
+#include <pthread.h>
+#include <unistd.h>
+#include <time.h>
 
 #define MMSYSERR_NOERROR 0
 #define MMSYSERR_BADDEVICEID 2
@@ -73,9 +79,79 @@ int midiOutGetVolume(void *handle, uint32_t *volume)
     return check(handle);
 }
 
-int midiInGetNumDevs(void) { return 0; }
+static const char *input_name = "Genkhord MIDI file";
+static const char *input_file(void)
+{
+    const char *path = getenv("GENKHORD_MIDI_IN");
+    return path != NULL && *path ? path : NULL;
+}
+
+int midiInGetNumDevs(void) { return input_file() ? 1 : 0; }
+
+/* caps: MIDIINCAPS, 44 bytes with an 8-bit name, 76 with a UTF-16 name (size tells which) */
+int midiInGetDevCaps(intptr_t id, unsigned char *caps, int size)
+{
+    if (id != 0 || !input_file()) return MMSYSERR_BADDEVICEID;
+    memset(caps, 0, size);
+    int wide = size >= 76;
+    for (int i = 0; input_name[i] && i < 31; i++) {
+        if (wide) caps[8 + i * 2] = input_name[i]; else caps[8 + i] = input_name[i];
+    }
+    return MMSYSERR_NOERROR;
+}
+
+#define MIM_DATA 0x3C3
+typedef void (*midi_in_callback)(void *handle, unsigned int msg, intptr_t instance, intptr_t param1, intptr_t param2);
+static struct {
+    midi_in_callback callback;
+    intptr_t instance;
+    pthread_t thread;
+    volatile int running, started;
+} input;
+
+static void *deliver(void *unused)
+{
+    FILE *f = fopen(input_file(), "r");
+    if (f == NULL) return NULL;
+    struct timespec t0, t;
+    clock_gettime(CLOCK_MONOTONIC, &t0);
+    char line[256];
+    while (input.running && fgets(line, sizeof line, f)) {
+        unsigned int b[3] = { 0, 0, 0 };
+        if (sscanf(line, "%x %x %x", &b[0], &b[1], &b[2]) < 1) continue;
+        usleep(100000);
+        if (!input.running) break;
+        clock_gettime(CLOCK_MONOTONIC, &t);
+        intptr_t ms = (t.tv_sec - t0.tv_sec) * 1000 + (t.tv_nsec - t0.tv_nsec) / 1000000;
+        input.callback(&input, MIM_DATA, input.instance, (intptr_t)((b[0] & 0xff) | (b[1] & 0x7f) << 8 | (b[2] & 0x7f) << 16), ms);
+    }
+    fclose(f);
+    return NULL;
+}
 
 int midiInOpen(void **handle, intptr_t id, void *callback, intptr_t instance, int flags)
 {
-    return MMSYSERR_BADDEVICEID;
+    if (id != 0 || !input_file()) return MMSYSERR_BADDEVICEID;
+    input.callback = (midi_in_callback)callback;
+    input.instance = instance;
+    *handle = &input;
+    return MMSYSERR_NOERROR;
+}
+
+int midiInStart(void *handle)
+{
+    if (handle != &input) return MMSYSERR_INVALHANDLE;
+    if (input.started) return MMSYSERR_NOERROR;
+    input.running = input.started = 1;
+    pthread_create(&input.thread, NULL, deliver, NULL);
+    return MMSYSERR_NOERROR;
+}
+
+int midiInClose(void *handle)
+{
+    if (handle != &input) return MMSYSERR_INVALHANDLE;
+    input.running = 0;
+    if (input.started) pthread_join(input.thread, NULL);
+    input.started = 0;
+    return MMSYSERR_NOERROR;
 }

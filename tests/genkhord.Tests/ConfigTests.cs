@@ -44,6 +44,7 @@ namespace genkhord.Tests
             ScratchPad.LastGPT = "Chat GPT";
             form.CurrentRhythm = "Whole N.";
             new ModeTool(form.theKey).Show(form);
+            form.Location = new System.Drawing.Point(300, 200);
             form.Close();
             Assert.False(MainForm.SubConfig.winGraph);
             Assert.True(MainForm.SubConfig.winModeTool);
@@ -63,6 +64,7 @@ namespace genkhord.Tests
                 Assert.Equal(33, Detector.MainVolume);
                 Assert.Equal("Chat GPT", ScratchPad.LastGPT);
                 Assert.Equal("Whole N.", form.CurrentRhythm);
+                Assert.Equal(new System.Drawing.Point(300, 200), form.Location);
                 // the tool window left open at exit opens again
                 Assert.NotNull(ModeTool.Instance);
             }

@@ -229,9 +229,31 @@ namespace genkhord.Tests
             form.ClickChordButton(form._M * 12, true);
             Assert.Equal(new[] { 36, 48, 52, 55 }, notesPlayed());
 
-            // the stand-in has no input device: only "Off", checked
+            // the stand-in has no input device without a file to play in: only "Off", checked
             var inputs = open("midiInToolStripMenuItem", "midiInToolStripMenuItem_DropDownOpening");
             Assert.True(((ToolStripMenuItem)inputs.Cast<ToolStripItem>().Single()).Checked);
+
+            // with one, its keys C E G go to the finder, and with echo back they sound
+            string keys = Path.Combine(Path.GetTempPath(), "genkhord-tests-midi-in.txt");
+            File.WriteAllLines(keys, new[] { "90 3c 64", "90 40 64", "90 43 64" });
+            Environment.SetEnvironmentVariable("GENKHORD_MIDI_IN", keys);
+            MainForm.SubConfig.midiin_echoback = MainForm.Enum_MidiEchoBack.On;
+            form.Show();
+            try
+            {
+                inputs = open("midiInToolStripMenuItem", "midiInToolStripMenuItem_DropDownOpening");
+                Assert.Equal("Genkhord MIDI file", inputs[1].Text);
+                inputs[1].PerformClick();
+                Pump(() => get<System.Collections.Generic.HashSet<int>>("midiInHeld").Count == 3, 5);
+                Assert.Equal(MainForm.TabModes.FinderMode, form.CurrentTabMode);
+                Assert.Equal("C", form.CurrentFoundChordButton.fullChordName);
+                Assert.Equal(new[] { 60, 64, 67 }, notesPlayed());
+            }
+            finally
+            {
+                open("midiInToolStripMenuItem", "midiInToolStripMenuItem_DropDownOpening")[0].PerformClick();
+                Environment.SetEnvironmentVariable("GENKHORD_MIDI_IN", null);
+            }
         }
 
         [Fact]

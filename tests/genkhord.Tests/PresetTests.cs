@@ -93,6 +93,16 @@ namespace genkhord.Tests
             star.HideDropDown();
             Assert.Equal("Royal Road", ChordPreset.GetCurrentTarget().Name_EN);
             Assert.Equal(button("F"), main.lastPressedBtIdx);
+
+            // after Reload Chord Data the menu shows the presets read
+            File.WriteAllText(Path.Combine(dir, "chordProgressions.json"), "[" + preset("Added", "Pop", "C", "F") + "]");
+            File.Copy("chordGenres.json", Path.Combine(dir, "chordGenres.json"), true);
+            Environment.CurrentDirectory = dir;
+            item(main, "&Reload Chord Data").PerformClick();
+            star.ShowDropDown();
+            pop = star.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text.StartsWith("Pop"));
+            star.HideDropDown();
+            Assert.Equal("Added", pop.DropDownItems.Cast<ToolStripItem>().Single().Text);
         }
 
         [Fact]
