@@ -320,16 +320,16 @@ namespace genkhord
 		{
 			int n = (int)RepeatMode;
 			// A left click steps forward and any other button steps back. The value wraps at both
-			// ends between Stop and NextSong, with RepeatModes.Max acting as the count, so Stop is
-			// taken as the first value and NextSong as the last.
+			// ends between NextSong (the first) and Stop (the last), with RepeatModes.Max acting as
+			// the count.
 			n += (e.Button == MouseButtons.Left) ? 1 : -1;
 			if (n < 0)
 			{
-				n = (int)RepeatModes.NextSong;
+				n = (int)RepeatModes.Stop;
 			}
 			if (n >= (int)RepeatModes.Max)
 			{
-				n = (int)RepeatModes.Stop;
+				n = (int)RepeatModes.NextSong;
 			}
 			RepeatMode = (RepeatModes)n;
 
@@ -614,11 +614,11 @@ namespace genkhord
 			// stored. For example, ring 5 with key 7 gives note 67.
 			double lengthInt = Math.Truncate(length / this.spiral_level_thickness);
 			int noteNum = (int)Math.Truncate(lengthInt * 12 + (keyNum));
-			// Anything above 127 is folded into the top octave so that the MIDI note number stays
-			// valid.
+			// Anything above 127 is folded into the top octave (116 to 127), keeping its pitch
+			// class, so that the MIDI note number stays valid.
 			if (noteNum >= 128)
 			{
-				noteNum = (noteNum % 12) + 128 - 12 - 1;
+				noteNum = 116 + (noteNum - 116) % 12;
 			}
 			if (noteNum < 0 || noteNum >= 128)
 			{

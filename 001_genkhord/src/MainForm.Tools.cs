@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace genkhord
 {
-    /// <summary> The main window's openers of the tool windows that MainForm.cs calls and does not hold </summary>
+    /// <summary> The main window's Guitar Chords Book toggle, the About window, and the install of the latest version </summary>
     public partial class MainForm
     {
         void wireTools()

@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace genkhord
 {
     /// <summary>
-    /// The main window's links to the other windows: the handlers of MainForm.cs and
-    /// MainForm.2.cs, the settings read at start, and the calls that tell the tool windows,
-    /// scratchpads and presets what the main window did.
+    /// The main window's start: its menus, buttons and mini piano and guitar are hooked to their
+    /// handlers, the settings are read, and the windows left open at the last exit open again;
+    /// and the calls that tell the tool windows, scratchpads and presets what the main window did.
     /// </summary>
     public partial class MainForm
     {

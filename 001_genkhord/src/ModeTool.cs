@@ -344,9 +344,9 @@ namespace genkhord
 
             var p = e.Location;
 
-            // Row is picked by 50-pixel bands below the header; clicks above csi_y0 give a
-            // negative row, which the range check below rejects.
-            int y = (p.Y - csi_y0) / mode_dy;
+            // Row is picked by 50-pixel bands below the header; clicks above csi_y0 round down to
+            // a negative row, which the range check below rejects.
+            int y = (int)Math.Floor((p.Y - csi_y0) / (double)mode_dy);
 
             int mode_index = ModeTool.Vertical_Fifth ? ((3 + 4 * y) % 7) : y;
             if (!(0 <= mode_index && mode_index < 7) || !(0 <= y && y < 7)) return;

@@ -173,9 +173,9 @@ namespace genkhord
                             }
 
                             // The encoding byte is part of fsize, so the text is fsize - 1 bytes.
-                            // Any byte-order mark and trailing zeros remain in the string and are
-                            // handled after the loop.
-                            string value = encode.GetString(buffer, pos, fsize - 1);
+                            // A byte-order mark is dropped here; trailing zeros remain in the
+                            // string and are handled after the loop.
+                            string value = encode.GetString(buffer, pos, fsize - 1).TrimStart('\uFEFF');
                             pos += fsize - 1;
 
                             d[fid] = value;

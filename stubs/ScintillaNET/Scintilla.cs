@@ -379,7 +379,13 @@ namespace ScintillaNET
                 undoStack.Push(edit);
                 redoStack.Clear();
             }
-            base.OnTextChanged(e);
+            // As Scintilla does, TextChanged is raised before the caret moves past inserted text: the
+            // handlers see the caret at the change
+            KeepSelection(() =>
+            {
+                Select(p, 0);
+                base.OnTextChanged(e);
+            }, -1);
         }
 
         protected override void OnSelectionChanged(EventArgs e)

@@ -349,6 +349,40 @@ namespace genkhord.Tests
         }
 
         [Fact]
+        public void Utf16TagTexts_AreReadWithoutTheirByteOrderMark()
+        {
+            // An ID3v2.3 tag: the title UTF-16 little-endian, the artist big-endian, each after its mark
+            Func<int, byte[]> size = n => new[] { (byte)(n >> 24), (byte)(n >> 16), (byte)(n >> 8), (byte)n };
+            Func<string, string, System.Text.Encoding, byte[]> frame = (id, text, enc) =>
+            {
+                var body = new byte[] { 1 }.Concat(enc.GetPreamble()).Concat(enc.GetBytes(text)).ToArray();
+                return System.Text.Encoding.ASCII.GetBytes(id).Concat(size(body.Length)).Concat(new byte[2]).Concat(body).ToArray();
+            };
+            var frames = frame("TIT2", "Apple", System.Text.Encoding.Unicode).Concat(frame("TPE1", "Bob", System.Text.Encoding.BigEndianUnicode)).ToArray();
+            var path = Path.Combine(dir, "utf16.mp3");
+            File.WriteAllBytes(path, new byte[] { (byte)'I', (byte)'D', (byte)'3', 3, 0, 0 }.Concat(size(frames.Length)).Concat(frames)
+                .Concat(File.ReadAllBytes(Path.Combine(Data(), "tone.mp3"))).ToArray());
+            open();
+            var item = new Detector.BItem { Path = path };
+            Assert.True(det.ReadTag(item));
+            Assert.Equal("Apple", item.Title);
+            Assert.Equal("Bob", item.Artist);
+        }
+
+        [Fact]
+        public void TheRepeatButton_CyclesThroughTheThreeModesBothWays()
+        {
+            open();
+            Detector.RepeatMode = Detector.RepeatModes.NextSong;
+            foreach (var (button, mode) in new[] { (MouseButtons.Left, "RepeatOne"), (MouseButtons.Left, "Stop"), (MouseButtons.Left, "NextSong"),
+                (MouseButtons.Right, "Stop"), (MouseButtons.Right, "RepeatOne"), (MouseButtons.Right, "NextSong") })
+            {
+                Call(det, "repeatButton_MouseDown", null, Mouse(1, 1, button));
+                Assert.Equal(mode, Detector.RepeatMode.ToString());
+            }
+        }
+
+        [Fact]
         public void WithNoFileLoaded_TheInputIsAnalysed()
         {
             Environment.SetEnvironmentVariable("GENKHORD_WAVEIN", Wav("live.wav", 1.0, new[] { 45, 69, 72, 76, 79 }));
