@@ -17,10 +17,8 @@ namespace genkhord
             StartTime = DateTime.Now;
             miniPianoPictureBox.MouseWheel += MiniPianoPictureBox_MouseWheel;
             miniGuitar_pictureBox.MouseWheel += MiniGuitar_pictureBox_MouseWheel;
-            // Mono sends the wheel to the control with the focus, not to the one under the pointer
-            EventHandler focusOnEnter = (s, e) => { if (ContainsFocus) ((Control)s).Focus(); };
-            miniPianoPictureBox.MouseEnter += focusOnEnter;
-            miniGuitar_pictureBox.MouseEnter += focusOnEnter;
+            Util.FocusOnEnter(miniPianoPictureBox);
+            Util.FocusOnEnter(miniGuitar_pictureBox);
             miniGuitar_pictureBox.MouseDown += miniGuitar_pictureBox_MouseDown;
             miniGuitar_pictureBox.MouseUp += miniGuitar_pictureBox_MouseUp;
             miniPianoPictureBox.Paint += miniPianoPictureBox_Paint;

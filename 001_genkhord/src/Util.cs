@@ -195,6 +195,15 @@ namespace genkhord
         }
 
         /// <summary>
+        /// The control takes the focus when the pointer enters it in the window that has the focus:
+        /// Mono sends the wheel to the control with the focus, not to the one under the pointer.
+        /// </summary>
+        public static void FocusOnEnter(Control c)
+        {
+            c.MouseEnter += (s, e) => { if (c.FindForm()?.ContainsFocus == true) c.Focus(); };
+        }
+
+        /// <summary>
         /// The 69.5 offset returns the frequency half a semitone below the note, the lower edge of
         /// its band. For example, note 69 at 440 gives 440*2^(-1/24) ≈ 427.5 Hz.
         /// GetNoteNumberDouble is its inverse.
