@@ -55,12 +55,15 @@ namespace genkhord
             prgLabel.MouseDown += prgLabel_MouseDown;
 
             loadConfigs();
-            Load += (s, e) => SetWindowPosition(this, SubConfig.posMainWindow);
-            SetTheKey(theKey, theMajor, false);
-            if (SubConfig.midiin_enabled)
+            Load += (s, e) =>
             {
-                openMidiIn(true, false);
-            }
+                SetWindowPosition(this, SubConfig.posMainWindow);
+                if (SubConfig.midiin_enabled)
+                {
+                    openMidiIn(true, false);
+                }
+            };
+            SetTheKey(theKey, theMajor, false);
             checkUpdates();
             Shown += (s, e) =>
             {

@@ -45,6 +45,8 @@ namespace genkhord.Tests
             form.CurrentRhythm = "Whole N.";
             new ModeTool(form.theKey).Show(form);
             form.Location = new System.Drawing.Point(300, 200);
+            MainForm.SubConfig.midiin_enabled = true;
+            MainForm.SubConfig.midiin_device_id = 0;
             form.Close();
             Assert.False(MainForm.SubConfig.winGraph);
             Assert.True(MainForm.SubConfig.winModeTool);
@@ -52,9 +54,17 @@ namespace genkhord.Tests
             Games.SetHighScoreText("0,0,0,0,0,0,0,");
             Detector.MainVolume = 100;
             ScratchPad.LastGPT = "";
-            form = start();
+            // MIDI In left on: its keys reach the finder, however soon after the start they come
+            string keys = Path.Combine(Path.GetTempPath(), "genkhord-tests-midi-in.txt");
+            File.WriteAllLines(keys, new[] { "90 3c 64", "90 40 64", "90 43 64" });
+            Environment.SetEnvironmentVariable("GENKHORD_MIDI_IN", keys);
+            form = NewMainForm();
+            System.Threading.Thread.Sleep(500);
+            form.Show();
             try
             {
+                Pump(() => form.CurrentFoundChordButton?.fullChordName == "C", 5);
+                Assert.Equal(MainForm.TabModes.FinderMode, form.CurrentTabMode);
                 Assert.Equal(9, form.theKey);
                 Assert.False(form.theMajor);
                 Assert.Equal(77, MainForm.SubConfig.vol);
@@ -71,7 +81,9 @@ namespace genkhord.Tests
             finally
             {
                 ModeTool.Instance?.Close();
+                Call(form, "openMidiIn", false, false);
                 form.Dispose();
+                Environment.SetEnvironmentVariable("GENKHORD_MIDI_IN", null);
             }
         }
 
