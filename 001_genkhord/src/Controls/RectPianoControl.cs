@@ -350,13 +350,13 @@ namespace genkhord.Controls
 
         public void ClearKeys()
         {
-            for (int a = 0; a < 12; ++a)
+            for (int a = 0; a < 12 * Octaves; ++a)
                 keys[a] = false;
         }
 
         public void SetKey(int k)
         {
-            for (int a = 0; a < 12; ++a)
+            for (int a = 0; a < 12 * Octaves; ++a)
                 keys[a] = (a == k);
         }
 
