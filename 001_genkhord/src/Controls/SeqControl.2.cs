@@ -128,9 +128,9 @@ namespace genkhord.Controls
             /// <returns></returns>
             public bool Contains(Note n)
             {
-                // Overlap of the pixel rectangle in x alone is enough here, whatever the note's
-                // key or enabled state.
-                if ((selection.Left <= n.Rect.Right && selection.Right > n.Rect.Left) && IsEnabled) return true;
+                // The pixel rectangle must overlap in both x and y, and the note must be enabled.
+                if ((selection.Left <= n.Rect.Right && selection.Right > n.Rect.Left) &&
+                    (selection.Top <= n.Rect.Bottom && selection.Bottom > n.Rect.Top) && IsEnabled && n.IsEnabled) return true;
 
                 // The left test uses <= TickEnd, so a note ending exactly at leftTick still
                 // counts; in this tick test disabled notes never match.
