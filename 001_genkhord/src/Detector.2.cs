@@ -564,7 +564,7 @@ namespace genkhord {
 					}
 					int pos2 = 0;
 					// A click above the stacked rows selects entry 0.
-					if (e.Y >= start_y) {
+					if (e.Y >= start_y && dy != 0) {
 						pos2 = 1 + (e.Y - start_y) / dy;
 						if (pos2 >= ChordHistoryItems[pos].Count) {
 							pos2 = ChordHistoryItems[pos].Count - 1;
