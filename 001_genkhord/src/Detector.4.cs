@@ -576,6 +576,7 @@ namespace genkhord
             // replaces it.
             if (waveOut != null)
             {
+                waveOut.PlaybackStopped -= WaveOut_PlaybackStopped;
                 waveOut.Dispose();
             }
 
@@ -749,9 +750,9 @@ namespace genkhord
             if (syncCursor)
             {
                 SetPlayingMark(path, true, !FromSubDirectory);
-                // This assumes audioFileReader and CurrentBItem are set. If loading threw above,
-                // audioFileReader may be null here and this line throws outside the try.
-                this.startAnimation($"\"{CurrentBItem.Title}\"\n" + CurrentBItem.Artist + "\n" + CurrentBItem.Album + "  " + CurrentBItem.Year + "\nTime " + audioFileReader.TotalTime.ToString(@"m\:ss"), true);
+                // This assumes CurrentBItem is set. If loading threw above, audioFileReader may be
+                // null here, and the time is then left blank.
+                this.startAnimation($"\"{CurrentBItem.Title}\"\n" + CurrentBItem.Artist + "\n" + CurrentBItem.Album + "  " + CurrentBItem.Year + "\nTime " + audioFileReader?.TotalTime.ToString(@"m\:ss"), true);
                 this.Text = $"{Path.GetFileName(path)} \"{CurrentBItem.Title}\" {CurrentBItem.Artist}-{CurrentBItem.Album} {CurrentBItem.Year} {path} {Program.Whoami} {versionText}";
                 if (!stemFeatureReady) this.Text = this.Text + " Stem機能のため最新版へアップデートが必要です ";
             }
