@@ -450,7 +450,7 @@ namespace genkhord
 			// the wheel's direction. Ctrl multiplies the step by 10 and Alt by 100.
 			var d = e.Delta / 60;
 			if (d==0)
-				d = e.Delta > 0 ? -1 : 1;
+				d = e.Delta > 0 ? 1 : -1;
 			if (ModifierKeys == Keys.Control)
 				d *= 10;
 			if (ModifierKeys == Keys.Alt)
@@ -487,7 +487,7 @@ namespace genkhord
 			// Each column is at least 40 pixels wide, so a narrow panel keeps usable hit boxes.
 			browser.w_title = Math.Max((int)(w * 0.40), min); 
 			browser.w_artist = Math.Max((int)(w * 0.30), min); 
-			browser.w_album = Math.Max((int)(w * 1.0), min); 
+			browser.w_album = Math.Max((int)(w * 0.20), min); 
 			browser.w_year = Math.Max((int)(w * 0.10), min);
 			browserPictureBox.Invalidate();
 		}
