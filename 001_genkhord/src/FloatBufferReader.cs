@@ -41,14 +41,14 @@ namespace genkhord
         public override int Read(byte[] buffer, int offset, int count)
         {
             int totalBytesRead = 0;
-            while (count > 0 && position < this.buffer.Length)
+            while (count > 1 && position / 4 < this.buffer.Length)
             {
-                // The byte read treats position as a sample index and advances it by one per
+                // The byte read treats position as a four-byte offset and advances it by four per
                 // sample.
-                int samplesToCopy = Math.Min(count / 2, this.buffer.Length - (int)position);
+                int samplesToCopy = Math.Min(count / 2, this.buffer.Length - (int)(position / 4));
                 for (int i = 0; i < samplesToCopy; i++)
                 {
-                    short sampleValue = (short)(this.buffer[position + i] * 32767); // Convert float to 16-bit PCM
+                    short sampleValue = (short)(this.buffer[position / 4 + i] * 32767); // Convert float to 16-bit PCM
                     buffer[offset + i * 2] = (byte)(sampleValue & 0xFF);
                     buffer[offset + i * 2 + 1] = (byte)((sampleValue >> 8) & 0xFF);
                 }
@@ -56,7 +56,7 @@ namespace genkhord
                 count -= samplesToCopy * 2;
                 offset += samplesToCopy * 2;
                 totalBytesRead += samplesToCopy * 2;
-                position += samplesToCopy;
+                position += samplesToCopy * 4;
             }
 
             return totalBytesRead;
