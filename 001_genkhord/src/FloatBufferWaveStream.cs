@@ -21,30 +21,30 @@ namespace genkhord
         public override WaveFormat WaveFormat => waveFormat;
 
         /// <summary>
-        /// Reports four bytes per float sample, while Read emits two bytes per sample.
+        /// Reports two bytes per float sample, matching the two bytes per sample that Read emits.
         /// </summary>
         public override long Length
         {
             get
             {
-                return buffer.Length * 4;
+                return buffer.Length * 2;
             }
         }
 
         /// <summary>
-        /// Position here counts samples, not bytes, and is used directly as an index into the float
-        /// array.
+        /// Position here counts bytes of 16-bit output; the sample index into the float array is
+        /// kept internally.
         /// </summary>
         public override long Position
         {
-            get => position;
-            set => position = value;
+            get => position * 2;
+            set => position = value / 2;
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
             int totalBytesRead = 0;
-            while (count > 0 && position < this.buffer.Length)
+            while (count > 1 && position < this.buffer.Length)
             {
                 // Two output bytes per sample; an odd trailing byte in count is left unfilled.
                 int samplesToCopy = Math.Min(count / 2, this.buffer.Length - (int)position);
