@@ -584,6 +584,7 @@ Mouse Right Button Click ➔ Play and Release,右ボタンクリック ➔ 演�
             Nodes.Clear();
             lastNode = null;
             rotation_offset = 0;
+            initKeyItems();
             this.pictureBox1.Invalidate();
         }
 
