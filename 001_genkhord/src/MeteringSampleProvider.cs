@@ -60,7 +60,7 @@ namespace genkhord
                 int count_in_this_block = 0;
                 // Rounds down to an even count so each step reads a left/right pair of interleaved
                 // samples.
-                int end = count % 2 == 1 ? count - 1 : count;
+                int end = offset + (read % 2 == 1 ? read - 1 : read);
                 for (int i = offset; i < end; i = i + 2)
                 {
                     sum_left_square += buffer[i] * buffer[i];
