@@ -56,9 +56,9 @@ namespace genkhord
                 args.Count = num;
                 // Environment.TickCount milliseconds of the most recent read made while Enabled.
                 Tick = Environment.TickCount;
-                for (int i = 0; i < count; ++i)
+                for (int i = 0; i < num; ++i)
                 {
-                    RingBuffer[RingStartPosition] = buffer[i];
+                    RingBuffer[RingStartPosition] = buffer[offset + i];
                     ++RingStartPosition;
                     if (RingStartPosition >= RingLength) { RingStartPosition = 0; }
                 }
