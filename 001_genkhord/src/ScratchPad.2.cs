@@ -228,9 +228,9 @@ namespace genkhord
                         ki.IsSelected = selectingRectangle.IntersectsWith(ki.GetRectangle());
                         foreach (ChordItem ci in ChordItems)
                         {
-                            // This is assigned for every chord on every key, so for each chord the
-                            // result comes from the last KeyItem in the list.
-                            ci.IsSelected = ki.Rect.IntersectsWith(ci.Rect) && ki.IsSelected;
+                            // A chord stays selected once any selected KeyItem in the list
+                            // overlaps it.
+                            ci.IsSelected = ci.IsSelected || (ki.Rect.IntersectsWith(ci.Rect) && ki.IsSelected);
                         }
                     }
 
