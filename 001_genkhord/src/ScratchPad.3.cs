@@ -766,8 +766,8 @@ namespace genkhord
                     int oldKey = this.modItem(ci);
                     // The requested bass is adjusted by the key that modItem returns before the
                     // bass vector is derived.
-                    bass = (12 - oldKey + bass) % 12;
-                    ci.BassVector = (12 + bass - ci.Key) % 12;
+                    int newBass = (12 - oldKey + bass) % 12;
+                    ci.BassVector = (12 + newBass - ci.Key) % 12;
                     ci.Bass = 36 + (ci.Key + ci.BassVector + 12) % 12;
                     this.modifyBass(ci);
                     ci.CreateDegreeName();
@@ -1105,7 +1105,7 @@ namespace genkhord
                         Height = ci.Height,
                         Key = (ci.Key - 5 + 12) % 12,
                         Chord = (M._7 == 0) ? ci.Chord : M._7,    // dominant
-                        Vector = ci.Vector,
+                        Vector = M.ChordStructs[(M._7 == 0) ? ci.Chord : M._7].Vector,
                         BassVector = ci.BassVector,
                         Bass = 36 + (ci.Bass - 5 + 12) % 12,
                         TensionOffsetIndex = ci.TensionOffsetIndex
