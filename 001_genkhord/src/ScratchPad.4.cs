@@ -178,16 +178,16 @@ namespace genkhord
 
             ChordItem target = selects[0];
             // The button index is split into a pitch column and an octave row using
-            // resizeHandleSize as the row width.
-            int chordCell = btIdx % resizeHandleSize;//0~11
-            int octaveCell = btIdx / resizeHandleSize;//0~9
+            // a row width of 12.
+            int chordCell = btIdx % 12;//0~11
+            int octaveCell = btIdx / 12;//0~9
             // Shifts the column by the difference between this pad's key and the main form's key.
             // Adding 36 keeps the value non-negative before the modulo, as long as the shift is no
             // more than 36. With a row width of 12, column 2 and a key difference of 5: 2 - 5 + 36
             // = 33, and 33 % 12 = 9.
             chordCell -= (DefaultKey - M.theKey);
             chordCell += 36;
-            int fixedBtIdx = octaveCell * resizeHandleSize + chordCell % resizeHandleSize;
+            int fixedBtIdx = octaveCell * 12 + chordCell % 12;
 
             target.FromButtonIndex(fixedBtIdx);
             MakeLive(target);
