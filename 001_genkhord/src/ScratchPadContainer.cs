@@ -689,7 +689,7 @@ namespace genkhord {
 
 				if (tabControl1.TabCount >= 2) {
 					var closeLeftTabs = new ToolStripMenuItem(Localizer.T("Close Left Tabs", "左のタブを閉じる"), null, (s, args) => {
-						for (int i = 0; i < tabControl1.SelectedIndex; i++) {
+						for (int i = tabControl1.SelectedIndex - 1; i >= 0; i--) {
 							ScratchPad sp = GetScratchPadByTabIndex(i);
 							// Stops at the first cancelled save prompt so the remaining tabs stay
 							// open.
@@ -820,7 +820,7 @@ namespace genkhord {
 						var curSp = GetCurrentScratchPad();
 						var oldFilepath = curSp.Filepath;
 						var saveAsOk = curSp.SaveAs();
-						if (saveAsOk) {
+						if (saveAsOk && !string.Equals(oldFilepath, curSp.Filepath, StringComparison.OrdinalIgnoreCase)) {
 							try {
 								// Runs only when SaveAs reports success, so a cancelled rename
 								// leaves the old file in place.
@@ -1055,7 +1055,7 @@ namespace genkhord {
 				e.Handled = true;
 				return;
 			}
-			else if (e.KeyData == Keys.P) { // P
+			else if (e.KeyData == Keys.P && !(this.GetCurrentScratchPad()?.GetLyricsFocused() ?? false)) { // P
 				StartContinuousPlayAsync();
 				e.Handled = true;
 				return;
