@@ -207,16 +207,21 @@ Find Previous,前を検索
                 }
                 if(session!=null&&session.Tabs.Any()){
                     foreach(var sess in session.Tabs){
-                        string content= sess.Content;
-                        // Clean tabs with an existing file are re-read from disk, so edits made to
-                        // the file outside this window show up. Dirty or untitled tabs use the
-                        // content stored in the session. This pairs with the rule at save time
-                        // that Content is written only for those tabs.
-                        if(!sess.IsDirty && sess.FilePath!=null && File.Exists(sess.FilePath)){
-                            content= File.ReadAllText(sess.FilePath);
+                        try{
+                            string content= sess.Content;
+                            // Clean tabs with an existing file are re-read from disk, so edits made to
+                            // the file outside this window show up. Dirty or untitled tabs use the
+                            // content stored in the session. This pairs with the rule at save time
+                            // that Content is written only for those tabs.
+                            if(!sess.IsDirty && sess.FilePath!=null && File.Exists(sess.FilePath)){
+                                content= File.ReadAllText(sess.FilePath);
+                            }
+                            AddNewTab(sess.FilePath, content, sess.IsDirty, sess.ControlConfig, sess.Title);
+                        }catch{
                         }
-                        AddNewTab(sess.FilePath, content, sess.IsDirty, sess.ControlConfig, sess.Title);
                     }
+                    if(tabControl1.TabCount==0)
+                        AddNewEmptyTab();
                     if(session.ActiveTabIndex >= 0 && session.ActiveTabIndex < tabControl1.TabCount)
                         tabControl1.SelectedIndex= session.ActiveTabIndex;
                 }else{
@@ -846,10 +851,16 @@ Find Previous,前を検索
             duplicateItem.Click += DuplicateMenuItem_Click;
 
             // 保存
-            saveItem.Click += saveToolStripMenuItem_Click;
+            saveItem.Click += (s, e) => {
+                if (tabContextMenu.Tag is TabPage tab) tabControl1.SelectedTab = tab;
+                saveToolStripMenuItem_Click(s!, e);
+            };
 
             // 名前を付けて保存
-            saveAsItem.Click += saveAsToolStripMenuItem_Click;
+            saveAsItem.Click += (s, e) => {
+                if (tabContextMenu.Tag is TabPage tab) tabControl1.SelectedTab = tab;
+                saveAsToolStripMenuItem_Click(s!, e);
+            };
 
             // 閉じる
             closeItem.Click += CloseMenuItem_Click;
@@ -1234,23 +1245,23 @@ Find Previous,前を検索
         }
 
         private void undoToolStripMenuItem_Click(object sender, EventArgs e){
-            ActiveTextPadControl!.textBox1.Undo();
+            ActiveTextPadControl?.textBox1.Undo();
         }
 
         private void redoToolStripMenuItem_Click(object sender, EventArgs e){
-            ActiveTextPadControl!.textBox1.Redo();
+            ActiveTextPadControl?.textBox1.Redo();
         }
 
         private void copyToolStripMenuItem_Click(object sender, EventArgs e){
-            ActiveTextPadControl!.textBox1.Copy();
+            ActiveTextPadControl?.textBox1.Copy();
         }
 
         private void cutToolStripMenuItem_Click(object sender, EventArgs e){
-            ActiveTextPadControl!.textBox1.Cut();
+            ActiveTextPadControl?.textBox1.Cut();
         }
 
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e){
-            ActiveTextPadControl!.textBox1.Paste();
+            ActiveTextPadControl?.textBox1.Paste();
         }
 
         private void findNextToolStripMenuItem_Click(object? sender, EventArgs e){
@@ -1266,7 +1277,7 @@ Find Previous,前を検索
         }
 
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e){
-            ActiveTextPadControl!.textBox1.SelectAll();
+            ActiveTextPadControl?.textBox1.SelectAll();
         }
     }
 }
