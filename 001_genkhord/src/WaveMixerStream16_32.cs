@@ -82,7 +82,7 @@ namespace genkhord
                 // 最長バッファ長を更新
                 this.length_inputbuf_bytes = Math.Max( this.length_inputbuf_bytes, waveStream.Length );
 
-                waveStream.Position = this.Position;
+                waveStream.Position = this.input_position_byte;
             }
         }
 
@@ -301,7 +301,7 @@ namespace genkhord
             // そのうち何バイトをバッファに入れたかはbytesRead。
             // 読み込み後、入力位置をなるべく正確になるようにすすめる。
             this.input_position_byte += nBlock;
-            return count;
+            return nBlock / this.input_bytesPerSample;
         }
     }
 }
