@@ -105,6 +105,8 @@ namespace genkhord
                     // bytes left in the file. For example, 00 00 10 00 gives 4096, so a file with
                     // only 3000 bytes after the header reads 3000.
                     total_size = (buffer[6] << 24) + (buffer[7] << 16) + (buffer[8] << 8) + buffer[9];
+                    // Version 4 stores frame sizes as synchsafe integers.
+                    bool synchsafeFrames = buffer[3] == 4;
                     if (total_size < 0)
                         return false;
                     // remaining is counted after the ten header bytes already read.
@@ -136,6 +138,8 @@ namespace genkhord
                         int fsize = 0;
                         if (verType == 3)
                             fsize = (buffer[pos] << 16) + (buffer[pos + 1] << 8) + buffer[pos + 2];
+                        else if (verType == 4 && synchsafeFrames)
+                            fsize = (buffer[pos] << 21) + (buffer[pos + 1] << 14) + (buffer[pos + 2] << 7) + buffer[pos + 3];
                         else if (verType == 4)
                             fsize = (buffer[pos] << 24) + (buffer[pos + 1] << 16) + (buffer[pos + 2] << 8) + buffer[pos + 3];
                         pos += verType;
@@ -158,7 +162,8 @@ namespace genkhord
                             Encoding encode = Encoding.Unicode;
                             // The first byte of a text frame selects the decoder. 0 reads as
                             // Shift_JIS. 1 stays UTF-16 little-endian unless a FE FF byte-order
-                            // mark follows. Any other value stays UTF-16 little-endian.
+                            // mark follows. 3 reads as UTF-8. Any other value stays UTF-16
+                            // little-endian.
                             switch (buffer[pos++])
                             {
                                 case 0:
@@ -167,6 +172,9 @@ namespace genkhord
                                 case 1:
                                     if (pos + 1 < buffer.Length && buffer[pos] == 0xfe && buffer[pos + 1] == 0xff)
                                         encode = Encoding.BigEndianUnicode;
+                                    break;
+                                case 3:
+                                    encode = Encoding.UTF8;
                                     break;
                                 default:
                                     break;
@@ -435,15 +443,17 @@ namespace genkhord
                             if (cancelToken.IsCancellationRequested)
                                 return false;
                         }
-                        // Sorting waits until every tag is read, because the comparers use Title,
-                        // Artist and Album.
-                        setSortMode(SortMode);
                         browserPictureBox.Invalidate();
                         return true;
                     }, cancelToken);
+                    // Sorting waits until every tag is read, because the comparers use Title,
+                    // Artist and Album. It runs here, back on the UI thread.
+                    if (!cancelToken.IsCancellationRequested)
+                        setSortMode(SortMode);
+                    // Reset after the await, once this pass has finished or returned on cancellation.
+                    if (currentCancelTokenSource == cancelTokenSource)
+                        currentCancelTokenSource = null;
                 }
-                // Reset after the await, once this pass has finished or returned on cancellation.
-                currentCancelTokenSource = null;
             }
 
             this.Cursor = null;
@@ -889,15 +899,15 @@ namespace genkhord
             int p = BItems.IndexOf(playing);
             // An item that can no longer be found falls back to index 0.
             if (c == -1) c = 0;
-            if (p == -1) p = 0;
+            if (p == -1 && playing != null) p = 0;
             browser.Top = c - i;
             if (browser.Top < 0)
                 browser.Top = 0;
             browser.cursor = c;
             browser.playing = p;
             browserPictureBox.Invalidate();
-            // The final scroll brings the playing item into view, which takes precedence over
-            // keeping the cursor's row.
+            // The final scroll brings the playing item into view, or the top of the list when
+            // nothing plays, which takes precedence over keeping the cursor's row.
             SetScroll(p);
         }
     }
