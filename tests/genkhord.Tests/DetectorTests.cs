@@ -193,6 +193,12 @@ namespace genkhord.Tests
             var notes = NotesLogged(log, NoteOn).Select(n => n % 12);
             // Am7: A, C, E and G.
             Assert.Equal(new[] { 0, 4, 7, 9 }, notes.Distinct().OrderBy(n => n).ToArray());
+
+            // A column too full for its rows stacks them at the bottom: a click on the last pixel row picks one
+            var column = (IList)((IList)Get(det, "ChordHistoryItems"))[0];
+            for (int i = 0; i < 50; i++) column.Add(column[0]);
+            Call(det, "upper_pictureBox_MouseDown", upper, Mouse(upper.Width - 20, upper.Height - 1));
+            Call(det, "upper_pictureBox_MouseUp", upper, Mouse(upper.Width - 20, upper.Height - 1));
         }
 
         [Fact]
@@ -338,8 +344,10 @@ namespace genkhord.Tests
             det.LoadDirectory(dir, true);
             var items = (IList)Get(det, "BItems");
             Pump(() => Get(det, "currentCancelTokenSource") == null && items.Cast<object>().Any(i => (string)Get(i, "Title") == "Apple"), 5);
-            // Folders first, then by artist (the default sort).
+            // Folders first, then by artist (the default sort), with nothing marked as playing.
             Assert.Equal(new[] { "sub", "1.mp3", "2.mp3" }, items.Cast<object>().Select(i => (string)Get(i, "Name")).ToArray());
+            var browser = Get(det, "browser");
+            Assert.Equal(-1, Get(browser, "playing"));
             Call(det, "browserPictureBox_MouseDown", null, Mouse(20, 5));
             Assert.Equal(new object[] { null, "Apple", "Zebra" }, items.Cast<object>().Select(i => Get(i, "Title")).ToArray());
             // A double click on the second row (Apple) plays it.
@@ -367,6 +375,23 @@ namespace genkhord.Tests
             Assert.True(det.ReadTag(item));
             Assert.Equal("Apple", item.Title);
             Assert.Equal("Bob", item.Artist);
+        }
+
+        [Fact]
+        public void Id3v24Tags_HaveSynchsafeFrameSizesAndUtf8Texts()
+        {
+            // A 200-byte comment frame (synchsafe 00 00 01 48), then a UTF-8 title
+            Func<int, byte[]> size = n => new[] { (byte)(n >> 21), (byte)((n >> 14) & 127), (byte)((n >> 7) & 127), (byte)(n & 127) };
+            Func<string, byte[], byte[]> frame = (id, body) => System.Text.Encoding.ASCII.GetBytes(id).Concat(size(body.Length)).Concat(new byte[2]).Concat(body).ToArray();
+            var frames = frame("COMM", new byte[] { 3 }.Concat(Enumerable.Repeat((byte)'x', 199)).ToArray())
+                .Concat(frame("TIT2", new byte[] { 3 }.Concat(System.Text.Encoding.UTF8.GetBytes("Äpfel")).ToArray())).ToArray();
+            var path = Path.Combine(dir, "v24.mp3");
+            File.WriteAllBytes(path, new byte[] { (byte)'I', (byte)'D', (byte)'3', 4, 0, 0 }.Concat(size(frames.Length)).Concat(frames)
+                .Concat(File.ReadAllBytes(Path.Combine(Data(), "tone.mp3"))).ToArray());
+            open();
+            var item = new Detector.BItem { Path = path };
+            Assert.True(det.ReadTag(item));
+            Assert.Equal("Äpfel", item.Title);
         }
 
         [Fact]

@@ -255,6 +255,22 @@ namespace genkhord.Tests
         }
 
         [Fact]
+        public void TheBassMenuAndTheSecondaryDominantChangeTheSelectedChords()
+        {
+            sp.Deserialize("!gkVer,1\n!Key,2,0");
+            AddFour();
+            Select(0, 1);
+            Call(sp, "makeBass", 4);
+            // Both chords take the same bass
+            Assert.Single(sp.ChordItems.Take(2).Select(c => c.Bass % 12).Distinct());
+            Select(2);
+            Call(sp, "secondaryDominant", false);
+            // The dominant inserted before Bm is F♯7 and sounds as one
+            var dominant = sp.ChordItems.Single(c => c.ModdedName == "F♯7");
+            Assert.Equal(main.ChordStructs[main._7].Vector, dominant.Vector);
+        }
+
+        [Fact]
         public void DivideSplitsAChordIntoTwoHalves()
         {
             Click("add1_toolStripMenuItem36");

@@ -154,6 +154,12 @@ namespace genkhord.Tests
             Assert.True(noBass[1] < 0.02, "bass off: " + noBass[1]);
             Assert.InRange(noBass[0], 0.1, 0.3);
             Assert.InRange(noBass[3], 0.1, 0.3);
+
+            // At the end the mixer gives the samples left, then none, so the player stops
+            Mixer.Position = Mixer.Length - 8;
+            var tail = new float[1024];
+            Assert.Equal(2, Mixer.Read(tail, 0, tail.Length));
+            Assert.Equal(0, Mixer.Read(tail, 0, tail.Length));
         }
 
         [Fact]

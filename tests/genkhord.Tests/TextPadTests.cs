@@ -145,6 +145,14 @@ namespace genkhord.Tests
             var restored = tabs(open());
             Assert.Equal(new[] { "Untitled3*", "Untitled1" }, restored.TabPages.Cast<TabPage>().Select(t => t.Text));
             Assert.Equal("Dm7 G7", TextPad.Instance.ActiveTextPadControl.textBox1.Text);
+
+            // With every tab closed, the Edit menu does nothing
+            AnswerMessageBox(DialogResult.No);
+            Call(TextPad.Instance, "CloseTab", restored.TabPages[0]);
+            Call(TextPad.Instance, "CloseTab", restored.TabPages[0]);
+            Assert.Equal(0, restored.TabCount);
+            foreach (var edit in new[] { "undo", "redo", "copy", "cut", "paste", "selectAll" })
+                Call(TextPad.Instance, edit + "ToolStripMenuItem_Click", null, EventArgs.Empty);
         }
 
         [Fact]
