@@ -330,31 +330,30 @@ namespace genkhord
             for (int i = 0; i < SubChords.Count; i++)
             {
                 SubChord item = SubChords[i];
-                // resizeHandleSize is used here as the modulus for pitch classes, so bass always
-                // lands in 0..resizeHandleSize-1 as long as bassVector and Key are not negative.
-                int bass = (M.ChordStructs[item.Chord].bassVector + item.Key) % resizeHandleSize;
+                // The bass lands in 0..11 as long as bassVector and Key are not negative.
+                int bass = (M.ChordStructs[item.Chord].bassVector + item.Key) % 12;
                 item.Text = M.CreateChordName2(item.Key, item.Chord, bass, 0, inputChordItem.Trans, inputChordItem.ModeIndex);
                 item.Width = item.Text.Length * 8 + 8;
-                // Adding resizeHandleSize before the modulo keeps the index non-negative when bass
-                // is below the root; with a modulus of 12, bass 2 and root 9 give (2-9+12)%12 = 5.
-                item.IntervalColorIndex = (bass - chordRootInterval + resizeHandleSize) % resizeHandleSize;
+                // Adding 12 before the modulo keeps the index non-negative when bass is below the
+                // root; bass 2 and root 9 give (2-9+12)%12 = 5.
+                item.IntervalColorIndex = (bass - chordRootInterval + 12) % 12;
             }
 
             for (int i = 0; i < SubChords_sameRoot.Count; i++)
             {
                 SubChord item = SubChords_sameRoot[i];
-                int bass = (M.ChordStructs[item.Chord].bassVector + item.Key) % resizeHandleSize;
+                int bass = (M.ChordStructs[item.Chord].bassVector + item.Key) % 12;
                 item.Text = M.CreateChordName2(item.Key, item.Chord, bass, 0, inputChordItem.Trans, inputChordItem.ModeIndex);
-                item.IntervalColorIndex = (bass - chordRootInterval + resizeHandleSize) % resizeHandleSize;
+                item.IntervalColorIndex = (bass - chordRootInterval + 12) % 12;
             }
 
             for (int i = 0; i < SubChords_connectable.Count; i++)
             {
                 SubChord item = SubChords_connectable[i];
-                int bass = (M.ChordStructs[item.Chord].bassVector + item.Key) % resizeHandleSize;
+                int bass = (M.ChordStructs[item.Chord].bassVector + item.Key) % 12;
                 item.Text = M.CreateChordName2(item.Key, item.Chord, bass, 0, inputChordItem.Trans, inputChordItem.ModeIndex);
                 item.Width = item.Text.Length * 8 + 8;
-                item.IntervalColorIndex = (bass - chordRootInterval + resizeHandleSize) % resizeHandleSize;
+                item.IntervalColorIndex = (bass - chordRootInterval + 12) % 12;
             }
 
 
@@ -398,10 +397,10 @@ namespace genkhord
                 return;
             }
             ToolStripButton b1 = originalChord_toolStrip2.Items[0] as ToolStripButton;
-            b1.Text = M.CreateChordName2(key, chord, bass % resizeHandleSize, tensionOffsetIndex, trans, modeindex);
+            b1.Text = M.CreateChordName2(key, chord, bass % 12, tensionOffsetIndex, trans, modeindex);
             // The color index is the bass interval relative to trans, wrapped into
-            // 0..resizeHandleSize-1 the same way as the substitute colors.
-            b1.BackColor = M.intervalColors[(bass - trans + resizeHandleSize) % resizeHandleSize];
+            // 0..11 the same way as the substitute colors.
+            b1.BackColor = M.intervalColors[(bass - trans + 12) % 12];
             // The Tag keeps only key, chord, bass and tension offset; Trans and ModeIndex are not
             // carried into this ChordItem.
             b1.Tag = new ChordItem { Key = key, Chord = chord, Bass = bass,TensionOffsetIndex = tensionOffsetIndex};
@@ -611,8 +610,8 @@ namespace genkhord
                         {
                             // Converts the chord to a button index: its key relative to the
                             // current key, plus a row for each chord type.
-                            int buttonIndex = (resizeHandleSize + ci.ModdedKey - M.theKey) % resizeHandleSize +
-                                ci.Chord * resizeHandleSize;
+                            int buttonIndex = (12 + ci.ModdedKey - M.theKey) % 12 +
+                                ci.Chord * 12;
                             List<int> js = new List<int>();
                             string name;
                             int changedKey, changedOctave;
@@ -881,8 +880,8 @@ namespace genkhord
         {
             // Computed before the no-chord check, and the variable is reused later as the output
             // of TryGetValue.
-            int buttonIndex = (resizeHandleSize + ci.ModdedKey - M.theKey) % resizeHandleSize +
-                ci.Chord * resizeHandleSize;
+            int buttonIndex = (12 + ci.ModdedKey - M.theKey) % 12 +
+                ci.Chord * 12;
             M.AllNotesOff(MainForm.ChordMidiCh);
             if (ci.IsNoChord)
             {
@@ -1007,8 +1006,8 @@ namespace genkhord
                 int tmpChord = ci.Chord;
                 int tmpBass = ci.Bass;
                 // The bass wraps within one octave and is placed at 36 or above; for example, bass
-                // 47 with offset 1 and a modulus of 12 gives 36.
-                tmpBass = 36 + ((tmpBass + resizeHandleSize + offset) % resizeHandleSize);
+                // 47 with offset 1 gives 36.
+                tmpBass = 36 + ((tmpBass + 12 + offset) % 12);
                 SaveToUndo(false);
                 replace(ci, tmpKey, tmpChord, tmpBass, 0);
             }
