@@ -174,13 +174,11 @@ namespace genkhord.Controls
                 {
                     double cosk = cachedCosK[k];
                     double s = 0, s1 = 0, s2 = 0;
-                    int baseOffset = offset;
-
                     for (int n = 0; n < windowSize; n++)
                     {
                         // Steps by the channel count, so only one channel of each frame is
                         // analysed.
-                        int sampleIdx = baseOffset + n * channels;
+                        int sampleIdx = offset + n * channels;
                         double sample = 0;
                         // Samples past the buffer count as silence instead of throwing.
                         if (sampleIdx < waveLength)
@@ -243,7 +241,7 @@ namespace genkhord.Controls
             // would be zero.
             if (width > 5 && globalMax > globalMin)
             {
-                int range = (int)(globalMax - globalMin);
+                int range = globalMax - globalMin;
                 for (int i = 0; i < imageData.Length; i += 4)
                 {
                     if (imageData[i + 3] == 0) continue;
@@ -380,8 +378,7 @@ namespace genkhord.Controls
 
         int getXForTime(TimeSpan time)
         {
-            int X = (int)((time.TotalSeconds - time_a.TotalSeconds) / (time_b.TotalSeconds - time_a.TotalSeconds) * pictureBox1.Width);
-            return X;
+            return (int)((time.TotalSeconds - time_a.TotalSeconds) / (time_b.TotalSeconds - time_a.TotalSeconds) * pictureBox1.Width);
         }
 
         TimeSpan getTimeForX(int x)

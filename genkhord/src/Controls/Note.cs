@@ -46,8 +46,7 @@ namespace genkhord.Controls
         /// </summary>
         public static Note Duplicate(Note n)
         {
-            var dup = new Note(n.Key, n.Tick, n.Len, n.Chan);
-            return dup;
+            return new Note(n.Key, n.Tick, n.Len, n.Chan);
         }
         /// <summary>
         /// Notes are treated as half-open spans [Tick, TickEnd), so a note ending exactly where

@@ -16,7 +16,7 @@ namespace genkhord.Controls
     {
         public const int Timebase = 480;
         /// <summary> The view may start one beat before the first chord </summary>
-        const int MinLeft = -480;
+        const int MinLeft = -Timebase;
         const string mainFont = "Yu Gothic UI";
 
         private System.ComponentModel.IContainer components = null;

@@ -171,7 +171,7 @@ namespace genkhord.Controls
             foreach (var chordItem in chordTextItems)
             {
                 // One chord gives one entry per list, and every chord goes to channel 4.
-                int bi = (int)chordItem.buttonIndex;
+                int bi = chordItem.buttonIndex;
                 var notesInChord = new List<int>();
                 string label;
                 int bass_note, root_note;
@@ -689,8 +689,7 @@ namespace genkhord.Controls
                     string[] cells = row.Split(',');
                     if (cells.Length >= 2)
                     {
-                        var chord_name = cells[1];
-                        newText += chord_name + " ";
+                        newText += cells[1] + " ";
                     }
                 }
                 newText = newText.TrimEnd();
