@@ -425,7 +425,7 @@ namespace genkhord
                 }
                 else
                 {
-                    delta = scrollbar_margin_x; // Right
+                    delta = 100; // Right
                 }
 
                 // Scrolling moves every item's stored X directly, then re-aligns it, so the play

@@ -21,7 +21,7 @@ namespace genkhord
         const int ChordItemDefaultXGap = 20;
         const int SUBSTITEM_LEFT_OFFSET = 8;
         const int playStartLineHitWidth = 10;
-        /// <summary> Size of a chord's resize corner; also the number of pitch classes </summary>
+        /// <summary> Size of a chord's resize corner </summary>
         const int resizeHandleSize = 12;
         const int scrollbar_margin_x = 100;
         /// <summary> Y of the chords that a loaded progression lays out </summary>

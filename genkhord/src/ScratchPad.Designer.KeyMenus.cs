@@ -201,7 +201,7 @@ namespace genkhord
             this.locrianToolStripMenuItem});
             this.churchMode_toolStripMenuItem.Font = new System.Drawing.Font("Yu Gothic UI", 10F);
             this.churchMode_toolStripMenuItem.Name = "churchMode_toolStripMenuItem";
-            this.churchMode_toolStripMenuItem.Size = new System.Drawing.Size(ChordItemDefaultWidth, 39);
+            this.churchMode_toolStripMenuItem.Size = new System.Drawing.Size(100, 39);
             this.churchMode_toolStripMenuItem.Text = "Major";
             this.churchMode_toolStripMenuItem.MouseDown += new System.Windows.Forms.MouseEventHandler(this.churchMode_toolStripMenuItem_MouseDown);
             //
@@ -267,7 +267,7 @@ namespace genkhord
             this.quickText_toolStripComboBox1.ForeColor = System.Drawing.Color.White;
             this.quickText_toolStripComboBox1.IntegralHeight = false;
             this.quickText_toolStripComboBox1.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
-            this.quickText_toolStripComboBox1.MaxLength = ChordItemDefaultXGap;
+            this.quickText_toolStripComboBox1.MaxLength = 20;
             this.quickText_toolStripComboBox1.Name = "quickText_toolStripComboBox1";
             this.quickText_toolStripComboBox1.Size = new System.Drawing.Size(70, 38);
             this.quickText_toolStripComboBox1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.quickText_toolStripComboBox1_KeyPress);

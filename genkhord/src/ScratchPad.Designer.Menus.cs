@@ -20,8 +20,8 @@ namespace genkhord
 	public partial class ScratchPad : Form
 	{
 		/// <summary>
-		/// Only configures and wires existing controls, so every field, guessKeyResult_x0 and
-		/// scrollbar_margin_x must be set before this runs.
+		/// Only configures and wires existing controls, so every field and guessKeyResult_x0 must
+		/// be set before this runs.
 		/// </summary>
 		private void InitializeComponentPart2()
 		{
@@ -61,7 +61,7 @@ namespace genkhord
 			this.hScrollBar1.Name = "hScrollBar1";
 			this.hScrollBar1.RightToLeft = System.Windows.Forms.RightToLeft.No;
 			this.hScrollBar1.Size = new System.Drawing.Size(1008, 18);
-			this.hScrollBar1.SmallChange = scrollbar_margin_x;
+			this.hScrollBar1.SmallChange = 100;
 			this.hScrollBar1.TabIndex = 0;
 			this.hScrollBar1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.hScrollBar1_Scroll);
 			//

@@ -624,9 +624,9 @@ namespace genkhord
 
                         }
                     }
-                    // The label is cut to ChordItemDefaultWidth characters, and flats are replaced
-                    // with "b" so the file name stays ASCII.
-                    dragLabel = TruncateText(dragLabel.Replace("♭", "b"),ChordItemDefaultWidth)?.Trim();
+                    // The label is cut to 100 characters, and flats are replaced with "b" so the
+                    // file name stays ASCII.
+                    dragLabel = TruncateText(dragLabel.Replace("♭", "b"),100)?.Trim();
                     // "/" cannot appear in a file name, so a slash chord such as C/E becomes
                     // "C_on_E".
                     string path = Path.Combine(Path.GetTempPath(), dragLabel.Replace("/", "_on_") + ".mid");

@@ -975,7 +975,7 @@ namespace genkhord {
 			// タブを選択
 			tabControl1.SelectedIndex = index;
 
-			// 4. 演奏開始
+			// 演奏開始
 			if (play) {
 				ScratchPad nextScratchPad = this.GetCurrentScratchPad();
 				if (nextScratchPad == null) {
