@@ -240,7 +240,7 @@ namespace genkhord
             {
                 ChordItem last = getChainEnd();
                 SaveToUndo();
-                addChordsFromText(text, last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap, last?.Y ?? guess_key_width);
+                addChordsFromText(text, last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap, last?.Y ?? chordRowY);
                 quickText_toolStripComboBox1.Text = "";
             }
             else if (Program.UseGemini)

@@ -107,7 +107,7 @@ namespace genkhord
             diceButton.Rect = new Rectangle(pictureBox1.Width - 36, seekStripHeight + 2, 32, 22);
             ChordItem last = getChainEnd();
             randomChordPregressionButton.Rect = last == null
-                ? new Rectangle(70, guess_key_width, 40, 22)
+                ? new Rectangle(70, chordRowY, 40, 22)
                 : new Rectangle(last.X + last.Width + ChordItemDefaultXGap / 2 + theOffsetX, last.Y + theOffsetY, 40, 22);
         }
 
@@ -633,7 +633,7 @@ namespace genkhord
         }
 
         /// <summary> The original-chord button: sounds the chord that its Tag holds </summary>
-        void kw(object sender, MouseEventArgs e)
+        void originalChordButton_MouseDown(object sender, MouseEventArgs e)
         {
             if (!(((ToolStripItem)sender).Tag is ChordItem ci)) return;
             int buttonIndex = (12 + ci.Key - M.theKey) % 12 + ci.Chord * 12;

@@ -25,9 +25,9 @@ namespace genkhord
         const int resizeHandleSize = 12;
         const int scrollbar_margin_x = 100;
         /// <summary> Y of the chords that a loaded progression lays out </summary>
-        const int guess_key_width = 40;
+        const int chordRowY = 40;
         /// <summary> Height of the canvas above the scroll bar </summary>
-        int guessKeyResult_x0 = 216;
+        int canvasHeight = 216;
 
         MainForm M => MainForm.Instance;
 

@@ -20,8 +20,8 @@ namespace genkhord
 	public partial class ScratchPad : Form
 	{
 		/// <summary>
-		/// Only configures and wires existing controls, so every field and guessKeyResult_x0 must
-		/// be set before this runs.
+		/// Only configures and wires existing controls, so every field and canvasHeight must be
+		/// set before this runs.
 		/// </summary>
 		private void InitializeComponentPart2()
 		{
@@ -45,7 +45,7 @@ namespace genkhord
 			this.hscrollBar_panel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.hscrollBar_panel.Controls.Add(this.hScrollBar1);
 			this.hscrollBar_panel.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.hscrollBar_panel.Location = new System.Drawing.Point(0, this.guessKeyResult_x0);
+			this.hscrollBar_panel.Location = new System.Drawing.Point(0, this.canvasHeight);
 			this.hscrollBar_panel.Name = "hscrollBar_panel";
 			this.hscrollBar_panel.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
 			this.hscrollBar_panel.Size = new System.Drawing.Size(1010, 20);

@@ -258,7 +258,7 @@ namespace genkhord
                 int x = 70;
                 foreach (SubChord sc in randomProgression(4, null))
                 {
-                    x += addChordAt(sc.Chord * 12 + sc.Key, -1, 0, x, guess_key_width).Width + ChordItemDefaultXGap;
+                    x += addChordAt(sc.Chord * 12 + sc.Key, -1, 0, x, chordRowY).Width + ChordItemDefaultXGap;
                 }
                 resetPlayLine();
             }
@@ -273,7 +273,7 @@ namespace genkhord
             ChordItem last = getChainEnd();
             SaveToUndo();
             int x = last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap;
-            int y = last == null ? guess_key_width : last.Y;
+            int y = last == null ? chordRowY : last.Y;
             foreach (SubChord sc in randomProgression(4, last))
             {
                 x += addChordAt(sc.Chord * 12 + sc.Key, -1, 0, x, y).Width + ChordItemDefaultXGap;
@@ -399,7 +399,7 @@ namespace genkhord
             {
                 // a bass override is a sounding note, the index a degree of the main window's key
                 int bass = info.BassOverRidden < 0 ? -1 : info.BassOverRidden - M.theKey + 12;
-                ChordItem ci = CreateChordItem(info.ButtonIndex, 0, x, guess_key_width, -1, bass, info.TensionOffsetOverridden);
+                ChordItem ci = CreateChordItem(info.ButtonIndex, 0, x, chordRowY, -1, bass, info.TensionOffsetOverridden);
                 ci.Align();
                 x += ci.Width + ChordItemDefaultXGap;
             }
@@ -452,7 +452,7 @@ namespace genkhord
             {
                 ChordItem last = ChordItems.LastOrDefault();
                 clearSelection();
-                addChordsFromText(text, last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap, last?.Y ?? guess_key_width).ForEach(a => a.IsSelected = true);
+                addChordsFromText(text, last == null ? 70 : last.X + last.Width + ChordItemDefaultXGap, last?.Y ?? chordRowY).ForEach(a => a.IsSelected = true);
                 return;
             }
             clearSelection();
@@ -515,7 +515,7 @@ namespace genkhord
             string text = Clipboard.GetText();
             var b = new ScratchPadItems(text).Bounds;
             int right = ChordItems.Count == 0 ? 70 : ChordItems.Max(a => a.X + a.Width) + ChordItemDefaultXGap;
-            pasteCore(text, right - b.X, ChordItems.Count == 0 ? guess_key_width - b.Y : 0, true);
+            pasteCore(text, right - b.X, ChordItems.Count == 0 ? chordRowY - b.Y : 0, true);
         }
 
         /// <summary> Pastes at the clicked spot </summary>

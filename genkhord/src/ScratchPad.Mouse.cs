@@ -365,9 +365,9 @@ namespace genkhord
             {
                 int fixedWidth = 28;
                 MyButton b = new MyButton() { Width = originalChord_toolStrip2.Width - 5 - fixedWidth, AutoSize = false };
-                b.MouseDown += kw;
+                b.MouseDown += originalChordButton_MouseDown;
                 // Releasing the original-chord button clears the substitute highlight and silences
-                // every channel, so notes started in kw do not keep sounding.
+                // every channel, so notes started in originalChordButton_MouseDown do not keep sounding.
                 b.MouseUp += (s2, e2) => {
                     substItemPos = null;
                     pictureBox1.Invalidate();

@@ -40,7 +40,7 @@ namespace genkhord
             // Chords start at x = 70 and each next one sits 20 pixels past the previous width,
             // e.g. widths 100 and 80 put them at 70 and 190.
             int next_x = 70;
-            int next_y = guess_key_width;
+            int next_y = chordRowY;
 
             foreach (var ci in chordList)
             {
