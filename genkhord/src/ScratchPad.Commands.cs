@@ -68,7 +68,7 @@ namespace genkhord
             {
                 // 480 ticks per beat, so a 4-beat item covers 1920 ticks; an item spans [start,
                 // start + length).
-                int thisItemLength = ci.Beats * 480; // ticks per beat
+                int thisItemLength = ci.Beats * SeqControl.Timebase; // ticks per beat
                 if (targetTick >= tick && targetTick < tick + thisItemLength)
                 {
                     return ci;
@@ -101,7 +101,7 @@ namespace genkhord
             ChordItem ci0 = GetLeftEndItem();
             for (ChordItem ci = ci0; ci != null; ci = ci.NextChordItem)
             {
-                int thisItemLength = ci.Beats * 480; // ticks per beat
+                int thisItemLength = ci.Beats * SeqControl.Timebase; // ticks per beat
                 if(ci == i_ci)
                 {
                     // Stops before adding this item's length, so the result is the item's start

@@ -472,9 +472,9 @@ namespace genkhord
                 int x = ci.X + theOffsetX;
                 if (p.X >= x && p.X < x + ci.Width)
                 {
-                    return total + (int)((double)(p.X - x) / ci.Width * ci.Beats * 480);
+                    return total + (int)((double)(p.X - x) / ci.Width * ci.Beats * SeqControl.Timebase);
                 }
-                total += ci.Beats * 480;
+                total += ci.Beats * SeqControl.Timebase;
                 if (ci.NextChordItem == first) break;
             }
             return -1;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using genkhord.Controls;
 
 namespace genkhord
 {
@@ -466,10 +467,10 @@ namespace genkhord
             {
                 // Each beat is 480 ticks. Example: a 4-beat chord starting at tick 1920 covers
                 // 1920..3839, and tick 2880 falls halfway, at X + Width/2.
-                int nextTotal = total + ci1.Beats * 480;
+                int nextTotal = total + ci1.Beats * SeqControl.Timebase;
                 if (total <= i_tick && i_tick < nextTotal)
                 {
-                    double x1 = (double)(i_tick - total) / (ci1.Beats * 480);
+                    double x1 = (double)(i_tick - total) / (ci1.Beats * SeqControl.Timebase);
                     currentSeekingX = ci1.X + (int)(ci1.Width * x1);
                     isSeeking = true;
                     UpdateDisplay1();

@@ -81,17 +81,17 @@ namespace genkhord
         {
             const int step = 120;
             string pattern = rhythmPattern(CurrentRhythm);
-            double msPerTick = 60000.0 / bpm / 480;
+            double msPerTick = 60000.0 / bpm / SeqControl.Timebase;
             var sw = Stopwatch.StartNew();
             var sounding = new List<Note>();
             int tick = tick0;
             foreach (ChordItem ci in chain)
             {
-                int len = ci.Beats * 480;
+                int len = ci.Beats * SeqControl.Timebase;
                 for (int t = 0; t < len; t += step)
                 {
                     if (token.IsCancellationRequested || IsDisposed) return false;
-                    if (t % 480 == 0 && pattern[t / 480 % pattern.Length] == '♩')
+                    if (t % SeqControl.Timebase == 0 && pattern[t / SeqControl.Timebase % pattern.Length] == '♩')
                     {
                         M.VelocityOverride = seqControl1.ChordVelocity;
                         ClickItem(ci);
