@@ -194,9 +194,9 @@ namespace genkhord
 
                 ChordPresetGenres.Clear();
 
-                var ggg = Presets.Select(p => p.Genre).Distinct().ToList();
+                var genreNames = Presets.Select(p => p.Genre).Distinct().ToList();
 
-                foreach (var genre in ggg)
+                foreach (var genre in genreNames)
                 {
                     // A null genre would make ContainsKey throw below, and that failure ends up in
                     // the catch.
@@ -339,8 +339,7 @@ namespace genkhord
                 return null;
             // The modulo keeps the ever-growing TargetIndex in range. Example: 3 targets with
             // TargetIndex 7 gives index 1.
-            var r = Targets[TargetIndex % Targets.Count];
-            return r;
+            return Targets[TargetIndex % Targets.Count];
         }
     }
 

@@ -83,15 +83,15 @@ namespace genkhord
         {
             int index = x + (y * Width);
             int col = Bits[index];
-            int R = (int)(col >> 16) & 0x00ff;
-            int G = (int)(col >> 8) & 0x00ff;
-            int B = (int)(col >> 0) & 0x00ff;
+            int R = (col >> 16) & 0x00ff;
+            int G = (col >> 8) & 0x00ff;
+            int B = (col >> 0) & 0x00ff;
             int A = 255;
             R = Math.Min(R + color.R, 255);
             G = Math.Min(G + color.G, 255);
             B = Math.Min(B + color.B, 255);
 
-            int C = (int)((R << 16) | (G << 8) | B | (A << 24));
+            int C = (R << 16) | (G << 8) | B | (A << 24);
 
             Bits[index] = C;
         }
@@ -116,7 +116,7 @@ namespace genkhord
             {
                 for (var y = y0; y <= y1; y++)
                 {
-                    int index = (int)(x + y * Width);
+                    int index = x + y * Width;
                     Bits[index] = col;
                 }
             }
@@ -124,7 +124,7 @@ namespace genkhord
             {
                 for (var y = y1; y <= y0; y++)
                 {
-                    int index = (int)(x + y * Width);
+                    int index = x + y * Width;
                     Bits[index] = col;
                 }
             }
@@ -270,7 +270,7 @@ namespace genkhord
                 if (notenum >= Resources.grad.Width)
                     notenum = Resources.grad.Width - 1;
                 var col = Resources.grad.GetPixel(notenum, 0);
-                gradcolors[i] = (int)col.ToArgb();
+                gradcolors[i] = col.ToArgb();
             }
 
             gradcolors_dark = new int[distance * 2];
@@ -281,7 +281,7 @@ namespace genkhord
                     notenum = Resources.grad.Width - 1;
                 var col = Resources.grad.GetPixel(notenum, 0);
                 col = Color.FromArgb(col.R * 8 / 10, col.G * 8 / 10, col.B * 8 / 10);
-                gradcolors_dark[i] = (int)col.ToArgb();
+                gradcolors_dark[i] = col.ToArgb();
             }
         }
 

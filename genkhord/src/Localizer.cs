@@ -454,7 +454,6 @@ Close,閉じる
 		{
 			if (o is Control c)
 			{
-				List<string> debug = new List<string>();
 				FieldInfo[] Fields = c.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
 				// Only the first ToolTip field is used. Tooltips held by any other ToolTip
 				// component are not translated.

@@ -269,8 +269,7 @@ namespace genkhord
 
                 report(1, 0, 2);
 
-                string exePath1 = System.Reflection.Assembly.GetExecutingAssembly()?.Location;
-                string exeDir = Path.GetDirectoryName(exePath1);
+                string exeDir = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly()?.Location);
                 string spleeterExe = SpleeterExe;
 
                 if (!File.Exists(spleeterExe))
@@ -583,8 +582,7 @@ namespace genkhord
             }
             string outMp3Address = GetAudioFilePath(original, "");
 
-            bool png = File.Exists(outMp3Address);
-            if(!png)
+            if(!File.Exists(outMp3Address))
             {
                 return true;
             }

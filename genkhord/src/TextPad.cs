@@ -236,7 +236,6 @@ Find Previous,前を検索
         {
             var g = e.Graphics;
             var tabPage = tabControl1.TabPages[e.Index];
-            var tabRect = tabControl1.GetTabRect(e.Index);
 
             // 背景描画
             if (e.State == DrawItemState.Selected)
@@ -640,7 +639,6 @@ Find Previous,前を検索
         {
             if (ActiveTextPadControl == null)
                 return;
-            var SelectedTab = this.tabControl1.SelectedTab;
             var path= ActiveTextPadControl.FilePath;
 
             if (!string.IsNullOrEmpty(path)){
@@ -738,7 +736,6 @@ Find Previous,前を検索
                         break;
                     var targetPage = tabControl1.TabPages[i];
                     var targetIndex = tabControl1.TabPages.IndexOf(targetPage);
-                    var draggedIndex = tabControl1.TabPages.IndexOf(draggingTab);
                     tabControl1.TabPages.Remove(draggingTab);
                     // The target index is read before the dragged tab is removed, so dragging
                     // right lands after the target and dragging left lands before it. With tabs A
