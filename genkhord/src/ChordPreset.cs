@@ -39,8 +39,8 @@ namespace genkhord
         {
             double bulls = 0;
             double cows = 0;
-            double bullweight = 1.2;
-            double cowweight = 0.8;
+            double buttonIndexWeight = 1.2;
+            double keyWeight = 0.8;
             var targetChordInfos = this.ChordInfos;
 
             // Input positions past the end of the preset are skipped but still count in the
@@ -51,21 +51,21 @@ namespace genkhord
                 {
                     if (inputChordInfos[i].ButtonIndex == targetChordInfos[i].ButtonIndex)
                     {
-                        bulls += bullweight;
+                        bulls += buttonIndexWeight;
                     }
                     else if (targetChordInfos.Any(ci => ci.ButtonIndex == inputChordInfos[i].ButtonIndex))
                     {
-                        // This adds bullweight, not cowweight, so an index that is present but
-                        // misplaced scores 1.2 before the later division by 4.
-                        cows += bullweight;
+                        // An index that is present but misplaced scores buttonIndexWeight, 1.2, as a
+                        // placed one does, before the later division by 4.
+                        cows += buttonIndexWeight;
                     }
                     if (inputChordInfos[i].Key == targetChordInfos[i].Key)
                     {
-                        bulls += cowweight;
+                        bulls += keyWeight;
                     }
                     else if (targetChordInfos.Any(ci => ci.Key == inputChordInfos[i].Key))
                     {
-                        cows += cowweight;
+                        cows += keyWeight;
                     }
                 }
             }
