@@ -51,7 +51,7 @@ namespace genkhord
             Audio.AllNotesOff(ch);
         }
 
-        /// <summary> General MIDI program (1..maxOffsets) of the piano or, in guitar voicing, of the guitar </summary>
+        /// <summary> General MIDI program (1..maxProgramNumber) of the piano or, in guitar voicing, of the guitar </summary>
         public int ProgramChangeValue
         {
             get => VoicingMode == VoicingModes.Guitar ? SubConfig.prg_guitar : SubConfig.prg;

@@ -10,7 +10,7 @@ namespace genkhord
     {
         public const int pianoIndicator_offset_min = -16;
         /// <summary> The highest General MIDI program number </summary>
-        public const int maxOffsets = 128;
+        public const int maxProgramNumber = 128;
         public const string wholeNote = "Whole N.";
         public const string twoHalfNotes = "2Half N.";
         public const string halfNote = "Half N.";

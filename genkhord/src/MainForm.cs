@@ -640,10 +640,9 @@ namespace genkhord
                     Text = titleText
                 };
 
-                var t = item;
                 // Each handler captures its own title and item. The middle-button handler removes
                 // its entry from the history and from the open menu without closing the menu.
-                t.Click += (s2, e2) =>
+                item.Click += (s2, e2) =>
                 {
                     var sp = NewScratchPad(WindowModes.Default, true);
                     // Reopening removes the entry from the history, so a pad appears in the list
@@ -652,17 +651,17 @@ namespace genkhord
                     ScratchPadHistory.Remove(title);
                     updateReopenButton();
                 };
-                t.MouseDown += (s3, e3) =>
+                item.MouseDown += (s3, e3) =>
                 {
                     if (e3.Button == MouseButtons.Middle)
                     {
                         //中ボタンで削除
                         ScratchPadHistory.Remove(title);
-                        reopenMenu_toolStripMenuItem1.DropDownItems.Remove(t);
+                        reopenMenu_toolStripMenuItem1.DropDownItems.Remove(item);
                         updateReopenButton();
                     }
                 };
-                reopenMenu_toolStripMenuItem1.DropDownItems.Add(t);
+                reopenMenu_toolStripMenuItem1.DropDownItems.Add(item);
 
                 cnt++;
                 if (cnt >= maxItems)
@@ -962,7 +961,7 @@ MessageBoxButtons.YesNo);
         }
 
         /// <summary>
-        /// The program number is clamped to the range 1 through maxOffsets.
+        /// The program number is clamped to the range 1 through maxProgramNumber.
         /// </summary>
         void prgMinusButton_MouseDown(object sender, MouseEventArgs e)
         {
@@ -978,9 +977,9 @@ MessageBoxButtons.YesNo);
         {
             int n = ProgramChangeValue;
             n++;
-            if (n > maxOffsets)
+            if (n > maxProgramNumber)
             {
-                n = maxOffsets;
+                n = maxProgramNumber;
             }
             ProgramChangeValue = n;
         }
