@@ -73,8 +73,7 @@ Guide Tone,ガイドトーン
             for (int i = 0; i < 12; ++i)
             {
                 int xx = 60 + w * keyboardx[i] / 2;
-                // The keyboard starts below the top band that is the height of one note head.
-                int yy = cref_note_w + h * keyboardy[i] + 2;
+                int yy = 70 + h * keyboardy[i] + 2;
                 Rectangle r = new Rectangle(xx, yy, w - 2 - 2, h - 2 - 2);
                 keyboardRectangle.Add(r);
             }
@@ -1121,7 +1120,7 @@ Guide Tone,ガイドトーン
             }
         }
 
-        private int[] wins = new int[10];
+        private int[] wins = new int[total_questions];
 
         private void clearWinMark()
         {

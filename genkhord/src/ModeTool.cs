@@ -37,7 +37,7 @@ namespace genkhord
         const int piano_x0 = 130;
         const int piano_dx = 220;
         const int relkey_x0 = 720;
-        const int relkey_name = 720 + 34;
+        const int relkey_name = relkey_x0 + 34;
         private int currentChordStrip_itv = -1;
         private int currentChordStrip_y = -1;
         private int play_y = -1;
@@ -686,7 +686,7 @@ namespace genkhord
                     // so shared chords between modes are visible.
                     bool isSameChord = ((currentItem != null) && (b.Key == currentItem.Key && b.Chord == currentItem.Chord));
 
-                    var r = new Rectangle(itv2x(i), yy, 50, 50);
+                    var r = new Rectangle(itv2x(i), yy, csi_dx, mode_dy);
                     int chorditem_index = b.ButtonIndex;
                     var cb = MainForm.Instance.ChordButtons[chorditem_index];
 
@@ -753,8 +753,8 @@ namespace genkhord
             if (currentChordStrip_y >= 0 && currentChordStrip_y < 7)
             {
                 int j = ModeTool.Vertical_Fifth ? ((3 + 4 * currentChordStrip_y) % 7) : currentChordStrip_y;
-                g.DrawRectangle(Pens.Black, 0, currentChordStrip_y * csi_dx + csi_y0, modesPictureBox.Width - 1, 50);
-                g.DrawRectangle(M.IntervalLightPens1[degreeIndice[j]], 1, 1 + currentChordStrip_y * csi_dx + csi_y0, modesPictureBox.Width - 2, 48);
+                g.DrawRectangle(Pens.Black, 0, currentChordStrip_y * mode_dy + csi_y0, modesPictureBox.Width - 1, 50);
+                g.DrawRectangle(M.IntervalLightPens1[degreeIndice[j]], 1, 1 + currentChordStrip_y * mode_dy + csi_y0, modesPictureBox.Width - 2, 48);
             }
 
             if (currentChordStrip_itv >= 0)
@@ -773,17 +773,17 @@ namespace genkhord
         private int itv2x(int itv)
         {
             if (!ModeTool.Horizontal_Fifth)
-                return itv * 50 + 370;
+                return itv * csi_dx + csi_x0;
             else
             {
-                return itv5ths[itv] * 50 + 370;
+                return itv5ths[itv] * csi_dx + csi_x0;
             }
         }
 
         private int x2itv(int x)
         {
             // Clamped to 0..6, so clicks at the strip's edges land on its first or last column.
-            int itv = (x - 370) / 50;
+            int itv = (x - csi_x0) / csi_dx;
             if (itv < 0) itv = 0;
             else if (itv >= 7) itv = 6;
             if (!ModeTool.Horizontal_Fifth)
@@ -833,7 +833,7 @@ namespace genkhord
                 // Puts the keyboard in front of the picture box that shares the panel, so it
                 // receives its own clicks.
                 panel1.Controls.SetChildIndex(p, 0);
-                y0 += 50;
+                y0 += mode_dy;
             }
         }
 

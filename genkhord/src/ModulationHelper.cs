@@ -524,7 +524,7 @@ Chord:,コード:
 
             x3 = dx * Math.Cos(-dig) - dy * Math.Sin(-dig);
             y3 = dx * Math.Sin(-dig) + dy * Math.Cos(-dig);
-            g.DrawLine(p, x2, y2, (int)(x2 + (int)(x3)), (int)(y2 + (int)(y3)));
+            g.DrawLine(p, x2, y2, x2 + (int)x3, y2 + (int)y3);
 
         }
 
