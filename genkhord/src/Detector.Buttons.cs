@@ -462,10 +462,9 @@ namespace genkhord
 					if (IsChromaticMode)
 					{
 						coghonPoints.Add(new Point((int)(x), (int)(y)));
-						// Each slice spans key_height degrees and starts 90 + 15 degrees back, so
-						// the slice is centered on the note's label with 0 at the top. This relies
-						// on key_height being 30 for a 12-way split.
-						g.FillPie(M.IntervalDimBrushes[keyNum], center_x - key_r - 2, center_y - key_r - 2, key_r * 2 + 4, key_r * 2 + 4, i * key_height - 90 - 15, key_height);
+						// Each slice spans 30 degrees and starts 90 + 15 degrees back, so the slice
+						// is centered on the note's label with 0 at the top.
+						g.FillPie(M.IntervalDimBrushes[keyNum], center_x - key_r - 2, center_y - key_r - 2, key_r * 2 + 4, key_r * 2 + 4, i * 30 - 90 - 15, 30);
 					}
 					else
 					{
@@ -697,11 +696,10 @@ namespace genkhord
 			}
 			else
 			{
-				// In minor, the base note offset comes from minimumChordHistoryItemHeight rather
-				// than 48.
-				this.M.NoteOn(this.keySensorKey + Detector.white_mkeys[this.keySensorNote] + minimumChordHistoryItemHeight, -1, -1);
-				this.M.NoteOn(this.keySensorKey + Detector.white_mkeys[this.keySensorNote] + minimumChordHistoryItemHeight + 12, -1, -1);
-				this.M.NoteOn(this.keySensorKey + Detector.white_mkeys[this.keySensorNote] + minimumChordHistoryItemHeight + 24, -1, -1);
+				// In minor, the base note offset is 36 rather than 48.
+				this.M.NoteOn(this.keySensorKey + Detector.white_mkeys[this.keySensorNote] + 36, -1, -1);
+				this.M.NoteOn(this.keySensorKey + Detector.white_mkeys[this.keySensorNote] + 36 + 12, -1, -1);
+				this.M.NoteOn(this.keySensorKey + Detector.white_mkeys[this.keySensorNote] + 36 + 24, -1, -1);
 			}
 			this.KeyDetecotorPictureBox.Invalidate();
 			keySensorNoting = true;
@@ -770,7 +768,7 @@ namespace genkhord
 					//1オクターブおきの線 周りの
 					for (int i = 0; i < 12; i += 2)
 					{
-						g.DrawPie(Pens.Gray, key_rect, 15 + i * key_height, 30);
+						g.DrawPie(Pens.Gray, key_rect, 15 + i * 30, 30);
 					}
 					if (this.keySensorNoting && this.keySensorKey != -1)//手で弾いてる時
 					{
@@ -819,7 +817,7 @@ namespace genkhord
 								int alpha = 64 + (int)(191 * Math.Pow((float)(ksc.score - b) / (float)isl, 2));
 								var brush = new SolidBrush(Color.FromArgb(alpha, Color.White));
 
-								int keyangle = keyk * key_height - 15 - 90;
+								int keyangle = keyk * 30 - 15 - 90;
 								bool top = i == 0 && max2key;
 								if (top)//周りに赤で囲む
 								{
@@ -852,7 +850,7 @@ namespace genkhord
 					//スペクトラム ピアノ描画より下に書く
 					bool spectrumWarn = ((this.holdButtonCounter/3) % 2) == 0;
 					int localKeyPos = (M.theKey*7 - 4 + 12) % 12;
-					g.DrawPie(spectrumWarn ? Pens.White : Pens.Black, key_rect, 15 + localKeyPos * key_height, 30);
+					g.DrawPie(spectrumWarn ? Pens.White : Pens.Black, key_rect, 15 + localKeyPos * 30, 30);
 
 					int localKey = this.keySensorNoting && this.keySensorKey != -1 ? this.keySensorKey : key;
 					if (this.keySensorNoting)
@@ -862,7 +860,7 @@ namespace genkhord
 					else
 					{
 						g.FillEllipse(Brushes.Black, spectrumRect);
-						g.FillPie(max2key ? Brushes.Gold : Brushes.White, spectrumRect, localKey * 7 % 12 * key_height - 15 - 90, 30);
+						g.FillPie(max2key ? Brushes.Gold : Brushes.White, spectrumRect, localKey * 7 % 12 * 30 - 15 - 90, 30);
 
 						g.FillEllipse(Brushes.Black, innerCircleRect);
 					}
@@ -930,11 +928,11 @@ namespace genkhord
 					var hogehogeRect = new RectangleF(labelX - hogehogeR, labelY - hogehogeR, hogehogeR * 2, hogehogeR * 2);
 					if (j == keySensorHoge)
 					{
-						g.FillPie(Brushes.DimGray, key_rect, i * key_height - 15 - 90, 30);
+						g.FillPie(Brushes.DimGray, key_rect, i * 30 - 15 - 90, 30);
 					}
 
 					g.DrawString(keyname, M.smallFont, j == keySensorHoge ? Brushes.Black : Brushes.DimGray, hogehogeRect, Util.CenterStringFormat);
-					g.DrawPie(Pens.DimGray, key_rect, i * key_height - 15 - 90, 30);
+					g.DrawPie(Pens.DimGray, key_rect, i * 30 - 15 - 90, 30);
 				}
 				g.FillEllipse(Brushes.Black, spectrumRect);
 			}

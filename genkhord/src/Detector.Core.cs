@@ -24,9 +24,9 @@ namespace genkhord
         /// <summary> dB offset of a sine's RMS against its peak (AES-17) </summary>
         const double AES_OFFSET = 3.01;
         public const double DEGtoRAD = Math.PI / 180;
-        /// <summary> Height of the key label strips; also the 30 degrees of a key's slice </summary>
+        /// <summary> Height of the key label strips </summary>
         const int key_height = 30;
-        /// <summary> Height of an older chord in a history column; a multiple of 12, it also serves as an octave base </summary>
+        /// <summary> Height of an older chord in a history column </summary>
         const int minimumChordHistoryItemHeight = 36;
         const int ONE1 = 1, ONE2 = 2, ONE4 = 4;
 

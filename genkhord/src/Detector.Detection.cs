@@ -594,17 +594,17 @@ namespace genkhord {
 				ClearOverrideMode();
 			}
 
-			int key = (minimumChordHistoryItemHeight + currentChordHistoryItem.Key - M.theKey) % 12;
+			int key = (36 + currentChordHistoryItem.Key - M.theKey) % 12;
 			int chord = currentChordHistoryItem.Chord;
 			if (MainForm.Instance.ChordStructs[chord].bassVector != 0) {
 				if (MainForm.SubConfig.fractional_chord_bass) {
 					key += MainForm.Instance.ChordStructs[chord].bassVector;
-					key = (minimumChordHistoryItemHeight + key) % 12;
+					key = (36 + key) % 12;
 				}
 			}
 			int btnIndex = key + chord * 12;
 			VolumeDown();
-			M.ClickChordButton(btnIndex, false, currentChordHistoryItem.Bass != currentChordHistoryItem.Key ? minimumChordHistoryItemHeight + currentChordHistoryItem.Bass : -1, -1, true, true);
+			M.ClickChordButton(btnIndex, false, currentChordHistoryItem.Bass != currentChordHistoryItem.Key ? 36 + currentChordHistoryItem.Bass : -1, -1, true, true);
 
 			upper_pictureBox.Invalidate();
 			// For three ticks after the button is released, the main view's redraw is held back.

@@ -154,8 +154,8 @@ namespace genkhord
                         continue;
 
                     // The newest chord of a column takes the height the others don't need, and the
-                    // rest get minimumChordHistoryItemHeight each. With height 400, minimum 30 and
-                    // 4 chords, h0 = 399 - 90 = 309.
+                    // rest get minimumChordHistoryItemHeight each. With height 400, minimum 36 and
+                    // 4 chords, h0 = 399 - 108 = 291.
                     int h = minimumChordHistoryItemHeight;
                     int h0 = upper_pictureBox.Height - 1 - h * (chord_history.Count - 1);
                     // When the older chords would squeeze the head below the minimum, the head
@@ -506,7 +506,7 @@ namespace genkhord
             rec_button.Visible = rec_button.Enabled;
             ab_button.Visible = ab_button.Enabled;
 
-            Color nonActiveColor = Color.FromArgb(255, key_height, key_height, 3);
+            Color nonActiveColor = Color.FromArgb(255, 30, 30, 3);
             ab_button.ForeColor = !ab_button.Enabled ?
                 Color.Red :
                 Mode == Modes.Playing_A ? Color.Black :

@@ -621,8 +621,8 @@ namespace genkhord
 			using (Graphics g = Graphics.FromImage(statusbarBitmap.Bitmap))
 			{
 				// The red intensity rises from 127 toward 254 as MaxRMSCounter approaches
-				// key_height, giving a clip-indicator fade.
-				uint clipColor = (uint)(127 * LevelMeters[0].MaxRMSCounter / key_height + 127) << 16;
+				// MaxCounter, giving a clip-indicator fade.
+				uint clipColor = (uint)(127 * LevelMeters[0].MaxRMSCounter / LevelMeterElement.MaxCounter + 127) << 16;
 				statusbarBitmap.FillRectangle((LevelMeters[0].MaxRMSX + LevelMeters[1].MaxRMSX) / 2 - 4, 14, 8, 8, 0xff000000 | clipColor);
 
 				for (int db = -36; db <= -12; db += 6)
@@ -630,13 +630,13 @@ namespace genkhord
 					// The scale is 10 px per dB, with -40 dB at x=0. For example, -12 dB lands at
 					// x=280 and 0 dB at x=400.
 					int x = 10 * (db - -40);
-					statusbarBitmap.SetRectangle(x, 0, 1, minimumChordHistoryItemHeight, 0xff808080);
+					statusbarBitmap.SetRectangle(x, 0, 1, 36, 0xff808080);
 					g.DrawString(db.ToString(), M.smallFont, Brushes.Silver, x - 20, 11);
 				}
 				for (int db = -9; db <= 0; db += 3)
 				{
 					int x = 10 * (db - -40);
-					statusbarBitmap.SetRectangle(x, 0, 1, minimumChordHistoryItemHeight, 0xff808080);
+					statusbarBitmap.SetRectangle(x, 0, 1, 36, 0xff808080);
 					g.DrawString(db.ToString(), M.smallFont, Brushes.Silver, db == 0 ? x - 9 : x - 13, 11);
 				}
 

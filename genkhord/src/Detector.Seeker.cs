@@ -210,7 +210,7 @@ namespace genkhord
         int step = 60;
         if (total_second < 60) step = 5;
         else if (total_second < 60 * 3) step = 15;
-        else if (total_second < 60 * 6) step = key_height;
+        else if (total_second < 60 * 6) step = 30;
         else if (total_second < 60 * 12) step = 60;
         else if (total_second < 60 * 24) step = 60 * 5;
         else if (total_second < 60 * 60) step = 60 * 10;

@@ -323,7 +323,7 @@ namespace genkhord
                 // would divide by zero, so nothing is drawn.
                 if (maxKeyCounter != minKeyCounter)
                 {
-                    for (int noteNum = (int)n0b; noteNum < (int)n0b + minimumChordHistoryItemHeight; noteNum++)
+                    for (int noteNum = (int)n0b; noteNum < (int)n0b + 36; noteNum++)
                     {
                         int keyIndex = noteNum % 12;
                         int intervalIndex = (keyIndex + 12 - M.theKey) % 12;
@@ -709,9 +709,9 @@ namespace genkhord
                     M.enterFindMode(false);
                 if (theBassNote != -1)
                 {
-                    // The bass is sounded as its pitch class plus minimumChordHistoryItemHeight,
-                    // regardless of which octave was clicked.
-                    int t = (theBassNote % 12) + minimumChordHistoryItemHeight;
+                    // The bass is sounded as its pitch class plus 36, regardless of which octave
+                    // was clicked.
+                    int t = (theBassNote % 12) + 36;
                     M.NoteOn(t, -1, -1);
                 }
 
@@ -848,7 +848,7 @@ namespace genkhord
                         animationTextCounter = -1;
                     else
                         if (!animationText[animationTextCounter].Contains("|"))
-                        animationTextWaitCounter = key_height;
+                        animationTextWaitCounter = 30;
 
                     seeker_pictureBox.Invalidate();
                 }
