@@ -796,7 +796,7 @@ namespace genkhord
 							int keyk = (ksc.key * 7 ) % 12;
 							double a2 = (keyk / 12.0 - 0.25) * Math.PI * 2;
 							string keyname;
-							if ((int)M.ScaleNameMode == 0)
+							if (M.ScaleNameMode == MainForm.EScaleNameModes.CDE)
 							{
 								keyname = this.IsSensorMajor ? M.keyName_major_ASCII[ksc.key] : M.keyName_minor_ASCII[(ksc.key + 9 )%12] + "m";
 							}

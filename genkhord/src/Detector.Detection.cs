@@ -421,7 +421,7 @@ namespace genkhord {
 
 			DetectedKeyScores_Sorted.AddRange(DetectedKeyScores_NotSorted);
 			// The sort is descending, so index 0 holds the best score and index 11 the worst.
-			DetectedKeyScores_Sorted.Sort((a, b) => (int)(b.score - a.score));
+			DetectedKeyScores_Sorted.Sort((a, b) => b.score - a.score);
 
 			// Major/minor化
 			{

@@ -465,7 +465,7 @@ namespace genkhord
 
 					var t = ch * statsXScaleWidth;
 
-					this.statusbarBitmap.SetPixelClamp((int)t + statsXOffset, (int)iy, 0xffffffff);
+					this.statusbarBitmap.SetPixelClamp((int)t + statsXOffset, iy, 0xffffffff);
 				}
 			}
 			else
@@ -569,7 +569,7 @@ namespace genkhord
 
 					// Stream 4 is taken as the master mix for the status-bar waveform and the
 					// meters. It is read at the same rewound position.
-					WaveStream waveMasterMixerStream16 = waveMixerStream16_32.GetStream(4);
+					WaveStream waveMasterMixerStream16 = waveMixerStream16_32.GetStream((int)StemIds.All);
 					waveMixerStream16_32.Position = readPos2;
 
 					waveMasterMixerStream16.Read(this.theMeterBuffer, 0, theMeterBufferBytes);
@@ -595,7 +595,7 @@ namespace genkhord
 
 
 						double t = ch * statsXScaleWidth;
-						this.statusbarBitmap.SetPixelClamp((int)t + statsXOffset, (int)iy, 0xffffffff);
+						this.statusbarBitmap.SetPixelClamp((int)t + statsXOffset, iy, 0xffffffff);
 					}
 
 					// Restore the gains and the stream position, so the drawing reads leave
@@ -629,13 +629,13 @@ namespace genkhord
 				{
 					// The scale is 10 px per dB, with -40 dB at x=0. For example, -12 dB lands at
 					// x=280 and 0 dB at x=400.
-					int x = 10 * (db - -40);
+					int x = LevelMeterElement.PixelsPerDecibel * (db - LevelMeterElement.MinDecibelInt);
 					statusbarBitmap.SetRectangle(x, 0, 1, 36, 0xff808080);
 					g.DrawString(db.ToString(), M.smallFont, Brushes.Silver, x - 20, 11);
 				}
 				for (int db = -9; db <= 0; db += 3)
 				{
-					int x = 10 * (db - -40);
+					int x = LevelMeterElement.PixelsPerDecibel * (db - LevelMeterElement.MinDecibelInt);
 					statusbarBitmap.SetRectangle(x, 0, 1, 36, 0xff808080);
 					g.DrawString(db.ToString(), M.smallFont, Brushes.Silver, db == 0 ? x - 9 : x - 13, 11);
 				}

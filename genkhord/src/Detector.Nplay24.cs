@@ -98,7 +98,7 @@ namespace genkhord
 
             var cd = getNplay25ExeCD();
             var nplay24 = getNplay24Exe();
-            var np24 = getNplay25Exe();
+            var nplay25Exe = getNplay25Exe();
 
             // Playback hand-off is forced off when neither executable exists, so the toggle cannot
             // stay on after the player is uninstalled.
@@ -113,7 +113,7 @@ namespace genkhord
             {
                 Nplay24_toolStripDropDownButton1.Text = PlayInNplay24 ? "✅Nplay25" : "  Nplay25";
             }
-            else if (File.Exists(np24))
+            else if (File.Exists(nplay25Exe))
             {
                 Nplay24_toolStripDropDownButton1.Text = PlayInNplay24 ? "✅Nplay25" : "  Nplay25";
             }

@@ -799,8 +799,7 @@ namespace genkhord
             {
                 animationText.Add(text);
                 // Static text starts with a wait counter of 40, while an animation starts at 0.
-                // The tick handler, not shown here, uses this value to decide how long the frame
-                // holds.
+                // timer2_Tick uses this value to decide how long the frame holds.
                 this.animationTextWaitCounter = 40;
             }
             this.animationTextCounter = 0;

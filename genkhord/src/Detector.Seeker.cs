@@ -361,10 +361,9 @@ namespace genkhord
           updateTimeCounter(true);
           updateSeeker();
 
-          TimeSpan abTimeSpan = timeB - timeA;
           // While the drag is under 3 seconds, the chord pixeler is restarted on every move so the
           // short range is analysed again.
-          if (abTimeSpan < TimeSpan.FromSeconds(3))
+          if (timeB - timeA < TimeSpan.FromSeconds(3))
           {
             startChordPixeler();
 
@@ -488,7 +487,7 @@ namespace genkhord
         ToolStripMenuItem mi = new ToolStripMenuItem(Localizer.T("Open...", "開く..."));
         mi.Click += new System.EventHandler(open_toolStripButton_MouseDown);
         mi.ShortcutKeyDisplayString = "Ctrl + O";
-        mi.ShortcutKeys = (Keys)(Keys.Control | Keys.O);
+        mi.ShortcutKeys = Keys.Control | Keys.O;
         mi.ShowShortcutKeys = true;
         file_toolStripDropDownButton1.DropDownItems.Add(mi);
       }

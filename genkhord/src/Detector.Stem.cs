@@ -740,11 +740,11 @@ namespace genkhord
             // channel 4 carries the volume. Channel 4 is mixed in only in this case.
             if (b)
             {
-                w.Mix[0] = 0;
-                w.Mix[1] = 0;
-                w.Mix[2] = 0;
-                w.Mix[3] = 0;
-                w.Mix[4] = vol;
+                w.Mix[(int)StemIds.Other] = 0;
+                w.Mix[(int)StemIds.Bass] = 0;
+                w.Mix[(int)StemIds.Drums] = 0;
+                w.Mix[(int)StemIds.Vocal] = 0;
+                w.Mix[(int)StemIds.All] = vol;
                 return;
             }
             {
@@ -754,7 +754,7 @@ namespace genkhord
                 w.Mix[(int)StemIds.Bass] = bassCheckBox.Checked ? vol * (float)bassWheelPot.Value : 0;
                 w.Mix[(int)StemIds.Drums] = DrumsCheckBox.Checked ? vol * (float)drumsWheelPot.Value : 0;
                 w.Mix[(int)StemIds.Vocal] = vocalCheckBox.Checked ? vol * (float)vocalWheelPot.Value : 0;
-                w.Mix[4] = 0;
+                w.Mix[(int)StemIds.All] = 0;
             }
         }
 

@@ -408,7 +408,7 @@ namespace genkhord
                     if (IsOverrideMode && PeakHoldItems[noteNum].LevelHeight > 0)
                     {
                         //Line
-                        int x = (int)((double)(noteNum - n0b) * kwb);
+                        int x = (int)((noteNum - n0b) * kwb);
                         g.DrawRectangle(M.IntervalPens1[intervalIndex],
                             x + 1, b_keyline - PeakHoldItems[noteNum].LevelHeight / 2, (int)kwb - 2, 1);
                     }
@@ -416,7 +416,7 @@ namespace genkhord
                     //wavelets
                     if (SonographMode != SonographModes.Spectrum)
                     {
-                        int x = (int)((double)(noteNum - n0b) * kwb);
+                        int x = (int)((noteNum - n0b) * kwb);
                         // wavelet_result is indexed by MIDI note number, not by FFT bin.
                         int v = (int)(wavelet_result[noteNum] * halfh);
                         if (v > halfh - key_height - 16)
@@ -697,7 +697,6 @@ namespace genkhord
             else
             if (findRange == 1)
             {
-                int t = (noteNumber % 12);
                 overrideKeysArray[noteNumber] = !overrideKeysArray[noteNumber];
                 calcOverrideChord();
             }
@@ -902,11 +901,11 @@ namespace genkhord
             if (offset < 0)
                 offset = 0;
 
-            int NebK_SEGMNT = DETECTOR_OCTAVE_STEP / 2;
+            int skip = DETECTOR_OCTAVE_STEP / 2;
 
-            // The window reads DETECTOR_SAMPLES samples spaced NebK_SEGMNT apart; if that would
+            // The window reads DETECTOR_SAMPLES samples spaced skip apart; if that would
             // run past the buffer end, the tick is dropped instead of reading out of range.
-            if (offset + DETECTOR_SAMPLES * NebK_SEGMNT >= theBuffer.Length)
+            if (offset + DETECTOR_SAMPLES * skip >= theBuffer.Length)
                 return;
 
             if (!IsStemPlayMode)
@@ -916,7 +915,7 @@ namespace genkhord
                 {
                     // Scales the stored sample by 32768 into the 16-bit range before the FFT.
                     floatSoundData[i] = theBuffer[k] * 32768;
-                    k += NebK_SEGMNT;
+                    k += skip;
                 }
             }
             else
@@ -928,7 +927,7 @@ namespace genkhord
                     for (int i = 0; i < DETECTOR_SAMPLES; i++)
                     {
                         floatSoundData[i] = theBuffer[k] * 32768;
-                        k += NebK_SEGMNT;
+                        k += skip;
                     }
                 }
             }
@@ -959,11 +958,10 @@ namespace genkhord
                     float[] backup = new float[5];
                     Array.Copy(stream.Mix, backup, 5);
 
-                    int theMeterBufferLen = this.theMeterBufferLen;
                     Array.Clear(stream.Mix, 0, 5);
 
                     //ベース音を解析
-                    stream.Mix[1] = 1;
+                    stream.Mix[(int)StemIds.Bass] = 1;
                     float[] meterSoundData = new float[theMeterBufferLen];
                     stream.Read(meterSoundData, 0, theMeterBufferLen);
                     bool isReadingOK = BassAnalysis(meterSoundData, true); // ベースが有効か
@@ -972,7 +970,7 @@ namespace genkhord
                     if (!isReadingOK)
                     {
                         //Stemデータがキチンと取れてなければ
-                        bool more = BassAnalysis(floatSoundData, false);
+                        BassAnalysis(floatSoundData, false);
                     }
 
                     Array.Copy(backup, stream.Mix, 5);
