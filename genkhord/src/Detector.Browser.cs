@@ -101,10 +101,10 @@ namespace genkhord
                     else
                         return false;
 
-                    // The size is read as four plain big-endian bytes and then clamped to the
-                    // bytes left in the file. For example, 00 00 10 00 gives 4096, so a file with
-                    // only 3000 bytes after the header reads 3000.
-                    total_size = (buffer[6] << 24) + (buffer[7] << 16) + (buffer[8] << 8) + buffer[9];
+                    // The size is a synchsafe integer, seven bits a byte, clamped to the bytes left
+                    // in the file. For example, 00 00 10 00 gives 2048, so a file with only 1500
+                    // bytes after the header reads 1500.
+                    total_size = (buffer[6] << 21) + (buffer[7] << 14) + (buffer[8] << 7) + buffer[9];
                     // Version 4 stores frame sizes as synchsafe integers.
                     bool synchsafeFrames = buffer[3] == 4;
                     if (total_size < 0)
