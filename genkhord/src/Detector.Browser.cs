@@ -107,8 +107,6 @@ namespace genkhord
                     total_size = (buffer[6] << 21) + (buffer[7] << 14) + (buffer[8] << 7) + buffer[9];
                     // Version 4 stores frame sizes as synchsafe integers.
                     bool synchsafeFrames = buffer[3] == 4;
-                    if (total_size < 0)
-                        return false;
                     // remaining is counted after the ten header bytes already read.
                     long remaining = fs.Length - fs.Position;
                     if (total_size > remaining)
