@@ -1097,6 +1097,7 @@ namespace genkhord
                         ci.Bass = 36 + (ci.Key + ci.BassVector + 12) % 12;
                         ci.CreateDegreeName();
                     }
+                    int dominant = (M._7 == 0) ? ci.Chord : M._7;
                     ChordItem newci = new ChordItem
                     {
                         X = ci.X,
@@ -1104,8 +1105,8 @@ namespace genkhord
                         Width = ci.Width / 2,
                         Height = ci.Height,
                         Key = (ci.Key - 5 + 12) % 12,
-                        Chord = (M._7 == 0) ? ci.Chord : M._7,    // dominant
-                        Vector = M.ChordStructs[(M._7 == 0) ? ci.Chord : M._7].Vector,
+                        Chord = dominant,
+                        Vector = M.ChordStructs[dominant].Vector,
                         BassVector = ci.BassVector,
                         Bass = 36 + (ci.Bass - 5 + 12) % 12,
                         TensionOffsetIndex = ci.TensionOffsetIndex
