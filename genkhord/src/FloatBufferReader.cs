@@ -37,25 +37,20 @@ namespace genkhord
             set => position = (value / 4) * 4; // Align to sample boundaries
         }
 
-        // WaveStream Read, produces PCM16 bytes (converted from float)
+        // WaveStream Read, produces the floats' own bytes (the format given is IEEE float)
         public override int Read(byte[] buffer, int offset, int count)
         {
             int totalBytesRead = 0;
-            while (count > 1 && position / 4 < this.buffer.Length)
+            while (count > 3 && position / 4 < this.buffer.Length)
             {
                 // The byte read treats position as a four-byte offset and advances it by four per
                 // sample.
-                int samplesToCopy = Math.Min(count / 2, this.buffer.Length - (int)(position / 4));
-                for (int i = 0; i < samplesToCopy; i++)
-                {
-                    short sampleValue = (short)(this.buffer[position / 4 + i] * 32767); // Convert float to 16-bit PCM
-                    buffer[offset + i * 2] = (byte)(sampleValue & 0xFF);
-                    buffer[offset + i * 2 + 1] = (byte)((sampleValue >> 8) & 0xFF);
-                }
+                int samplesToCopy = Math.Min(count / 4, this.buffer.Length - (int)(position / 4));
+                Buffer.BlockCopy(this.buffer, (int)position, buffer, offset, samplesToCopy * 4);
 
-                count -= samplesToCopy * 2;
-                offset += samplesToCopy * 2;
-                totalBytesRead += samplesToCopy * 2;
+                count -= samplesToCopy * 4;
+                offset += samplesToCopy * 4;
+                totalBytesRead += samplesToCopy * 4;
                 position += samplesToCopy * 4;
             }
 

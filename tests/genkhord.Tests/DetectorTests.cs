@@ -145,7 +145,18 @@ namespace genkhord.Tests
             Pump(() => Mode != "Playing", 3);
             // Repeat mode Stop: back to the start, stopped, after the whole file was heard.
             Assert.Equal("Default", Mode);
-            Assert.Equal(0, ((WaveStream)Get(det, "audioFileReader")).Position);
+            var reader = (WaveStream)Get(det, "audioFileReader");
+            Assert.Equal(0, reader.Position);
+            // Byte reads give the samples in the reader's own IEEE float format.
+            var samples = new float[2];
+            reader.Position = 4000;
+            ((ISampleProvider)reader).Read(samples, 0, 2);
+            var bytes = new byte[8];
+            reader.Position = 4000;
+            Assert.Equal(8, reader.Read(bytes, 0, 8));
+            Assert.Equal(4008, reader.Position);
+            Assert.Equal(WaveFormatEncoding.IeeeFloat, reader.WaveFormat.Encoding);
+            Assert.Equal(samples, new[] { BitConverter.ToSingle(bytes, 0), BitConverter.ToSingle(bytes, 4) });
             det.Close();
             using (var r = new WaveFileReader(output))
                 Assert.InRange(r.TotalTime.TotalSeconds, 1.3, 1.7);
